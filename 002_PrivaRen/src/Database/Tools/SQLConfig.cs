@@ -1,0 +1,22 @@
+using System.Data.SQLite;
+using System.Data.SQLite.EF6;
+using System.Data.Entity;
+
+namespace PrivaRen.Database.Tools
+{
+    /// <summary>
+    /// Entity Framework configuration that registers the SQLite ADO.NET factory and the EF6
+    /// provider services.
+    /// </summary>
+    public class SQLConfig : DbConfiguration
+    {
+        public SQLConfig()
+        {
+            SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
+            SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
+            // The EF provider services are taken from the EF6 factory and registered under the
+            // plain provider name.
+            SetProviderServices("System.Data.SQLite", (System.Data.Entity.Core.Common.DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices)));
+        }
+    }
+}

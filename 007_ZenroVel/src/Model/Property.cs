@@ -1,0 +1,22 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Data.Entity.Spatial;
+using System.Data.Entity;
+using System.Runtime.Serialization;
+
+namespace ZenroVel.Model
+{
+    [DataContract]
+    public class Property
+    {
+        public Property()
+        {
+            
+        }
+        [Key]
+        [DataMember]
+        public long Id { get; set; }
+
+       
+    }
+}

@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using System.Data;
+using Model;
+using Model.Obiekty;
+using Model.DostawcyDanych.Settings;
+using Model.DostawcyDanych;
+
+namespace ETCXmlParser.TestsStructure
+{
+    public class ValueIE : TestPrototype
+    {
+        public override TestType TestType
+        {
+            get { return TestType.IE; }
+        }
+
+        /// <summary>
+        /// Only the rms value and its limits feed the display text. The other fields are stored for
+        /// other readers.
+        /// </summary>
+        public enum TableField
+        {
+            Mode,
+            Time,
+            Polarization,
+            ReferenceVoltage,
+            IE_rms,
+            IE_rms_Min,
+            IE_rms_Max,
+            IE_AC,
+            IE_DC,
+            ULN,
+            f,
+            U_rms,
+            U_AC,
+            U_DC
+        }
+
+        /// <summary>
+        /// The key is the enum name. Setting a field again replaces its value instead of throwing.
+        /// </summary>
+        public void SetResult(TableField field, string value)
+        {
+            string fieldString = field.ToString();
+            if (_results.ContainsKey(fieldString))
+            {
+                _results.Remove(fieldString);
+            }
+            _results.Add(fieldString, value);
+        }
+
+        /// <summary>
+        /// Returns null when the field is absent.
+        /// </summary>
+        public string GetResult(TableField field)
+        {
+            string result = string.Empty;
+            if (_results.TryGetValue(field.ToString(), out result))
+            {
+                return result;
+            }
+            else
+            { return null; }
+        }
+
+
+        /// <summary>
+        /// Raw values joined as "MAX 10 MIN 2". A lone MAX keeps a trailing space. Unlike IP, an
+        /// empty result falls back to "---".
+        /// </summary>
+        public override string mainLimit
+        {
+            get
+            {
+                string limit = string.Empty;
+                if (!string.IsNullOrEmpty(GetResult(TableField.IE_rms_Max)))
+                    limit += "MAX " + GetResult(TableField.IE_rms_Max) + " ";
+                if (!string.IsNullOrEmpty(GetResult(TableField.IE_rms_Min)))
+                    limit += "MIN " + GetResult(TableField.IE_rms_Min);
+
+                if (!string.IsNullOrEmpty(limit))
+                    return limit;
+                else
+                    return "---";
+            }
+        }
+
+        /// <summary>
+        /// Returns the raw rms text, or "---" when it is missing or empty.
+        /// </summary>
+        public override string mainMeasure
+        {
+            get
+            {
+                string measure = string.Empty;
+                if (!string.IsNullOrEmpty(GetResult(TableField.IE_rms)))
+                    measure += GetResult(TableField.IE_rms);
+                else
+                    measure = "---";
+                return measure;
+            }
+        }
+
+        public ValueIE(DataRow row)
+            : base(row)
+        {
+        }
+
+        public ValueIE()
+        {
+
+        }
+    }
+}
