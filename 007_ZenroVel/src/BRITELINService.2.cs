@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using ZenroVel.Model;
+using ZenroVel.Model.Helpers;
 using System.ServiceModel.Description;
 
 namespace ZenroVel
@@ -11,7 +12,7 @@ namespace ZenroVel
     {
         public void DeleteNodePhoto(long NodeId, long PhotoId)
         {
-            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)TreeFileType.Image && f.Id == PhotoId);
+            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)BRITELINEnums.FileType.Photo && f.Id == PhotoId);
             var photo = photosThatMatch.FirstOrDefault();
 
             if (photo != null)
@@ -23,7 +24,7 @@ namespace ZenroVel
 
         public string GetImageForNode(long NodeId, long PhotoId)
         {
-            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)TreeFileType.Image && f.Id == PhotoId);
+            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)BRITELINEnums.FileType.Photo && f.Id == PhotoId);
             var photo = photosThatMatch.FirstOrDefault();
 
             return photo == null ? string.Empty : photo.Name;
@@ -33,7 +34,7 @@ namespace ZenroVel
         {
             List<long> retList = new List<long>();
 
-            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)TreeFileType.Image);
+            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)BRITELINEnums.FileType.Photo);
             var photos = photosThatMatch.ToList();
 
             if (photos != null)
@@ -47,7 +48,7 @@ namespace ZenroVel
 
         public long GetDefaultNodePhoto(long NodeId)
         {
-            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)TreeFileType.Image && f.IsDefault == true);
+            var photosThatMatch = _context.TreeFiles.Where(f => f.ParentId == NodeId && f.Type == (int)BRITELINEnums.FileType.Photo && f.IsDefault == true);
             var photo = photosThatMatch.FirstOrDefault();
 
             return photo == null ? -1 : photo.Id;
@@ -342,14 +343,14 @@ namespace ZenroVel
         public List<TreeFile> GetFileForNode(long NodeId)
         {
             var files = from f in _context.TreeFiles
-                        where f.ParentId == NodeId && f.Type == (int)TreeFileType.File
+                        where f.ParentId == NodeId && f.Type == (int)BRITELINEnums.FileType.Other
                         select f;
             return files.ToList();
         }
 
         public long AddPhotoToTreeNode(string PhotoUrl, long NodeId)
         {
-            var treeFile = _context.TreeFiles.Add(new TreeFile { Name = PhotoUrl, ParentId = NodeId, Type = (int)Model.TreeFileType.Image, Parent = _context.TREE.Where(t=>t.Id == NodeId).FirstOrDefault() });
+            var treeFile = _context.TreeFiles.Add(new TreeFile { Name = PhotoUrl, ParentId = NodeId, Type = (int)BRITELINEnums.FileType.Photo, Parent = _context.TREE.Where(t=>t.Id == NodeId).FirstOrDefault() });
             _context.SaveChanges();
 
             return treeFile.Id;

@@ -22,6 +22,14 @@ namespace ZenroVel
         }
 
         /// <summary>
+        /// Nodes of the customer added between the two days, both days included.
+        /// </summary>
+        public List<Tree> GetNodesByDate(DateTime From, DateTime To, long CustomerId)
+        {
+            return _context.TREE.Where(t => t.TreeCustomerId == CustomerId && t.AddDate >= From.Date && t.AddDate <= To.Date.AddHours(23).AddMinutes(59)).ToList();
+        }
+
+        /// <summary>
         /// Equality is applied by the database, so case sensitivity follows the column collation; a
         /// null name matches no rows.
         /// </summary>

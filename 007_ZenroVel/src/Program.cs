@@ -6,14 +6,35 @@ using System.IdentityModel.Selectors;
 using System.Security.Cryptography;
 using System.IdentityModel;
 using System.Security.Principal;
+using System.Configuration;
+using System.ServiceModel.Security;
+using System.Threading;
 
 namespace ZenroVel
 {
     class Program
     {
         static void Main(string[] args)
-        { }
-        
+        {
+            Uri address = new Uri(ConfigurationManager.AppSettings["ServiceAddress"]);
+            ServiceHost host = new ServiceHost(new BRITELINService("name=GMSTdb"), address);
+
+            BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
+            binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
+            host.AddServiceEndpoint(typeof(IGMSTService), binding, "");
+
+            host.Credentials.UserNameAuthentication.UserNamePasswordValidationMode = UserNamePasswordValidationMode.Custom;
+            host.Credentials.UserNameAuthentication.CustomUserNamePasswordValidator = new CustomPass();
+            host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });
+
+            host.Open();
+            Console.WriteLine("ZenroVel service at " + address + " (metadata: " + address + "?wsdl)");
+            ManualResetEvent stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
+            host.Close();
+        }
+
     }
     public class CustomPass : UserNamePasswordValidator
     {

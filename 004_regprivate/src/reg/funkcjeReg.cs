@@ -734,7 +734,7 @@ namespace reg
 
             //zerowanie zapisu
             funkcjeWspulne.TVK_TeleKey((byte)funkcjeWspulne.Czynnosci.Write_erase_TYLKO_Wszystkie, funkcjeWspulne.PASS1, funkcjeWspulne.PASS2, ref stan, ref addres, ref data);
-            addres = maxPamiec;
+            addres = (ushort)maxPamiec;
             for (int i = 0; i < maxPamiec; i++)
             {
                 if (i >= AK.Length)
