@@ -8,6 +8,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Runtime.Remoting.Contexts;
+using Test = ZenroVel.Model.Test;
+using Inspector = ZenroVel.Model.Inspector;
+using Template = ZenroVel.Model.Template;
 
 namespace ZenroVelConfigurator
 {
@@ -551,7 +554,7 @@ namespace ZenroVelConfigurator
 
                     SetMessange(string.Format("Importing Other Tests Results for test: {0}", T.Id));
                     /* OTHER TESTS */
-                    ImportOtherTests(OldDatabaseContext, service, T, OldId);
+                    ImportOtherTests(OldDatabaseContext, service, T, EngineId, OldId);
 
                     // DONE test and all it's results
                 }
@@ -607,10 +610,8 @@ namespace ZenroVelConfigurator
         }
 
         private static void ImportOtherTests(BRITELINContext OldDatabaseContext, IGMSTService service,
-            ZenroVel.Model.Test oldTest, long oldTestId)
+            ZenroVel.Model.Test oldTest, long engineTestId, long oldTestId)
         {
-            // Other tests are not given an engine test id here and are added with only their date,
-            // type and values.
             List<OtherTest> Tests = OldDatabaseContext.OtherTest.Where(v => v.TestID == oldTestId).ToList();
 
             foreach (OtherTest T in Tests)
@@ -621,7 +622,8 @@ namespace ZenroVelConfigurator
                     Type = (int)TestType.OTHER,
                     Evaluate = T.Evaluate != null ? T.Evaluate.Value : 1,
                     SubType = T.Name,
-                    Description = T.Name
+                    Description = T.Name,
+                    TestId = engineTestId
                 };
 
                 long oldOtherTestId = T.Id;

@@ -9,6 +9,8 @@ using System.Security.Principal;
 using System.Configuration;
 using System.ServiceModel.Security;
 using System.Threading;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Dispatcher;
 
 namespace ZenroVel
 {
@@ -21,10 +23,11 @@ namespace ZenroVel
 
             BasicHttpBinding binding = new BasicHttpBinding(BasicHttpSecurityMode.TransportCredentialOnly);
             binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
-            host.AddServiceEndpoint(typeof(IGMSTService), binding, "");
+            ServiceEndpoint endpoint = host.AddServiceEndpoint(typeof(IGMSTService), binding, "");
 
             host.Credentials.UserNameAuthentication.UserNamePasswordValidationMode = UserNamePasswordValidationMode.Custom;
             host.Credentials.UserNameAuthentication.CustomUserNamePasswordValidator = new CustomPass();
+            endpoint.Behaviors.Add(new TransportCredentials(host.Credentials));
             host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });
 
             host.Open();
@@ -35,6 +38,30 @@ namespace ZenroVel
             host.Close();
         }
 
+    }
+    /// <summary>
+    /// Hands the host's credentials (with CustomPass) to the http transport. Mono's transport checks
+    /// Basic credentials with the validator only when they are among the binding parameters, which
+    /// Mono's ServiceHost leaves out; without them every request is answered 401.
+    /// </summary>
+    class TransportCredentials : IEndpointBehavior
+    {
+        ServiceCredentials credentials;
+
+        public TransportCredentials(ServiceCredentials Credentials)
+        {
+            credentials = Credentials;
+        }
+
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
+        {
+            if (!bindingParameters.Contains(typeof(ServiceCredentials)))
+                bindingParameters.Add(credentials);
+        }
+
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) { }
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
+        public void Validate(ServiceEndpoint endpoint) { }
     }
     public class CustomPass : UserNamePasswordValidator
     {

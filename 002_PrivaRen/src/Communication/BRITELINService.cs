@@ -53,7 +53,7 @@ namespace PrivaRen.Communication {
         /// <returns></returns>
         public long[] GetCustomerList() {
             using (var context = returnContext(SettingsProvider.ConnectionString)) {
-                int customerType = (int)Tree.NodeType.Customer;
+                int customerType = (int)ServiceExtension.NodeType.Customer;
                 return context.Trees.Where(t => t.Type == customerType).Select(t => t.TreeId).ToArray();
             }
         }
@@ -797,7 +797,7 @@ namespace PrivaRen.Communication {
 
                     var toSave = new Measurment() {
                         Date = date,
-                        Type = (int)Measurment.MeasurmentType.Foto,
+                        Type = (int)Measurment.MeasurmentType.ExternalFile,
                         TestId = test.TestId,
                         Test = test,
                         Description = path
@@ -830,7 +830,7 @@ namespace PrivaRen.Communication {
         public WCFFileHandler GetExternalFile(WCFFileHandler FileId) {
             using (var context = returnContext(SettingsProvider.ConnectionString)) {
                 var MeasrumentId = FileId.Id;
-                var type = (int)Measurment.MeasurmentType.Foto;
+                var type = (int)Measurment.MeasurmentType.ExternalFile;
 
                 var dbitem = context.Measurments.Where(x => x.MeasurmentId == MeasrumentId && x.Type == type).FirstOrDefault();
                 if (dbitem != null) {

@@ -673,6 +673,17 @@ namespace PrivaRen.Database
     internal class BRITELINContextSqLite : DbContext, IContext
     {
         /// <summary>
+        /// Opens the SQLite file whose path is the connection string (for example
+        /// %TEMP%\BRITELINLocal.db). EF6 cannot create a schema on SQLite, so no initializer runs:
+        /// the file is made beforehand with the tables of sql/BRITELINLocal.sql.
+        /// </summary>
+        internal BRITELINContextSqLite(string ConnectionString)
+            : base(new System.Data.SQLite.SQLiteConnection("Data Source=" + ConnectionString), true)
+        {
+            System.Data.Entity.Database.SetInitializer<BRITELINContextSqLite>(null);
+        }
+
+        /// <summary>
         /// This only forwards to the Entity Framework SaveChanges and returns the number of rows
         /// written. It gives callers an override point to work through.
         /// </summary>

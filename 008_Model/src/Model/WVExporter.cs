@@ -7,7 +7,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 
 namespace Model

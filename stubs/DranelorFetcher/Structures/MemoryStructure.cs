@@ -5,7 +5,7 @@ namespace DranelorFetcher.Structures.Base
 {
     public class MemoryStructure
     {
-        public List<MemoryNode> MemoryNodes { get; set; } = new List<MemoryNode>();
+        public List<MemoryNode> MemoryNodes { get; } = new List<MemoryNode>();
 
         public enum NodeType
         {

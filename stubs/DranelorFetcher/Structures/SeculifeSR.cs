@@ -3,11 +3,7 @@ namespace DranelorFetcher.Structures.SecuLife_SR
 {
     public class SeculifeSR
     {
-        public class OptionItem
-        {
-            public string Text { get; set; }
-            public string Value { get; set; }
-            public override string ToString() { return Text; }
-        }
+        /// <summary>One choice offered for a test field (no member of it is read by the program).</summary>
+        public class OptionItem { }
     }
 }

@@ -18,7 +18,10 @@ namespace PrivaRen.Database.Structure
         {
             Unknown,
             ItemNode,
-            PELDELIA
+            PELDELIA,
+            Project,
+            DefaultProject,
+            DeviceTemplate = ItemNode
         }
 
 

@@ -1,3 +1,5 @@
+using System.Data.Common;
+using System.Data.Entity.Infrastructure;
 using System.Data.SQLite;
 using System.Data.SQLite.EF6;
 using System.Data.Entity;
@@ -17,6 +19,16 @@ namespace PrivaRen.Database.Tools
             // The EF provider services are taken from the EF6 factory and registered under the
             // plain provider name.
             SetProviderServices("System.Data.SQLite", (System.Data.Entity.Core.Common.DbProviderServices)SQLiteProviderFactory.Instance.GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices)));
+            // The netstandard build of System.Data.SQLite gives EF no factory for its connection.
+            SetProviderFactoryResolver(new ProviderFactoryResolver());
+        }
+
+        private class ProviderFactoryResolver : IDbProviderFactoryResolver
+        {
+            public DbProviderFactory ResolveProviderFactory(DbConnection connection)
+            {
+                return connection is SQLiteConnection ? SQLiteFactory.Instance : DbProviderFactories.GetFactory(connection);
+            }
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.IO;
 using System.Reflection;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace ETCXmlParser.Parsers
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 using Model;
 

@@ -1,4 +1,4 @@
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using ETCXmlParser.TestsStructure;
 using Model.Obiekty.Interfaces;
 

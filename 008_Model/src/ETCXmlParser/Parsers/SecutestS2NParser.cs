@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 using Model.Obiekty;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using ETCXmlParser.TestsStructure;
 using Model;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using ETCXmlParser.TestsStructure;
 using Model.Obiekty;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace ETCXmlParser.Parsers
 {

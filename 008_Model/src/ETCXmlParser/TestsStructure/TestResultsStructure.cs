@@ -3,7 +3,7 @@ using System.Data;
 using Model.DostawcyDanych;
 using Model.Obiekty;
 using System.Xml.Linq;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using ETCXmlParser.TestsStructures;
 
 

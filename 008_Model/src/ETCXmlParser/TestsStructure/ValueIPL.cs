@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using Model;
 using Model.Obiekty;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.DostawcyDanych;
 
 namespace ETCXmlParser.TestsStructure

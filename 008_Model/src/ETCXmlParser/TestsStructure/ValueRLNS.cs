@@ -1,6 +1,6 @@
 using System.Data;
 using Model;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 
 namespace ETCXmlParser.TestsStructure

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Model.Obiekty;
 using DranelorFetcher.Structures.Base;
 using ExcelLibrary.SpreadSheet;
-using DranelorFetcher.Structures.Base.MemoryStructure;
+using static DranelorFetcher.Structures.Base.MemoryStructure;
 
 namespace Model.DostawcyDanych
 {

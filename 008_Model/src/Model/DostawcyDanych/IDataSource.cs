@@ -4,7 +4,7 @@ using System.Linq;
 using Model.Obiekty;
 using System.Data;
 using Model.Pomocnicze;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 using System.Drawing;
 
 namespace Model.DostawcyDanych

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Model.Obiekty;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 namespace Model.DostawcyDanych
 {
     /// <summary>

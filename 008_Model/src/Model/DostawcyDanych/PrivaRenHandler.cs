@@ -12,7 +12,7 @@ using PrivaRen.Database.Structure;
 using Model.Obiekty;
 using Model.Obiekty.TestsStructure.DFPlus;
 using Model.Pomocnicze;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 using System.Data.SQLite;
 using System.ServiceModel;
 using System.Threading;
@@ -416,9 +416,7 @@ namespace Model.DostawcyDanych
         public void prepareSqLiteDB()
         {
             string f = System.IO.Path.GetTempPath() + "BRITELINLocal.db";
-            string pass = "SQLITE_PASSWORD_PLACEHOLDER";
-            SQLiteConnection con = new SQLiteConnection("Data Source=" + f + ";Version=3;Password=" + pass + ";");
-            con.SetPassword("SQLITE_PASSWORD_PLACEHOLDER");
+            SQLiteConnection con = new SQLiteConnection("Data Source=" + f + ";Version=3;");
             con.Open();
 
 
@@ -816,6 +814,14 @@ namespace Model.DostawcyDanych
         {
             item.itemState = newState;
             updateItemNode(item);
+        }
+
+        /// <summary>
+        /// The engine keeps no automailer flag on its nodes (its reminder works from the node
+        /// state), so there is nothing to reset.
+        /// </summary>
+        public void clearMailerFlag(itemNode node)
+        {
         }
 
         public List<itemNode> getAllNodes()
@@ -1657,6 +1663,38 @@ namespace Model.DostawcyDanych
         {
         }
 
+        /// <summary>
+        /// Returns a handler for the engine customer that matches the customer of the meter file
+        /// (type, name, short name and Value1..Value5, as ProgramSettings compares them), or null.
+        /// </summary>
+        public IDataSource customerFromXml(string xmlPath)
+        {
+            try
+            {
+                itemNode customerNode = Settings.customerFromXml(xmlPath);
+                if (customerNode != null)
+                {
+                    itemNode.TREEFILED[] fields = { itemNode.TREEFILED.TRE_ShortName, itemNode.TREEFILED.TRE_Value1, itemNode.TREEFILED.TRE_Value2,
+                        itemNode.TREEFILED.TRE_Value3, itemNode.TREEFILED.TRE_Value4, itemNode.TREEFILED.TRE_Value5 };
+                    foreach (itemNode customer in getCustomerList())
+                    {
+                        if (customer != null && customer.type == customerNode.type && customer.Name == customerNode.Name &&
+                            fields.All(f => customer.getTextValue(f) == customerNode.getTextValue(f)))
+                        {
+                            return new PrivaRenHandler(ServiceUrl, IsHttpProtocol, customer.getID);
+                        }
+                    }
+                }
+
+                return null;
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteError("customerFromXml fail\n" + ex.Message + "\nSource\n" + ex.Source);
+                return null;
+            }
+        }
+
         public List<itemNode> getCustomerList()
         {
             var customers = Service.GetCustomerList();
@@ -2347,6 +2385,36 @@ namespace Model.DostawcyDanych
         public void DeleteTemplate(OtherTest template)
         {
             Service.DeleteTemplate(template.ID);
+        }
+
+        public void CreateOtherSubTest(OtherTest template, OtherSubTest subTest)
+        {
+            Template toUpdate = template.ConvertToEngineTemplate();
+            toUpdate.TemplateValues.Add(new TemplateValue
+            {
+                Description = subTest.GetTextValue(OtherSubTest.TreeField.MyST_Description), Key = subTest.Name,
+                SubValue = subTest.GetTextValue(OtherSubTest.TreeField.MyST_Limit)
+            });
+            Service.UpdateTemplate(toUpdate);
+        }
+
+        /// <summary>
+        /// The engine stores a template's values as a whole, so the owning template is sent again
+        /// with the changed sub-test in its list.
+        /// </summary>
+        public void UpdateOtherSubTest(OtherSubTest subTest)
+        {
+            Template toUpdate = subTest.Owner.ConvertToEngineTemplate();
+            Service.UpdateTemplate(toUpdate);
+        }
+
+        public void DeleteOtherSubTest(OtherSubTest subTest)
+        {
+            Template toUpdate = subTest.Owner.ConvertToEngineTemplate();
+            TemplateValue toDelete = toUpdate.TemplateValues.FirstOrDefault(v => v.Key == subTest.Name);
+            if (toDelete != null)
+                toUpdate.TemplateValues.Remove(toDelete);
+            Service.UpdateTemplate(toUpdate);
         }
 
         public void AssignNodeToTemplate(itemNode node, OtherTest Template)

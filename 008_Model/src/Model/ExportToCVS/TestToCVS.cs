@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Model.Obiekty;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Model.ExportToCVS
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 using System.Text;
 using Model.Obiekty.TestsStructure.DFPlus;

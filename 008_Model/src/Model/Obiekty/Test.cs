@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Model.Obiekty
 {

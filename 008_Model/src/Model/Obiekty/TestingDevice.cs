@@ -1,4 +1,4 @@
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 
 namespace Model.Obiekty

@@ -4,7 +4,7 @@ using System.IO;
 using ETCXmlParser;
 using System.Windows.Forms;
 using Model.Pomocnicze;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Model.Obiekty
 {

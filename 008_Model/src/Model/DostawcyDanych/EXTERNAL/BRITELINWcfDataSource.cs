@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using Model.Obiekty;
-using ProgramData;
+using static Model.ProgramData;
 using Model.Pomocnicze;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.GMSTWCFService;
 
 namespace Model.DostawcyDanych.EXTERNAL

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ProgramData;
+using static Model.ProgramData;
 using Model.Obiekty;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 using System.Net;
 using System.IO;
 using Model.GMSTWCFService;

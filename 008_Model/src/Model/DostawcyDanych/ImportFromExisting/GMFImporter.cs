@@ -4,7 +4,7 @@ using System.Linq;
 using Model.Obiekty;
 using Model.Pomocnicze;
 using Model.DostawcyDanych;
-using Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Model.DostawcyDanych.ImportFromExisting
 {
