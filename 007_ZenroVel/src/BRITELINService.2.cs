@@ -74,8 +74,9 @@ namespace ZenroVel
 
         public List<Test> GetAllTestsForNodeByDate(long NodeId, DateTime From, DateTime To, int TesterModel)
         {
+            DateTime to = To.Date.Date.AddHours(23).AddMinutes(59);   // LINQ to Entities cannot translate AddHours/AddMinutes
             var tests = from t in _context.Test
-                        where t.TreeId == NodeId && t.DATE >= From.Date && t.DATE <= To.Date.Date.AddHours(23).AddMinutes(59)
+                        where t.TreeId == NodeId && t.DATE >= From.Date && t.DATE <= to
                         select t;
 
             return tests.ToList();
@@ -221,6 +222,7 @@ namespace ZenroVel
         {
             Result.ElectricalTestID = ElectricalTestId;
             _context.ElectricalResults.Add(Result);
+            _context.SaveChanges();
         }
 
         public List<ElectricalTest> GetAsociatedTests(long TestID)
@@ -320,8 +322,9 @@ namespace ZenroVel
 
         public List<Test> SearchForTests(DateTime From, DateTime To, int Evaluate)
         {
+            DateTime to = To.Date.Date.AddHours(23).AddMinutes(59);
             var tests = from t in _context.Test
-                        where  t.DATE >= From.Date && t.DATE <= To.Date.Date.AddHours(23).AddMinutes(59) && t.Evaluate == Evaluate
+                        where  t.DATE >= From.Date && t.DATE <= to && t.Evaluate == Evaluate
                         select t;
 
             return tests.ToList();

@@ -39,6 +39,7 @@ namespace ZenroVel
                 {
                     attachment.TestID = TestId;
                     _context.Entry(oldAttachment).CurrentValues.SetValues(attachment);
+                    _context.SaveChanges();
                 }
         }
 

@@ -26,7 +26,8 @@ namespace ZenroVel
         /// </summary>
         public List<Tree> GetNodesByDate(DateTime From, DateTime To, long CustomerId)
         {
-            return _context.TREE.Where(t => t.TreeCustomerId == CustomerId && t.AddDate >= From.Date && t.AddDate <= To.Date.AddHours(23).AddMinutes(59)).ToList();
+            DateTime to = To.Date.AddHours(23).AddMinutes(59);
+            return _context.TREE.Where(t => t.TreeCustomerId == CustomerId && t.AddDate >= From.Date && t.AddDate <= to).ToList();
         }
 
         /// <summary>

@@ -30,6 +30,7 @@ namespace ZenroVel
             endpoint.Behaviors.Add(new TransportCredentials(host.Credentials));
             host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });
 
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true; // TEMPDEBUG
             host.Open();
             Console.WriteLine("ZenroVel service at " + address + " (metadata: " + address + "?wsdl)");
             ManualResetEvent stop = new ManualResetEvent(false);

@@ -7,7 +7,7 @@ using Model;
 using Model.AutoMailer;
 using Model.Obiekty;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Pomocnicze;
 using System.ServiceProcess;
 using System.Diagnostics;
@@ -775,7 +775,7 @@ namespace Controler
 
                    (programSettings.settings as IDataSource).addNewItemNode(customer);
                     dataSource = new PrivaRenHandler(_view.EngineUrl, _view.UseHttpBinding, customer.getID);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
                 break;
                 case ProgramData.DataProviderType.SQLITE:
                     string fileName = ((customer.getValue(itemNode.TREEFILED.NAME).ToString()));
@@ -801,7 +801,7 @@ namespace Controler
                         dataSource.Dispose();
                     dataSource = new DataBaseManagment(file);
                     dataSource.addNewItemNode(customer);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
                     PrepareView();
                 break;
                 case ProgramData.DataProviderType.EXTERNAL:
@@ -814,7 +814,7 @@ namespace Controler
                     {
                         dataSource = new ExternalDataSource(programSettings.settings as ExternalSettinigs, customer.getID);
                     }
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
                     PrepareView();
                 break;
             }
@@ -862,7 +862,7 @@ namespace Controler
         {
             dataSource.addNewItemNode(newNode);
             newNode.setDataSource(dataSource);
-            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, newNode);
+            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, newNode);
             _view.AddTreeNodeToView(newNode);
             _view.setSelectedItem(newNode);
         }
@@ -919,7 +919,7 @@ namespace Controler
         {
             node.IsNew = false;
             dataSource.updateItemNode(node);
-            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.UPDATE, logedUsr, node);
+            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
         }
         public bool DeleteNode(itemNode node)
         {
@@ -931,14 +931,14 @@ namespace Controler
                 {
                     disconnectPersonFromNode(node);
                     dataSource.deleteItemNode(node);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.DELETE, logedUsr, node);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, node);
                 }
                 else
                 {
                     if (logedUsr != null && (logedUsr.uType == User.userType.ADMIN || logedUsr.uType == User.userType.SUPERUSER))
                     {
                         disconnectPersonFromNode(node);
-                        programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.DELETE, logedUsr, node);
+                        programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, node);
                         if (programSettings.providerType == ProgramData.DataProviderType.SQLITE)
                             dataSource.Close();
 
@@ -973,7 +973,7 @@ namespace Controler
 
         public string[] getObjectDefValues()
         {
-            return Model.DostawcyDanych.Settings.Settings.ObjectDevValues();
+            return Model.DostawcyDanych.Settings.ObjectDevValues();
         }
 
         public void insertSocketValues(SocketFields field, string value)
@@ -1013,27 +1013,27 @@ namespace Controler
             public void addNewCPerson(ContactPerson person)
             {
                 programSettings.settings.addNewContactPerson(person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, person);
             }
 
             public void addNewCPerson(ContactPerson person, itemNode node)
             {
                 programSettings.settings.addNewContactPerson(person, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.CREATE, logedUsr, person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.UPDATE, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
             }
 
             public void deleteCPerson(ContactPerson person)
             {
                 programSettings.settings.deleteContactPerson(person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.DELETE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, person);
             }
 
             public void assignPersonToNode(ContactPerson person, itemNode node)
             {
                 programSettings.settings.assignPersonToNode(person, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.UPDATE, logedUsr, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.UPDATE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, person);
             }
 
             public ContactPerson asociatedPerson(itemNode node)
@@ -1047,7 +1047,7 @@ namespace Controler
             public void disconnectPersonFromNode(itemNode node)
             {
                 programSettings.settings.removePersonFromNode(node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.Settings.OperationType.UPDATE, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
             }
         #endregion
 
@@ -1240,7 +1240,7 @@ namespace Controler
                 bool result = false;
                 if (mailer != null)
                 {
-                    mailer.userPW = Model.DostawcyDanych.Settings.Settings.RandomString(12);
+                    mailer.userPW = Model.DostawcyDanych.Settings.RandomString(12);
                     programSettings.settings.updateUser(mailer, mailer.emailHost, mailer.emailPort, mailer.emailSSL);
                     string topic = readString("Mail", "userResetPWTopic", Application.ProductName + " account recovery")
                         .Replace("%appname%", Application.ProductName);
@@ -2029,7 +2029,7 @@ namespace Controler
                 Evaluate eval = Evaluate.PASSED;
                 foreach (TestMemoryNode node in data[key].Keys)
                 {
-                    if (node.Evaluation == -1)
+                    if ((int)node.Evaluation == -1)
                         eval = Evaluate.FAILED;
 
                 }

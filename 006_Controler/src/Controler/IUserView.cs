@@ -1,4 +1,4 @@
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 using System.Collections.Generic;
 namespace Controler

@@ -53,7 +53,6 @@ namespace ComponentFactory.Krypton.Ribbon
             {
                 if (_building) return;
                 _selected = _tabs.SelectedTab?.Tag as KryptonRibbonTab;
-                SelectedTabChanged?.Invoke(this, EventArgs.Empty);
             };
             Dock = DockStyle.Top;
             UpdateAppButton();
@@ -67,7 +66,6 @@ namespace ComponentFactory.Krypton.Ribbon
         public string SelectedContext { get; set; }
         public RibbonAppButton RibbonAppButton { get; }
         public KryptonCollection<KryptonRibbonTab> RibbonTabs { get; }
-        public event EventHandler SelectedTabChanged;
 
         public KryptonRibbonTab SelectedTab
         {
@@ -268,8 +266,8 @@ namespace ComponentFactory.Krypton.Ribbon
 
         internal override void AddItems(ToolStripItemCollection target, bool large)
         {
-            Layout(large);
             target.Add(Item);
+            Layout(large);
             Item.Available = _visible;
         }
 
@@ -335,23 +333,32 @@ namespace ComponentFactory.Krypton.Ribbon
     {
         private string _line1 = "CheckBox", _line2 = "";
 
-        public KryptonRibbonGroupCheckBox() : base(new ToolStripControlHost(new CheckBox { AutoSize = true, Text = "CheckBox", BackColor = Color.Transparent })) { }
+        public KryptonRibbonGroupCheckBox() : base(new ToolStripControlHost(new CheckBox { AutoSize = false, Text = "CheckBox" })) { Update(); }
 
         private CheckBox Box { get { return (CheckBox)Item.Control; } }
         public string TextLine1 { get { return _line1; } set { _line1 = value; Update(); } }
         public string TextLine2 { get { return _line2; } set { _line2 = value; Update(); } }
         public bool Checked { get { return Box.Checked; } set { Box.Checked = value; } }
 
-        private void Update() { Box.Text = string.IsNullOrEmpty(_line2) ? _line1 : _line1 + " " + _line2; }
+        private void Update()
+        {
+            Box.Text = string.IsNullOrEmpty(_line2) ? _line1 : _line1 + " " + _line2;
+            Font font = Item.Owner?.Font ?? Box.Font;
+            Item.AutoSize = false;
+            Item.Size = new Size(TextRenderer.MeasureText(Box.Text, font).Width + 24, Box.PreferredSize.Height);
+        }
+
+        internal override void Layout(bool large) { Update(); }
     }
 
     public class KryptonRibbonGroupRadioButton : KryptonRibbonGroupSingle<ToolStripControlHost>
     {
         private string _line1 = "RadioButton", _line2 = "";
 
-        public KryptonRibbonGroupRadioButton() : base(new ToolStripControlHost(new RadioButton { AutoSize = true, AutoCheck = false, Text = "RadioButton", BackColor = Color.Transparent }))
+        public KryptonRibbonGroupRadioButton() : base(new ToolStripControlHost(new RadioButton { AutoSize = false, AutoCheck = false, Text = "RadioButton" }))
         {
             Button.Click += (s, e) => Checked = true;
+            Update();
         }
 
         private RadioButton Button { get { return (RadioButton)Item.Control; } }
@@ -371,7 +378,15 @@ namespace ComponentFactory.Krypton.Ribbon
             }
         }
 
-        private void Update() { Button.Text = string.IsNullOrEmpty(_line2) ? _line1 : _line1 + " " + _line2; }
+        private void Update()
+        {
+            Button.Text = string.IsNullOrEmpty(_line2) ? _line1 : _line1 + " " + _line2;
+            Font font = Item.Owner?.Font ?? Button.Font;
+            Item.AutoSize = false;
+            Item.Size = new Size(TextRenderer.MeasureText(Button.Text, font).Width + 24, Button.PreferredSize.Height);
+        }
+
+        internal override void Layout(bool large) { Update(); }
     }
 
     public class KryptonRibbonGroupTextBox : KryptonRibbonGroupSingle<ToolStripTextBox>
@@ -388,8 +403,6 @@ namespace ComponentFactory.Krypton.Ribbon
         public int SelectionLength { get { return TextBox.SelectionLength; } set { TextBox.SelectionLength = value; } }
         public bool UseSystemPasswordChar { get { return TextBox.UseSystemPasswordChar; } set { TextBox.UseSystemPasswordChar = value; } }
         public AutoCompleteStringCollection AutoCompleteCustomSource { get { return TextBox.AutoCompleteCustomSource; } set { TextBox.AutoCompleteCustomSource = value; } }
-        public AutoCompleteMode AutoCompleteMode { get { return TextBox.AutoCompleteMode; } set { TextBox.AutoCompleteMode = value; } }
-        public AutoCompleteSource AutoCompleteSource { get { return TextBox.AutoCompleteSource; } set { TextBox.AutoCompleteSource = value; } }
         public event KeyEventHandler KeyDown;
         public event PreviewKeyDownEventHandler PreviewKeyDown;
     }

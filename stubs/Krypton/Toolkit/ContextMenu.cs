@@ -81,28 +81,17 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class KryptonContextMenuItem : KryptonContextMenuItemBase
     {
-        public KryptonContextMenuItem() { }
-        public KryptonContextMenuItem(string initialText) { Text = initialText; }
-
         public string Text { get; set; } = "Menu Item";
         public Image Image { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool Checked { get; set; }
-        public bool CheckOnClick { get; set; }
         public KryptonContextMenuCollection Items { get; } = new KryptonContextMenuCollection();
         public event EventHandler Click;
 
-        public void PerformClick()
-        {
-            if (CheckOnClick) Checked = !Checked;
-            Click?.Invoke(this, EventArgs.Empty);
-        }
-
         internal override void Build(ToolStripItemCollection target)
         {
-            ToolStripMenuItem mi = new ToolStripMenuItem(Text, Image) { Enabled = Enabled, Checked = Checked };
+            ToolStripMenuItem mi = new ToolStripMenuItem(Text, Image) { Enabled = Enabled };
             Items.Build(mi.DropDownItems);
-            mi.Click += (s, e) => PerformClick();
+            mi.Click += (s, e) => Click?.Invoke(this, e);
             target.Add(mi);
         }
     }
@@ -152,9 +141,6 @@ namespace ComponentFactory.Krypton.Toolkit
     public class KryptonContextMenu : Component
     {
         private ContextMenuStrip _strip;
-
-        public KryptonContextMenu() { }
-        public KryptonContextMenu(IContainer container) { container.Add(this); }
 
         public KryptonContextMenuCollection Items { get; } = new KryptonContextMenuCollection();
         public object Tag { get; set; }

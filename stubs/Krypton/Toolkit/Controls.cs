@@ -164,14 +164,12 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class KryptonComboBox : ComboBox, ISupportInitialize
     {
-        public ComboBox ComboBox { get { return this; } }
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }
 
     public class KryptonListBox : ListBox
     {
-        public ListBox ListBox { get { return this; } }
     }
 
     public class KryptonMonthCalendar : MonthCalendar
@@ -245,11 +243,10 @@ namespace ComponentFactory.Krypton.Toolkit
         public event EventHandler Click;
     }
 
-    /// <summary>A panel with a header line that shows its heading and its button specs.</summary>
+    /// <summary>A panel with a header line that shows its button specs.</summary>
     public class KryptonHeaderGroup : Panel, ISupportInitialize
     {
         private readonly ToolStrip _header = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
-        private readonly ToolStripLabel _heading = new ToolStripLabel();
 
         public KryptonHeaderGroup()
         {
@@ -262,12 +259,10 @@ namespace ComponentFactory.Krypton.Toolkit
 
         public KryptonGroupPanel Panel { get; }
         public KryptonCollection<ButtonSpecHeaderGroup> ButtonSpecs { get; }
-        public override string Text { get { return _heading.Text; } set { _heading.Text = value; } }
 
         private void RebuildHeader()
         {
             _header.Items.Clear();
-            _header.Items.Add(_heading);
             foreach (ButtonSpecHeaderGroup spec in ButtonSpecs)
                 _header.Items.Add(spec.Item);
         }
@@ -323,14 +318,9 @@ namespace ComponentFactory.Krypton.Toolkit
     public static class KryptonMessageBox
     {
         public static DialogResult Show(string text) { return MessageBox.Show(text); }
-        public static DialogResult Show(string text, string caption) { return MessageBox.Show(text, caption); }
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(text, caption, buttons); }
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(text, caption, buttons, icon); }
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(text, caption, buttons, icon, defaultButton); }
-        public static DialogResult Show(IWin32Window owner, string text) { return MessageBox.Show(owner, text); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption) { return MessageBox.Show(owner, text, caption); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons) { return MessageBox.Show(owner, text, caption, buttons); }
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { return MessageBox.Show(owner, text, caption, buttons, icon); }
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton) { return MessageBox.Show(owner, text, caption, buttons, icon, defaultButton); }
     }
 }

@@ -58,7 +58,6 @@ namespace ComponentFactory.Krypton.Toolkit
         private static readonly KryptonPalette _default = new KryptonPalette();
         private IPalette _palette;
 
-        public KryptonManager() { }
         public KryptonManager(IContainer container) { container.Add(this); }
 
         public PaletteModeManager GlobalPaletteMode { get; set; } = PaletteModeManager.Office2007Blue;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Model.Obiekty;
 using System.IO;
 
-using LAN;
 
 namespace Model.DostawcyDanych.EXTERNAL
 {

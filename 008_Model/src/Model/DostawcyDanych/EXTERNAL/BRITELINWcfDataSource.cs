@@ -14,7 +14,7 @@ namespace Model.DostawcyDanych.EXTERNAL
     /// Implements IDataSource over the WCF service. Open, Close and the transaction methods hold no
     /// state, so every call goes straight to the service and nothing can be rolled back.
     /// </summary>
-    public class BRITELINWcfDataSource : IDataSource
+    public partial class BRITELINWcfDataSource : IDataSource
     {
         /// <summary>
         /// getCustomer always loads the tree element with this id, and nothing in this class

@@ -6,8 +6,6 @@ using System.IO;
 using System.Data;
 using System.Data.SQLite;
 using Model.Obiekty.TestsStructure;
-using Model.Obiekty.TestsStructure.RCD;
-using Model.Obiekty.TestsStructure.Grounding;
 using Model.Pomocnicze;
 using Model.Pomocnicze.Statics;
 
@@ -490,6 +488,24 @@ namespace Model.DostawcyDanych.EXTERNAL
         public List<Obiekty.Test> getTestForNode(Obiekty.itemNode node, DateTime from, DateTime to, Settings.TesterModel model)
         {
             ZenroVel.Test[] _tmp = _context.GetAllTestsForNodeByDate(node.getID, true, from, true, to, true, (int)model, true);
+            List<Obiekty.Test> _britelin_tests = new List<Model.Obiekty.Test>();
+            foreach (ZenroVel.Test t in _tmp)
+            {
+                Obiekty.Test _tmp2 = BRITELINDbtoBRITELINStructureParser.ZenroVelToBritelinTest(t);
+                if (_tmp2 != null)
+                {
+                    _britelin_tests.Add(_tmp2);
+                }
+            }
+            return _britelin_tests;
+        }
+
+        /// <summary>
+        /// The same date range without a tester model: the model is sent as unspecified.
+        /// </summary>
+        public List<Obiekty.Test> getTestForNode(Obiekty.itemNode node, DateTime from, DateTime to)
+        {
+            ZenroVel.Test[] _tmp = _context.GetAllTestsForNodeByDate(node.getID, true, from, true, to, true, 0, false);
             List<Obiekty.Test> _britelin_tests = new List<Model.Obiekty.Test>();
             foreach (ZenroVel.Test t in _tmp)
             {
@@ -1300,6 +1316,35 @@ namespace Model.DostawcyDanych.EXTERNAL
         }
 #endregion
 
+        #endregion
+
+        #region Report values
+        // ZenroVel's contract has no report queries (PrivaRen's GetRCDValues and the others), so
+        // this provider has no values to give.
+        public List<Obiekty.TestPrototype> GetRCDValues(long RcdNodeId)
+        {
+            return new List<Obiekty.TestPrototype>();
+        }
+
+        public Obiekty.TestPrototype GetDCUValue(long DCMeasuringPointId)
+        {
+            return null;
+        }
+
+        public List<Obiekty.TestPrototype> GetACValues(long ACMeasuringPointId)
+        {
+            return new List<Obiekty.TestPrototype>();
+        }
+
+        public Obiekty.TestPrototype GetPlugUValue(long PlugId)
+        {
+            return null;
+        }
+
+        public List<Obiekty.TestPrototype> GetGroundingValues(long GroundingId)
+        {
+            return new List<Obiekty.TestPrototype>();
+        }
         #endregion
     }
 }

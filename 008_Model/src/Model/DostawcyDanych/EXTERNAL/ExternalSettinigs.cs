@@ -1228,6 +1228,55 @@ namespace Model.DostawcyDanych.EXTERNAL
             template.ID = id;
         }
 
+        /// <summary>
+        /// PELDELIA templates: one row per sub-test, the template name taken from the first row.
+        /// </summary>
+        public void CreateOtherTestTemplate2(List<Obiekty.TestClassBoPeldeliaZJEBAL> template)
+        {
+            Template t = new Template();
+            t.Values = new TemplateValues[template.Count];
+            t.Type = "PELDELIA";
+
+            int i = 0;
+            foreach (Obiekty.TestClassBoPeldeliaZJEBAL e in template)
+            {
+                if (i == 0)
+                    t.Name = e.TESTNAME;
+                t.Values[i] = new TemplateValues() { Description = e.des, Key = e.name, Limit = e.limit };
+                i++;
+            }
+
+            long id = 0;
+            bool success = false;
+
+            _context.AddTemplate(t, out id, out success);
+        }
+
+        public void UpdateOtherTestTemplate2(List<Obiekty.TestClassBoPeldeliaZJEBAL> template)
+        {
+            Template t = new Template();
+            t.Values = new TemplateValues[template.Count];
+            t.Type = "PELDELIA";
+
+            int i = 0;
+            foreach (Obiekty.TestClassBoPeldeliaZJEBAL e in template)
+            {
+                if (i == 0)
+                {
+                    t.Id = e.ID;
+                    t.IdSpecified = true;
+                    t.Name = e.TESTNAME;
+                }
+                t.Values[i] = new TemplateValues() { Description = e.des, Key = e.name, Limit = e.limit };
+                i++;
+            }
+
+            long id = 0;
+            bool success = false;
+
+            _context.AddTemplate(t, out id, out success);
+        }
+
         public void DeleteTemplate(Obiekty.OtherTest template)
         {
             Template t = new Template();
@@ -1348,6 +1397,25 @@ namespace Model.DostawcyDanych.EXTERNAL
             }
         }
 
+
+        /// <summary>
+        /// ZenroVel keeps these lists as global settings typed by name, not by PrivaRen's
+        /// AdditionalValue number, so the value is looked up by key in each list this class writes
+        /// and removed where the value matches.
+        /// </summary>
+        public void RemoveAdditionalValues(string Key, string Value, int Type)
+        {
+            foreach (string type in new string[] { "RCDValues", "Circuit_CablesType", "Circuit_Wires_Count", "Circuit_Conductor",
+                "Circuit_Characteristic", "Circuit_Nominal_Current", "Socket_Type" })
+            {
+                GlobalSetting setting = _context.GetGlobalSettingValue(type, Key);
+                if (setting != null && setting.Value == Value)
+                {
+                    setting.IdSpecified = true;
+                    _context.DeleteGlobalSetting(setting);
+                }
+            }
+        }
 
         public List<string> GetLimits(string key)
         {

@@ -15,7 +15,7 @@ namespace Model.DostawcyDanych.EXTERNAL
     /// Implements ISettings over the service's global settings, scoped to one licence. The logo
     /// blob is kept as a file on an FTP server.
     /// </summary>
-    public class GMSTWCFSettings : ISettings
+    public partial class GMSTWCFSettings : ISettings
     {
         /// <summary>
         /// These values are sent to the service as ints, and every read and write here uses Global.

@@ -1,0 +1,18 @@
+namespace Model.Obiekty
+{
+    /// <summary>
+    /// The person who carries out and signs the tests.
+    /// </summary>
+    public class Inspector
+    {
+        public Inspector()
+        {
+        }
+
+        public long ID { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsDefault { get; set; }
+    }
+}
