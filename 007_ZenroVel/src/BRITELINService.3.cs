@@ -54,8 +54,7 @@ namespace ZenroVel
         /// <returns></returns>
         public List<Log> GetAllLoggedValuesForUser(long userId)
         {
-            // The filter compares the log's Id with userId.
-            List<Log> Logs = _context.Logs.Where(l => l.Id == userId).ToList();
+            List<Log> Logs = _context.Logs.Where(l => l.UserId == userId).ToList();
             return Logs;
         }
 

@@ -16,6 +16,11 @@ namespace ZenroVel
 {
     class Program
     {
+        /// <summary>
+        /// Self-hosts the service over the database "GMSTdb" of ZenroVel.exe.config at its
+        /// ServiceAddress (BasicHttpBinding, Basic credentials checked by CustomPass, WSDL at
+        /// ?wsdl) until Ctrl+C.
+        /// </summary>
         static void Main(string[] args)
         {
             Uri address = new Uri(ConfigurationManager.AppSettings["ServiceAddress"]);
@@ -30,7 +35,6 @@ namespace ZenroVel
             endpoint.Behaviors.Add(new TransportCredentials(host.Credentials));
             host.Description.Behaviors.Add(new ServiceMetadataBehavior { HttpGetEnabled = true });
 
-            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true; // TEMPDEBUG
             host.Open();
             Console.WriteLine("ZenroVel service at " + address + " (metadata: " + address + "?wsdl)");
             ManualResetEvent stop = new ManualResetEvent(false);

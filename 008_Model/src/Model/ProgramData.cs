@@ -109,7 +109,7 @@ namespace Model
             }
         }
 
-        public Model.Pomocnicze.AdminSettings adminProgramSetting = null;
+        internal ElectroManager.DastawcyDanych.adminDefaultSettingClass adminProgramSetting = null;
         /// <summary>
         /// Order matters here. The old MEST folder is copied before mainSettings.xml is written, so
         /// the copied file is the one that gets updated. checkForLocalSettings must run before the
@@ -120,10 +120,10 @@ namespace Model
         {
             Logger.CleanupLog(5);
             utility = new RegexUtilities();
-            adminProgramSetting = new AdminSettings(AdminSettings.Directory.AllUser);
+            adminProgramSetting = new ElectroManager.DastawcyDanych.adminDefaultSettingClass(ProgramPLUS.defaultSetting.Directory.AllUser);
             SettingsDirectory = adminProgramSetting.DataLocation;
             // This runs before the trailing backslash is added below, so it sees the folder
-            // exactly as AdminSettings returns it.
+            // exactly as adminDefaultSettingClass returns it.
             UpdateMestToBRITELIN();
             if (!SettingsDirectory.EndsWith("\\") && !SettingsDirectory.EndsWith("\\"))
             {
@@ -356,11 +356,11 @@ namespace Model
                 itemNode currentNode = node;
                 try
                 {
-                    // A KlientKOM node is the customer root, which already exists on the engine
+                    // A Customer node is the customer root, which already exists on the engine
                     // side, so the engine's customer stands in as the parent instead of adding a
                     // second copy. If addNewItemNode throws, currentNode stays the local node and
                     // its tests and children are still attached to that node's id.
-                    if (node.type != TypeNode.KlientKOM)
+                    if (node.type != itemNode.NodeType.Customer)
                     {
                         source.addNewItemNode(currentNode);
                     }
@@ -404,7 +404,7 @@ namespace Model
                                         value.TESTID = item.ID;
                                         // Binary values travel as their file, not as a plain value
                                         // row.
-                                        if (value.TestType != TypeTest.BINARY)
+                                        if (value.TestType != Settings.TestType.BLOB)
                                             source.addValue(value);
                                         else
                                         {

@@ -121,11 +121,11 @@ namespace Dranelor.Printing.LabelPrinting
             
                 PrintableTable masterdata = new PrintableTable(_controler.readString("Printing", "MasterData", ""), NormalText);
                 masterdata.BorderStyle = PrintableTable.DrawCellBording.TableOnly;
-                masterdata.AddColumn(_controler.readString("Printing", "customer", ""), Dranelor.Printing.LabelPrinting.PrintableTable.ElementType.Text, Dranelor.Printing.LabelPrinting.PrintableTable.Orientation.Horizontal);
-                masterdata.AddColumn(_controler.readString("Printing", "regUserValue", ""), Dranelor.Printing.LabelPrinting.PrintableTable.ElementType.Text, Dranelor.Printing.LabelPrinting.PrintableTable.Orientation.Horizontal);
+                masterdata.AddColumn(_controler.readString("Printing", "customer", ""), Dranelor.Printing.PrintableTable.ElementType.Text, Dranelor.Printing.PrintableTable.Orientation.Horizontal);
+                masterdata.AddColumn(_controler.readString("Printing", "regUserValue", ""), Dranelor.Printing.PrintableTable.ElementType.Text, Dranelor.Printing.PrintableTable.Orientation.Horizontal);
                 masterdata.PrintColumnHeaders = true;
                 masterdata.PrintHeadersOnResume = false;
-                masterdata.AddRow(CustomerInfo(),RegistrationData());
+                masterdata.AddRow(new string[] { CustomerInfo(), RegistrationData() });
                 currentObj = masterdata;
                 SizeF size = masterdata.Print(g, X, Y, MarginsBounds);
                 Y += size.Height + 5;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using Model;
 using Model.DostawcyDanych;
 using Model.Obiekty;
 using ETCXmlParser.TestsStructure;
@@ -220,8 +221,8 @@ namespace ETCXmlParser.Parsers
             Dictionary<string, object> args = new Dictionary<string, object>();
             // A ParentID of -1 makes the customer a root node.
             args.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), (long)(-1));
-            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.ElementType.CUSTOMER);
-            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)WorkerLib.State.ACTIVE);
+            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Customer);
+            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
             args.Add(itemNode.TREEFILED.TRE_Name.ToString(), departmentRow["FIR_Nazwa"].ToString());
             args.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), departmentRow["FIR_Nazwa"].ToString());
             args.Add(itemNode.TREEFILED.TRE_Value1.ToString(), departmentRow["FIR_Ulica"].ToString());
@@ -240,8 +241,8 @@ namespace ETCXmlParser.Parsers
         {
             Dictionary<string, object> args = new Dictionary<string, object>();
             args.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), parent.getID);
-            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.ElementType.DEPARTMENT);
-            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)WorkerLib.State.ACTIVE);
+            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Object);
+            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
             args.Add(itemNode.TREEFILED.TRE_Name.ToString(), departmentRow["WYD_Nazwa"].ToString());
             args.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), departmentRow["WYD_Nazwa"].ToString());
             args.Add(itemNode.TREEFILED.TRE_Value1.ToString(), departmentRow["WYD_Ulica"].ToString());
@@ -267,8 +268,8 @@ namespace ETCXmlParser.Parsers
 
             Dictionary<string, object> args = new Dictionary<string, object>();
             args.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), parent.getID);
-            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.ElementType.DEVICE);
-            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)WorkerLib.State.ACTIVE);
+            args.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Device);
+            args.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
             args.Add(itemNode.TREEFILED.TRE_Name.ToString(), deviceRow["NAZ_Nazwa"].ToString());
             args.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), deviceRow["NAZ_NumerSeryjny"].ToString());
             args.Add(itemNode.TREEFILED.TRE_Value1.ToString(), deviceRow["NAZ_NapZnam"].ToString());

@@ -1,6 +1,5 @@
 using static Model.DostawcyDanych.Settings;
 using ETCXmlParser.TestsStructure;
-using Model.Obiekty.Interfaces;
 
 namespace ETCXmlParser.Parsers
 {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Data;
+using Model;
 using Model.DostawcyDanych;
 using Model.Obiekty;
 using System.Xml.Linq;
 using static Model.DostawcyDanych.Settings;
-using ETCXmlParser.TestsStructures;
 
 
 namespace ETCXmlParser.TestsStructure

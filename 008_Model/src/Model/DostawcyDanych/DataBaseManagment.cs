@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SQLite;
@@ -3573,6 +3574,63 @@ namespace Model.DostawcyDanych
                 Logger.WriteError("LoadCustomerSettings DBM fails\n" + er.Message + "\n" + er.Source);
                 return string.Empty;
             }
+        }
+
+        #endregion
+        #region Values for electrical installation nodes
+
+        /// <summary>
+        /// The newest values of the given test types among the tests of a node, newest test first,
+        /// at most count of them (the local counterpart of the engine's queries of the same name).
+        /// </summary>
+        private List<Model.Obiekty.TestPrototype> GetLastValues(Int64 nodeId, int count, params Settings.TestType[] types)
+        {
+            List<Model.Obiekty.TestPrototype> values = new List<Model.Obiekty.TestPrototype>();
+            Model.Obiekty.itemNode node = getNodeById(nodeId);
+            if (node == null)
+                return values;
+            List<Model.Obiekty.Test> tests = getTestForNode(node);
+            if (tests == null)
+                return values;
+            foreach (Model.Obiekty.Test test in tests.OrderByDescending(t => t.Date))
+            {
+                List<Model.Obiekty.TestPrototype> testValues = getAsociatedTests(test);
+                if (testValues == null)
+                    continue;
+                foreach (Model.Obiekty.TestPrototype value in testValues)
+                {
+                    if (values.Count == count)
+                        return values;
+                    if (types.Contains(value.TestType))
+                        values.Add(value);
+                }
+            }
+            return values;
+        }
+
+        public List<Model.Obiekty.TestPrototype> GetRCDValues(Int64 RcdNodeId)
+        {
+            return GetLastValues(RcdNodeId, 8, Settings.TestType.IDN_UIDN, Settings.TestType.IDN_ta, Settings.TestType.IF_UIDN, Settings.TestType.IF_ID);
+        }
+
+        public Model.Obiekty.TestPrototype GetDCUValue(Int64 DCMeasuringPointId)
+        {
+            return GetLastValues(DCMeasuringPointId, 1, Settings.TestType.U).FirstOrDefault();
+        }
+
+        public List<Model.Obiekty.TestPrototype> GetACValues(Int64 ACMeasuringPointId)
+        {
+            return GetLastValues(ACMeasuringPointId, 4, Settings.TestType.U, Settings.TestType.RINS);
+        }
+
+        public Model.Obiekty.TestPrototype GetPlugUValue(Int64 PlugId)
+        {
+            return GetLastValues(PlugId, 1, Settings.TestType.U).FirstOrDefault();
+        }
+
+        public List<Model.Obiekty.TestPrototype> GetGroundingValues(Int64 GroundingId)
+        {
+            return GetLastValues(GroundingId, 2, Settings.TestType.RLO, Settings.TestType.ICLAMP);
         }
 
         #endregion

@@ -272,7 +272,7 @@ namespace Model.DostawcyDanych
         {
             using (SqlConnection conn = new SqlConnection(LocalConnectionstring))
             {
-                Server srv = new Server(new ServerConnection(conn));
+                Server srv = new Server(new ServerConnection(new Microsoft.Data.SqlClient.SqlConnection(conn.ConnectionString)));
 
                 string Al = @"USE [PrivaRenDb]
                     GO

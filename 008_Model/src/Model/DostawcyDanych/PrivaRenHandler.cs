@@ -933,7 +933,7 @@ namespace Model.DostawcyDanych
 
 
                 OpenTransaction();
-                while (parent.getParentID > 0 && parent.type != itemNode.NodeType.TypeCustomer)
+                while (parent.getParentID > 0 && parent.type != itemNode.NodeType.Customer)
                 {
                     parent = getNodeById(parent.getParentID);
                     if (parent != null)

@@ -8,7 +8,6 @@ using System.IO;
 using Model.Pomocnicze;
 using System.Data;
 using System.Xml;
-using Zen.Barcode;
 using System.Drawing;
 using System.Security.Cryptography;
 
@@ -901,6 +900,40 @@ namespace Model.DostawcyDanych
 
                 Logger.WriteError("Program Settings/GetAllRCDvalues\n" + ex.Message+"\n"+ex.Source);
                 return null;
+            }
+        }
+        /// <summary>
+        /// Removes one stored value from the table of its kind. Type is the number of the engine's
+        /// AdditionalValue.ValueType (RCD, Circuit_Cables, Circuit_Wires_Count, Circuit_Conductor,
+        /// Circuit_Characteristic, Circuit_Nominal_Current, Socket_Localization, Socket); locally
+        /// the table stands for the key. An RCD value reads as in getRCDValues ("30 mA").
+        /// </summary>
+        public void RemoveAdditionalValues(string Key, string Value, int Type)
+        {
+            string[][] tables = new string[][]
+            {
+                new string[] { "RCD_Values", "RCD_Nomial_Residual || ' ' || RCD_Units" },
+                new string[] { "Circuit_CablesType", "CCT_Cable_Type" },
+                new string[] { "Circuit_Wires_Count", "CWC_Count" },
+                new string[] { "Circuit_Conductor", "CC_Conductor" },
+                new string[] { "Circuit_Characteristic", "CCH_Conductor" },
+                new string[] { "Circuit_Nominal_Current", "CNC_Values" },
+                new string[] { "MesPointLocalization", "Me_Localization" },
+                new string[] { "Socket_Type", "SOC_Type" }
+            };
+            if (Type < 0 || Type >= tables.Length)
+                return;
+            try
+            {
+                SQLiteCommand cmd = globalValuesConnection.CreateCommand();
+                cmd.CommandText = "DELETE FROM `" + tables[Type][0] + "` WHERE rowid = (SELECT rowid FROM `" + tables[Type][0] + "` WHERE " + tables[Type][1] + " = @value LIMIT 1);";
+                cmd.Parameters.Add("@value", DbType.String).Value = Value;
+                cmd.ExecuteNonQuery();
+                cmd.Dispose();
+            }
+            catch (Exception ex)
+            {
+                Logger.WriteError("Program Settings\nRemove additional value fail\n" + ex.Message + "\n" + ex.Source);
             }
         }
         public void insertRCDnoninalResidual(int value, string unit)

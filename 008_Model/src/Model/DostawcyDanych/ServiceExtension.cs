@@ -260,7 +260,7 @@ namespace Model.DostawcyDanych
                 // Settings.TesterModel must keep the numbering that stored records use.
                 Model.Obiekty.Test test = new Model.Obiekty.Test(dbTest.TestId, dbTest.TreeId, dbTest.TestDate, dbTest.Inspector, (Settings.Evaluate)dbTest.Evaluation);
                 test.Norm = dbTest.SequenceName;
-                test.Inspector = new Inspector() { ID = dbTest.BRITELINUser };
+                test.Inspector = new Model.Obiekty.Inspector() { ID = dbTest.BRITELINUser };
                 test.ProtectionClass = dbTest.ProtectionCLass;
                 test.TesterModel = (Settings.TesterModel)dbTest.TesterUsed;
                 test.Tester = new TestingDevice() { SerialNumber = dbTest.TesterSerialNumber, SoftwareVersion = dbTest.TesterSoftware , Model =  test.TesterModel , Name = dbTest.Tester};

@@ -831,7 +831,7 @@ namespace Model.DostawcyDanych
                     rowColumns.Add(itemNode.TREEFILED.TRE_Index.ToString(), 0);
                     rowColumns.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), -1L);
                     rowColumns.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), customerNode.Attributes["id"].Value);
-                    rowColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.WorkState.@default);
+                    rowColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
                     // Address fields are read only when there are more than three attributes. They
                     // are added in order inside one try, so a missing attribute stops there and
                     // the earlier ones are kept. For example, without "phone", Value1 to Value3
@@ -946,7 +946,7 @@ namespace Model.DostawcyDanych
                 // so element names not handled above return null without logging.
                 if (testerNodesColumns != null && testerNodesColumns.Count > 0)
                 {
-                    testerNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.WorkState.@default);
+                    testerNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
                     nodeOut = new itemNode(testerNodesColumns);
                 }
                 return nodeOut;
@@ -995,7 +995,7 @@ namespace Model.DostawcyDanych
 
             if (ProfitestNodesColumns != null && ProfitestNodesColumns.Count > 0)
             {
-                ProfitestNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.WorkState.@default);
+                ProfitestNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
                 nodeOut = new itemNode(ProfitestNodesColumns);
             }
             return nodeOut;
@@ -1023,7 +1023,7 @@ namespace Model.DostawcyDanych
             }
             if (psiNodesColumns != null && psiNodesColumns.Count > 0)
             {
-                psiNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.WorkState.@default);
+                psiNodesColumns.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
                 nodeOut = new itemNode(psiNodesColumns);
             }
             return nodeOut;

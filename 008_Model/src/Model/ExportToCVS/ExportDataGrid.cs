@@ -5,7 +5,6 @@ using Model.DostawcyDanych;
 using Model.Obiekty;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using Model.ExportToCVS.DataGridSettings.DataGridSettings;
 using System.Reflection;
 
 namespace Model.ExportToCVS

@@ -4,8 +4,6 @@ using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 using System.Text;
 using Model.Obiekty.TestsStructure.DFPlus;
-using Model.Obiekty.TestsStructure.GMSTI;
-using Model.Exceptions;
 
 namespace Model.ExportToCVS
 {

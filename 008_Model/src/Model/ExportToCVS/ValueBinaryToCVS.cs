@@ -5,14 +5,8 @@ using System.Text;
 using Model.Obiekty;
 using Model.DostawcyDanych;
 using static Model.DostawcyDanych.Settings;
-using Model.DostawcyDanych.Files;
-using Model.Obiekty.TestsStructure.GMSTI;
 using Model.Obiekty.TestsStructure.DFPlus;
-using static DranelorFetcher.Structures.Base.MemoryStructure;
 using DranelorFetcher;
-using DranelorFetcher.Objects;
-using Model.Checksum;
-using Model.Obiekty.TestsStructure.Eurotest;
 
 namespace Model.ExportToCVS
 {

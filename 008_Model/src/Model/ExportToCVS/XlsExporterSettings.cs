@@ -7,11 +7,8 @@ using Model.DostawcyDanych;
 using Model.Obiekty;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using Model.ExportToCVS.DataGridSettings.DataGridSettings;
 using System.Reflection;
-using Model.Obiekty.TestsStructure.GMSTI;
 using Model.Obiekty.TestsStructure.DFPlus;
-using Model.Obiekty.TestsStructure.Eurotest;
 using Model.Obiekty.TestsStructure;
 
 namespace Model.ExportToCVS

@@ -9,6 +9,11 @@ namespace Model.Obiekty
         {
         }
 
+        public Inspector(string name)
+        {
+            Name = name;
+        }
+
         public long ID { get; set; }
 
         public string Name { get; set; }

@@ -7,7 +7,6 @@ using System.Data;
 using System.Data.SQLite;
 using Model.Obiekty.TestsStructure;
 using Model.Pomocnicze;
-using Model.Pomocnicze.Statics;
 
 namespace Model.DostawcyDanych.EXTERNAL
 {
@@ -534,7 +533,7 @@ namespace Model.DostawcyDanych.EXTERNAL
         {
             // Binary values live as attachments keyed by the parent test id. All other types
             // update the electrical results of the sub-test by its own id.
-            if (test.TestType != Settings.TestType.Binary)
+            if (test.TestType != Settings.TestType.BLOB)
             {
                 ZenroVel.ElectricalTest _tmp = BRITELINDbtoBRITELINStructureParser.BritelinTestPrototypeToHostTest(test);
                 _context.UpdateSubTest(test.ID, true, _tmp.ElectricalResults);
@@ -555,7 +554,7 @@ namespace Model.DostawcyDanych.EXTERNAL
             // electrical sub-test.
             switch (type)
             {
-                case Settings.TestType.Binary:
+                case Settings.TestType.BLOB:
                 {
                     ZenroVel.Test _test = _context.GetTestForAttachment(test.ID, true);
                     if (_test != null)
@@ -666,7 +665,7 @@ namespace Model.DostawcyDanych.EXTERNAL
                     List<Model.ZenroVel.Test> _tests = new List<Model.ZenroVel.Test>();
                     // The service searches one evaluation result at a time. Every Evaluate value
                     // is therefore queried and the results are merged to cover all outcomes.
-                    foreach (Model.Settings.Evaluate ev in Enum.GetValues(typeof(Model.Settings.Evaluate)))
+                    foreach (Model.DostawcyDanych.Settings.Evaluate ev in Enum.GetValues(typeof(Model.DostawcyDanych.Settings.Evaluate)))
                     {
                         Model.ZenroVel.Test[] _eval = _context.SearchForTests(((DateTime[])val)[0], true, ((DateTime[])val)[1], true, (int)ev, true);
                         if (_eval != null && _eval.Length > 0)
@@ -809,7 +808,7 @@ namespace Model.DostawcyDanych.EXTERNAL
                 if (val != null)
                 {
                     List<Model.ZenroVel.Test> _expiredTests = new List<Model.ZenroVel.Test>();
-                    foreach (Model.Settings.Evaluate ev in Enum.GetValues(typeof(Model.Settings.Evaluate)))
+                    foreach (Model.DostawcyDanych.Settings.Evaluate ev in Enum.GetValues(typeof(Model.DostawcyDanych.Settings.Evaluate)))
                     {
                         Model.ZenroVel.Test[] _eval = _context.SearchForTests(((DateTime[])val)[0], true, ((DateTime[])val)[1], true, (int)ev, true);
                         if (_eval != null && _eval.Length > 0)

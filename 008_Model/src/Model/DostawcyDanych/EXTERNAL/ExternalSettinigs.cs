@@ -105,7 +105,7 @@ namespace Model.DostawcyDanych.EXTERNAL
             this._context.Credentials = BRITELINCredential.DefaultCredential();
         }
 
-        public void AddNewCustomer(itemNode Customer)
+        public void AddNewCustomer(Obiekty.itemNode Customer)
         {
             Tree tree = BRITELINDbtoBRITELINStructureParser.BRITELINNodeToHostNode(Customer);
             // The generated proxy sends an optional value field only when its ...Specified flag is

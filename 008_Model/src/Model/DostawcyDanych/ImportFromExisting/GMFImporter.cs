@@ -85,7 +85,7 @@ namespace Model.DostawcyDanych.ImportFromExisting
 
             filter.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Customer);
             filter.Add(itemNode.TREEFILED.TRE_Name.ToString(), "Import" + DateTime.Now.ToShortDateString());
-            filter.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.itemStates.standard);
+            filter.Add(itemNode.TREEFILED.TRE_State.ToString(), (int)itemNode.State.Normal);
             filter.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), "Import");
             filter.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), customerTo.getCustomer().getID);
             itemNode newNode = new itemNode(filter, customerTo);
