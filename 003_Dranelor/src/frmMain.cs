@@ -13,7 +13,7 @@ using Model.Obiekty;
 using DranelorFetcher.Structures.Base;
 using Model.Pomocnicze;
 using Dranelor.Printing.LabelPrinting;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using System.Xml;
 using System.IO;
 using System.Threading;
@@ -150,7 +150,7 @@ namespace Dranelor
                 tbPW.TextBox.Leave += TextBox_Leave;
                 tbPW.TextBox.Enter += TextBox_Enter;
                 // Enable local DB only if type there is local sql database used
-                groupDB.Visible = (_controler.providerType == ProgramData.DataProviderType.Sql3);
+                groupDB.Visible = (_controler.providerType == ProgramData.DataProviderType.Local);
                 BasicPallete = this.kryptonManager1.GlobalPalette;
                 SplashScreen.CloseWindow();
                 this.Icon = Dranelor.Properties.Resources.MEST;
@@ -641,12 +641,12 @@ namespace Dranelor
         #region instalation view stuff
         private void kryptonContextMenuItem30_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.property);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Property);
         }
 
         private void kryptonContextMenuItem32_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.cabinet);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Cabinet);
         }
 
         private void kryptonContextMenuItem31_Click(object sender, EventArgs e)
@@ -656,48 +656,48 @@ namespace Dranelor
 
         private void kryptonContextMenuItem5_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.bilding);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Object);
         }
 
         private void kryptonContextMenuItem7_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.group);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Group);
         }
 
 
         private void kryptonContextMenuItem10_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.room);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Room);
         }
 
         private void kryptonContextMenuItem6_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.device);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Device);
         }
 
         private void kryptonContextMenuItem8_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.measure_point);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Mesuring_Point);
         }
 
         private void kryptonContextMenuItem9_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Rdc);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.RCD);
         }
 
         private void kryptonContextMenuItem11_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.EC);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.EL_Circuit);
         }
 
         private void kryptonContextMenuItem12_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.machine);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Machine);
         }
 
         private void kryptonContextMenuItem13_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Grunding);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Ground);
         }
 
         #endregion
@@ -798,11 +798,11 @@ namespace Dranelor
         /// </summary>
         private void btnMerge_Click(object sender, EventArgs e)
         {
-            if (_controler.providerType == ProgramData.DataProviderType.Sql3) _controler.closeDataSource();
+            if (_controler.providerType == ProgramData.DataProviderType.Local) _controler.closeDataSource();
             frmDataMerge merge = new frmDataMerge(_controler);
             merge.ShowDialog();
             merge.Dispose();
-            if (_controler.providerType == ProgramData.DataProviderType.Sql3) _controler.openDataSource();
+            if (_controler.providerType == ProgramData.DataProviderType.Local) _controler.openDataSource();
             if (_controler.CurrentCustomer != null) _controler.changeCustomer(_controler.CurrentCustomer);
             GC.Collect();
 
@@ -1241,7 +1241,7 @@ namespace Dranelor
 
             // The electric installation report is not offered for device nodes.
             if (_controler.CurrentNode != null)
-                if(_controler.CurrentNode.type != itemNode.NodeType.device)
+                if(_controler.CurrentNode.type != itemNode.NodeType.Device)
                 Printing.frmPrintAsist.showForm(_controler,Printing.frmPrintAsist.PrintType.ElectricInstalation_only,this,_controler.CurrentNode);
         }
 
@@ -1272,7 +1272,7 @@ namespace Dranelor
                 {
                     VoidInvoker inv = new VoidInvoker(() =>
                     {
-                        if (_controler.DataSource != null && _controler.providerType == ProgramData.DataProviderType.Sql3) _controler.DataSource.Close();
+                        if (_controler.DataSource != null && _controler.providerType == ProgramData.DataProviderType.Local) _controler.DataSource.Close();
                         System.Threading.Thread.Sleep(1000);
                         if (_controler.CurrentCustomer != null)
                         {
@@ -1285,7 +1285,7 @@ namespace Dranelor
                 else
                 {
                     // close data source for local db
-                    if (_controler.DataSource != null && _controler.providerType == ProgramData.DataProviderType.Sql3) _controler.DataSource.Close();
+                    if (_controler.DataSource != null && _controler.providerType == ProgramData.DataProviderType.Local) _controler.DataSource.Close();
                     System.Threading.Thread.Sleep(1000);
                     if (_controler.CurrentCustomer != null) _controler.changeCustomer(_controler.CurrentCustomer);
                 }

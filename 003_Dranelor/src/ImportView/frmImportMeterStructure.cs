@@ -13,13 +13,13 @@ using System.Collections.Generic;
 
 using Model;
 using Model.Obiekty;
-using Model.ProgramData;
+using static Model.ProgramData;
 using Contrtoler.Parsers;
 using Dranelor.MainControls;
 using Dranelor.Properties;
 using Controler;
 using Model.DostawcyDanych;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using ComponentFactory.Krypton.Toolkit;
 using DranelorFetcher.Meters;
 using DranelorFetcher.Structures.Base;
@@ -917,7 +917,7 @@ namespace Dranelor.ImportView
             long fatherId = -1;
             switch (type)
             {
-                case MemoryStructure.NodeType.Group: fatherId = AddCustomer(id, itemNode.NodeType.GROUP, nodeparameter);
+                case MemoryStructure.NodeType.Group: fatherId = AddCustomer(id, itemNode.NodeType.Group, nodeparameter);
                     break;
                 case MemoryStructure.NodeType.Factory: fatherId = AddCustomer(id, itemNode.NodeType.FACTORY, nodeparameter);
                     break;

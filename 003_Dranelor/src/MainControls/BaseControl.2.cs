@@ -8,9 +8,6 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using Controler;
 using Model.DostawcyDanych;
-using dranelorControls;
-using TestingSystem.Raport.Report;
-using Common;
 using ZedGraph;
 using Dranelor.basicComponents;
 using Dranelor.MainControls.Tests;
@@ -355,11 +352,11 @@ namespace Dranelor.MainControls
                             nodeView.nodeDeleted += new EventHandler(nodeView_nodeDeleted);
                         }
                         break;
-                    case itemNode.NodeType.Rcd:
+                    case itemNode.NodeType.RCD:
                       
                         if (nodeView != null)
                         {
-                            if (nodeView.getViewType() != itemNode.NodeType.Rcd)
+                            if (nodeView.getViewType() != itemNode.NodeType.RCD)
                             {                                
                                 nodeView.FreeResource();
                                 nodeView = new NodeViews.RcdNode(item,_controler);
@@ -383,11 +380,11 @@ namespace Dranelor.MainControls
                             nodeView.nodeDeleted += new EventHandler(nodeView_nodeDeleted);
                         }
                         break;
-                    case itemNode.NodeType.Circuit:
+                    case itemNode.NodeType.EL_Circuit:
               
                         if (nodeView != null)
                         {
-                            if (nodeView.getViewType() != itemNode.NodeType.Circuit)
+                            if (nodeView.getViewType() != itemNode.NodeType.EL_Circuit)
                             {                                
                                 nodeView.FreeResource();
                                 nodeView = new NodeViews.CircuitNode(item,_controler);
@@ -409,11 +406,11 @@ namespace Dranelor.MainControls
                             nodeView.nodeDeleted += new EventHandler(nodeView_nodeDeleted);       
                         }
                         break;
-                    case itemNode.NodeType.Socket:
+                    case itemNode.NodeType.Mesuring_Point:
                         
                         if (nodeView != null)
                         {
-                            if (nodeView.getViewType() != itemNode.NodeType.Socket)
+                            if (nodeView.getViewType() != itemNode.NodeType.Mesuring_Point)
                             {
                                 nodeView.FreeResource();
                                 nodeView = new NodeViews.SocketNode(item,_controler);

@@ -12,22 +12,15 @@ namespace Dranelor.MainControls
     using Dranelor.basicComponents;
     using Model.Obiekty.TestsStructure.DFPlus;
     using Model.DostawcyDanych;
-    using Model.DostawcyDanych.Settings;
+    using static Model.DostawcyDanych.Settings;
     using ComponentFactory.Krypton.Toolkit;
+    using ComponentFactory.Krypton.Ribbon;
 
     using System.Collections.Generic;
     using ZedGraph;
     using Dranelor.MainControls.Tests;
-    using Dranelor.Printing.ReportsSettings;
+    using static Dranelor.Printing.ReportsSettings;
     using Dranelor.Printing;
-    using Dranelor.ControlerApp;
-    using Dranelor.ControlerApp.Reading;
-    using Dranelor.ControlerApp.Startup;
-    using Dranelor.ControlerApp.Utils;
-    using Dranelor.Security;
-    using Dranelor.Language;
-    using Dranelor.Control;
-    using Dranelor.MainControls.Utils.PrintableGraphDisplay;
 
     public partial class BaseControl : UserControl
     {
@@ -564,7 +557,7 @@ namespace Dranelor.MainControls
                         image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.block.png"));
                         break;
 
-                    case Model.Obiekty.itemNode.State.normal:
+                    case Model.Obiekty.itemNode.State.Normal:
                         image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.Normal_black.png"));
                         break;
 

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Dranelor.Export;
 using Dranelor.MainControls.Tests;
 using Dranelor.basicComponents;
 using Model;

@@ -115,7 +115,7 @@ namespace Dranelor.MainControls
                     if (DestinationNode.TreeView != NewNode.TreeView &&
                         (Settings.AllowAdd((DestinationNode.Tag as itemNode).type, (NewNode.Tag as itemNode).type) ||
                         (DestinationNode.Tag as itemNode).type == (NewNode.Tag as itemNode).type &&
-                        (NewNode.Tag as itemNode).type == itemNode.NodeType.customer))
+                        (NewNode.Tag as itemNode).type == itemNode.NodeType.Customer))
                     {
                         ImportNodes(NewNode, DestinationNode, true);// impoertując customer importujemy tylko jego kontut
 
@@ -232,7 +232,7 @@ namespace Dranelor.MainControls
                 
                 // A customer is never cloned as a node. Only its children are imported under the
                 // target, so the target keeps its own customer row.
-                if ((NewNode.Tag as itemNode).type == itemNode.NodeType.customer & ImportChilds)
+                if ((NewNode.Tag as itemNode).type == itemNode.NodeType.Customer & ImportChilds)
                 {
 
                     ImportNodeChilds(NewNode, DestinationNode.Tag as itemNode);

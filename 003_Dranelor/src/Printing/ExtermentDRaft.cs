@@ -7,12 +7,11 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Model.Obiekty;
-using Model.Objects;
 using Dranelor.Properties;
 using Model;
 using Dranelor;
 using Controler;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Dranelor.Printing
 {
@@ -318,7 +317,7 @@ namespace Dranelor.Printing
 
         protected bool printLogo(Graphics g)
         {
-            object imgobj = _controler.getSetting(ProgramData.SettingKeys.logo);
+            object imgobj = _controler.getSetting(ProgramData.SettingKeys.Logo);
              Image dalmedorLogo=null;
              // The logo setting may be null or DBNull when unset; then the built-in logo is used.
              if (imgobj != null && imgobj.GetType() != typeof(System.DBNull))

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Model.Obiekty;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Controler;
 using System.Drawing;
 using System.Reflection;
@@ -43,7 +43,7 @@ namespace Dranelor.Printing
                 itemNode parentNode = controler.CurrentNode;
 
                 //objekt informacji
-                if (parentNode.type != itemNode.NodeType.Przyrząd)
+                if (parentNode.type != itemNode.NodeType.Device)
                 {
                     PrintableTable table = new PrintableTable("Info");
                     table.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
@@ -145,9 +145,9 @@ namespace Dranelor.Printing
             List<itemNode> nodeList = new List<itemNode>();
             // When the current node is itself a device it is listed first, and its descendant
             // devices follow.
-            if (parentNode.type == itemNode.NodeType.Przyrząd) nodeList.Add(parentNode);
+            if (parentNode.type == itemNode.NodeType.Device) nodeList.Add(parentNode);
             //pobranie wszystkich obiektów typu przyrząd
-            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Przyrząd);
+            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Device);
             if (buffer != null && buffer.Count > 0)
                 nodeList.AddRange(buffer);
 
@@ -155,7 +155,7 @@ namespace Dranelor.Printing
             foreach (itemNode node in nodeList)
             {
                 // The list is filtered by type again, so only device nodes produce protocols.
-                if (node.type == itemNode.NodeType.Przyrząd)
+                if (node.type == itemNode.NodeType.Device)
                 {
                     // A fresh dictionary per node keeps each protocol limited to that node's own
                     // test.
@@ -237,16 +237,16 @@ namespace Dranelor.Printing
             List<itemNode> nodeList = new List<itemNode>();
             // When the current node is itself a device it is listed first, and its descendant
             // devices follow.
-            if (parentNode.type == itemNode.NodeType.Przyrząd) nodeList.Add(parentNode);
+            if (parentNode.type == itemNode.NodeType.Device) nodeList.Add(parentNode);
             //pobranie wszystkich obiektów typu przyrząd
-            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Przyrząd);
+            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Device);
             if (buffer != null && buffer.Count > 0)
                 nodeList.AddRange(buffer);
 
 
             foreach (itemNode node in nodeList)
             {
-                if (node.type == itemNode.NodeType.Przyrząd)
+                if (node.type == itemNode.NodeType.Device)
                 {
                     List<Test> testList = controler.getTestForNode(node, from, to, testers);
                     if (testList != null && testList.Count > 0)
@@ -288,16 +288,16 @@ namespace Dranelor.Printing
             List<itemNode> nodeList = new List<itemNode>();
             // When the current node is itself a device it is listed first, and its descendant
             // devices follow.
-            if (parentNode.type == itemNode.NodeType.Przyrząd) nodeList.Add(parentNode);
+            if (parentNode.type == itemNode.NodeType.Device) nodeList.Add(parentNode);
             //pobranie wszystkich obiektów typu przyrząd
-            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Przyrząd);
+            List<itemNode> buffer = controler.getAllChilds(parentNode, itemNode.NodeType.Device);
             if (buffer != null && buffer.Count > 0)
                 nodeList.AddRange(buffer);
 
 
             foreach (itemNode node in nodeList)
             {
-                if (node.type == itemNode.NodeType.Przyrząd)
+                if (node.type == itemNode.NodeType.Device)
                 {
                     Dictionary<Test, List<TestPrototype>> testsInformations = new Dictionary<Test, List<TestPrototype>>();
                     //pobiera ostatni pomiar dla danego obiektu

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 
 namespace Dranelor.Printing
 {

@@ -6,10 +6,10 @@ using Printing = System.Drawing.Printing;
 using Drawing2D = System.Drawing.Drawing2D;
 using Model.Obiekty;
 using ETCXmlParser.TestsStructure;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using System.Drawing;
 using System.Reflection;
-using DranelorFetcher.Structures.Base.MemoryStructure;
+using ResultIdentificator = DranelorFetcher.Structures.Base.MemoryStructure.ResultIdentificator;
 using Model;
 using System.Text.RegularExpressions;
 
@@ -46,7 +46,7 @@ namespace Dranelor.Printing {
       // table.
       switch (node.type) {
         // PAT
-        case itemNode.NodeType.DEVICE: {
+        case itemNode.NodeType.Device: {
           PATItemNode DeviceNode = new PATItemNode(node, new Dictionary<Test, List<TestPrototype>>(), controler);
           this.PrintList.Add(DeviceNode);
         }
@@ -154,9 +154,9 @@ namespace Dranelor.Printing {
     /// <param name="controler">Wykorzystywany kontroler.</param>
     public void GenerateElecricalInstalation(itemNode parent, List<Test> testList, Controler.Controler controler) {
       // Both branches do the same thing. The PrintableTable method is chosen by name from the node
-      // type, e.g. BUILDING calls generatePEBUILDING. A type with no such public instance method
+      // type, e.g. Object calls generatePEObject. A type with no such public instance method
       // throws a MissingMethodException.
-      if (parent.type == itemNode.NodeType.BUILDING) {
+      if (parent.type == itemNode.NodeType.Object) {
         PrintableTable CurrentLabel = new PrintableTable();
         Type DynamicType = typeof(PrintableTable);
         DynamicType.InvokeMember("generatePE" + parent.type.ToString(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.InvokeMethod,
@@ -182,7 +182,7 @@ namespace Dranelor.Printing {
       if (result == null || result.Count < 1) return;
 
 
-      if (parent.type != itemNode.NodeType.CLIENT_LOCALISATION) {
+      if (parent.type != itemNode.NodeType.Customer) {
 
         // Dodaj informację o norie badania (jeśli istnieje)
         if (!string.IsNullOrEmpty(test.Norm)) {
@@ -410,7 +410,7 @@ namespace Dranelor.Printing {
         this.PrintList.Add(Summary);
         // Each report ends with a page break so that the next node starts on a new page.
         this.PrintList.Add(new PageBreaker());
-      }else if(parent.type == itemNode.NodeType.BUILDING){
+      }else if(parent.type == itemNode.NodeType.Object){
         List<Test> tmp = new List<Test>();
         tmp.Add(test);
         PrintableTable generateBuilding = new PrintableTable();
@@ -527,7 +527,7 @@ namespace Dranelor.Printing {
       if (docs != null && docs.Count > 0) {
         // Devices get their label first so that the attachment table appears under the device it
         // belongs to.
-        if (parent.type == itemNode.NodeType.DEVICE) {
+        if (parent.type == itemNode.NodeType.Device) {
           GenerateDeviceNodeLabel(parent, controler);
         }
         PrintableTable table = new PrintableTable(controler.readString("Printing", "Attachmnets", "Attachmnets"));
@@ -774,7 +774,7 @@ namespace Dranelor.Printing {
       // PrintList at once. When a table is passed in, rows are appended to the caller's table.
       if (table == null) {
         string masterDescription = controler.readString("DefaultValues", node.type.ToString(), node.type.ToString()) + ": " + node.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + node.getTextValue(itemNode.TREEFILED.POINT_NAME);
-        if (node.type == itemNode.NodeType.POINT && node.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
+        if (node.type == itemNode.NodeType.Mesuring_Point && node.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
           masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + node.getTextValue(itemNode.TREEFILED.POINT_LOCALISATION);
         }
         table = new PrintableTable(masterDescription);
@@ -933,7 +933,7 @@ namespace Dranelor.Printing {
           // Building-like children get their own info report and a null table, so the recursive
           // call opens a new section. Other children continue in the parent's table.
           switch (child.type) {
-            case itemNode.NodeType.BUILDING:
+            case itemNode.NodeType.Object:
             case itemNode.NodeType.BUILDING_PART:
             case itemNode.NodeType.DIVISION:
             case itemNode.NodeType.RCD:
@@ -989,7 +989,7 @@ namespace Dranelor.Printing {
       // A client localisation root always has its whole subtree printed, whatever includeChilds
       // says. Its children are then reached through the recursion in
       // PrepareTableForElectricalReport rather than through nodeList.
-      if (nodeList != null && nodeList.Count == 0 && Root != null && Root.type == itemNode.NodeType.CLIENT_LOCALISATION) {
+      if (nodeList != null && nodeList.Count == 0 && Root != null && Root.type == itemNode.NodeType.Customer) {
         nodeList.Add(Root);
         includeChilds = true;
       }
@@ -1018,7 +1018,7 @@ namespace Dranelor.Printing {
         }
       }
       string masterDescription = controler.readString("DefaultValues", Root.type.ToString(), Root.type.ToString()) + ": " + Root.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + Root.getTextValue(itemNode.TREEFILED.POINT_NAME);
-      if (Root.type == itemNode.NodeType.POINT && Root.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
+      if (Root.type == itemNode.NodeType.Mesuring_Point && Root.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
         masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + Root.getTextValue(itemNode.TREEFILED.POINT_LOCALISATION);
       }
       PrintableTable table = new PrintableTable(masterDescription);
@@ -1045,7 +1045,7 @@ namespace Dranelor.Printing {
         // share one table, and the info block and that table are printed only before the first
         // such node.
         switch (p.type) {
-          case itemNode.NodeType.BUILDING:
+          case itemNode.NodeType.Object:
           case itemNode.NodeType.BUILDING_PART:
           case itemNode.NodeType.DIVISION:
           case itemNode.NodeType.RCD:

@@ -25,8 +25,13 @@ namespace Model
         /// <summary>
         /// Stored in settingDranelor.xml as its integer value, so reordering or inserting members
         /// changes the meaning of saved files.
+        /// The names after PrivaRen are the ones other callers use for the same providers; the
+        /// type is never written as text, so they can share the numbers. AccessMdb has no provider
+        /// of its own.
         /// </summary>
-        public enum DataProviderType { Local, External,  FirstStart, GMSTWCF, Unknown, PrivaRen }
+        public enum DataProviderType { Local, External,  FirstStart, GMSTWCF, Unknown, PrivaRen,
+            Sql3 = Local, SQLITE = Local, LocalDatabase = Local, SQL = Local, MSSQL = Local,
+            EXTERNAL = External, BRITELIN = PrivaRen, NONE = Unknown, AccessMdb = 6 }
 
         /// <summary>
         /// Names are used as stored setting keys through ToString, so renaming a member orphans
@@ -1060,8 +1065,8 @@ namespace Model
 
         /// <summary>
         /// The storage key depends on the provider. For the engine it is per user, for example user
-        /// 42 becomes "lastDB_42". For Local it is "lastDataBase". Other provider types store
-        /// nothing.
+        /// 42 becomes "lastDB_42". For Local it is "lastDataBase", for External "42.lastDataBase",
+        /// the key ExternalSettinigs.getLastDatabase reads. Other provider types store nothing.
         /// </summary>
         public void setLastBase(String value, long userId)
         {
@@ -1072,7 +1077,7 @@ namespace Model
                     break;
                 case DataProviderType.External:
                     String[] temp = value.Split('.');
-                    settings.setValue(value[0] + "." + SettingKeys.lastDataBase.ToString(), value);
+                    settings.setValue(userId + "." + SettingKeys.lastDataBase.ToString(), value);
                     break;
                 case DataProviderType.PrivaRen:
                     ((PrivaRenHandler)settings).setValue("lastDB_" + userId, value);

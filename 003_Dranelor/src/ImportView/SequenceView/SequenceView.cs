@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Model;
 using ComponentFactory.Krypton.Toolkit;
-using Dranelor.MeasurementView;
 
 namespace Dranelor.ImportView.SequenceView
 {

@@ -1,5 +1,4 @@
-using Dranelor.MainControls.Lang;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 
 namespace Dranelor.MainControls.TestEdit

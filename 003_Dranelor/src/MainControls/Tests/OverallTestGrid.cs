@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Controler;
 using Model.Obiekty;
 using ComponentFactory.Krypton.Toolkit;

@@ -11,7 +11,7 @@ using ComponentFactory.Krypton.Toolkit;
 using Controler;
 using Dranelor.Properties;
 using Model;
-using Model.DostawcyDanych.Settings;
+using static Model.DostawcyDanych.Settings;
 using Model.Obiekty;
 using Model.Pomocnicze;
 

@@ -127,7 +127,7 @@ namespace Dranelor.Printing.LabelPrinting
         /// </summary>
         private List<itemNode> PrepareList()
         {
-            List<itemNode> device = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.DEVICE);
+            List<itemNode> device = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.Device);
             // getAllChilds can return null. Start from an empty list so the AddRange calls below
             // have a target.
             if (device == null)
@@ -135,7 +135,7 @@ namespace Dranelor.Printing.LabelPrinting
                 device = new List<itemNode>();
             }
 
-            List<itemNode> objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.OBJECT);
+            List<itemNode> objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.Object);
             if (objList != null && objList.Count > 0)
             {
                 device.AddRange(objList);
@@ -194,7 +194,7 @@ namespace Dranelor.Printing.LabelPrinting
             List<itemNode> nodes;
             // A DEVICE node prints only itself. Any other node prints the children collected by
             // PrepareList.
-            if (_controler.CurrentNode.type == itemNode.NodeType.DEVICE)
+            if (_controler.CurrentNode.type == itemNode.NodeType.Device)
             {
                 nodes = new List<itemNode>();
                 nodes.Add(_controler.CurrentNode);
@@ -451,7 +451,7 @@ namespace Dranelor.Printing.LabelPrinting
                 string n = "";
 
                 List<itemNode> nodes;
-                if (_controler.CurrentNode.type == itemNode.NodeType.DEVICE)
+                if (_controler.CurrentNode.type == itemNode.NodeType.Device)
                 {
                     nodes = new List<itemNode>();
                     nodes.Add(_controler.CurrentNode);

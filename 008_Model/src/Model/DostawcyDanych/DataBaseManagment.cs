@@ -50,7 +50,7 @@ namespace Model.DostawcyDanych
             _connection = new SQLiteConnection();
             // clone() builds this same string. The two must stay identical so that a clone opens
             // the file with the same settings.
-            _connection.ConnectionString = "Data Source=" + path + ";Version=3;" + "PRAGMA count_changes=OFF;" + "PRAGMA temp_store=MEMORY;" + "PRAGMA encoding = \"UTF-8\";" + "Password=CHANGE_ME_DB_PASSWORD;";
+            _connection.ConnectionString = "Data Source=" + path + ";Version=3;" + "PRAGMA count_changes=OFF;" + "PRAGMA temp_store=MEMORY;" + "PRAGMA encoding = \"UTF-8\";";
             _connection.Open();
             prepareStructure();
             update();
@@ -76,7 +76,7 @@ namespace Model.DostawcyDanych
                 DataBaseManagment db = new DataBaseManagment();
                 db._basePath = DBinfo();
                 db._connection = new SQLiteConnection();
-                db._connection.ConnectionString = "Data Source=" + db._basePath + ";Version=3;" + "PRAGMA count_changes=OFF;" + "PRAGMA temp_store=MEMORY;" + "PRAGMA encoding = \"UTF-8\";" + "Password=CHANGE_ME_DB_PASSWORD;";
+                db._connection.ConnectionString = "Data Source=" + db._basePath + ";Version=3;" + "PRAGMA count_changes=OFF;" + "PRAGMA temp_store=MEMORY;" + "PRAGMA encoding = \"UTF-8\";";
                 db._connection.Open();
                 return db;
             }

@@ -1967,7 +1967,7 @@ namespace Model.DostawcyDanych
             // Idelta N
             Dictionary<string, string[]> toRet = new Dictionary<string, string[]>();
 
-            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.IdeltaN);
+            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.RCD);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -1995,7 +1995,7 @@ namespace Model.DostawcyDanych
             Service.AddAdditionalValue(new AdditionalValue()
                 {
                     Key = "IdeltaN",
-                    Type = AdditionalValue.ValueType.IdeltaN,
+                    Type = AdditionalValue.ValueType.RCD,
                     Value = value.ToString() + " " + unit
                 });
         }
@@ -2004,7 +2004,7 @@ namespace Model.DostawcyDanych
         {
             Dictionary<string, string[]> toRet = new Dictionary<string, string[]>();
 
-            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.LongCableType);
+            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.Circuit_Cables);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2017,7 +2017,7 @@ namespace Model.DostawcyDanych
                 toRet.Add("Cable_Type", paths);
             }
 
-            test = Service.GetValueByType(AdditionalValue.ValueType.WiresCount);
+            test = Service.GetValueByType(AdditionalValue.ValueType.Circuit_Wires_Count);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2030,7 +2030,7 @@ namespace Model.DostawcyDanych
                 toRet.Add("Wires_Count", paths);
             }
 
-            test = Service.GetValueByType(AdditionalValue.ValueType.ConducterValue);
+            test = Service.GetValueByType(AdditionalValue.ValueType.Circuit_Conductor);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2043,7 +2043,7 @@ namespace Model.DostawcyDanych
                 toRet.Add("Conductor", paths);
             }
 
-            test = Service.GetValueByType(AdditionalValue.ValueType.CircuitCharacteristic);
+            test = Service.GetValueByType(AdditionalValue.ValueType.Circuit_Characteristic);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2056,7 +2056,7 @@ namespace Model.DostawcyDanych
                 toRet.Add("Characteristic", paths);
             }
 
-            test = Service.GetValueByType(AdditionalValue.ValueType.CircuitNominalCurrent);
+            test = Service.GetValueByType(AdditionalValue.ValueType.Circuit_Nominal_Current);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2077,19 +2077,19 @@ namespace Model.DostawcyDanych
             switch (table)
             {
                 case EC_Fileds.Circuit_CablesType:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.LongCableType });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Cables });
                         break;
                 case EC_Fileds.Circuit_Characteristic:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.CircuitCharacteristic });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Characteristic });
                         break;
                 case EC_Fileds.Circuit_Conductor:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.ConducterValue });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Conductor });
                         break;
                 case EC_Fileds.Circuit_Nominal_Current:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.CircuitNominalCurrent });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Nominal_Current });
                         break;
                 case EC_Fileds.Circuit_Wires_Count:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.WiresCount });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = table.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Wires_Count });
                         break;
             }
         }
@@ -2105,7 +2105,7 @@ namespace Model.DostawcyDanych
             newList.Add("Conductor", old["Conductor"]);
             newList.Add("Cable_Type", old["Cable_Type"]);
 
-            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.OutputType);
+            AdditionalValue[] test = Service.GetValueByType(AdditionalValue.ValueType.Socket);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2125,7 +2125,7 @@ namespace Model.DostawcyDanych
                 newList.Add("SocketType", paths);
             }
 
-            test = Service.GetValueByType(AdditionalValue.ValueType.OutputLocalization);
+            test = Service.GetValueByType(AdditionalValue.ValueType.Socket_Localization);
             if (test != null)
             {
                 string[] paths = new string[test.Count()];
@@ -2154,19 +2154,19 @@ namespace Model.DostawcyDanych
             switch (field)
             {
                 case SocketFields.SOC_Type:
-                    Service.AddAdditionalValue(new AdditionalValue() { Key = field.ToString(), Value = value, Type = AdditionalValue.ValueType.OutputType });
+                    Service.AddAdditionalValue(new AdditionalValue() { Key = field.ToString(), Value = value, Type = AdditionalValue.ValueType.Socket });
                         break;
                 case SocketFields.SOC_Conductor:
-                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_Conductor.ToString(), Value = value, Type = AdditionalValue.ValueType.ConducterValue });
+                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_Conductor.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Conductor });
                     break;
                 case SocketFields.SOC_Cable_type:
-                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_CablesType.ToString(), Value = value, Type = AdditionalValue.ValueType.LongCableType });
+                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_CablesType.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Cables });
                      break;
                 case SocketFields.SOC_WiresNo:
-                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_Wires_Count.ToString(), Value = value, Type = AdditionalValue.ValueType.WiresCount });
+                        Service.AddAdditionalValue(new AdditionalValue() { Key = EC_Fileds.Circuit_Wires_Count.ToString(), Value = value, Type = AdditionalValue.ValueType.Circuit_Wires_Count });
                     break;
                 case SocketFields.SOC_Localization:
-                        Service.AddAdditionalValue(new AdditionalValue() { Key = field.ToString(), Value = value, Type = AdditionalValue.ValueType.OutputLocalization });
+                        Service.AddAdditionalValue(new AdditionalValue() { Key = field.ToString(), Value = value, Type = AdditionalValue.ValueType.Socket_Localization });
                     break;
             }
         }

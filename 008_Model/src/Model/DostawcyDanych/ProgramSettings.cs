@@ -54,7 +54,7 @@ namespace Model.DostawcyDanych
                 //copy dtabase
                 File.Copy(PathString + "\\CustomerDB\\alpha1.gmf",settingsDirecotry+"UserData\\alpha1.gmf");
                 //copy files
-                SQLiteConnection dbConn = new SQLiteConnection("Data Source=" + settingsDirecotry + "UserData\\alpha1.gmf;Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;");
+                SQLiteConnection dbConn = new SQLiteConnection("Data Source=" + settingsDirecotry + "UserData\\alpha1.gmf;Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;");
                 dbConn.Open();
                 SQLiteCommand cmdconn = dbConn.CreateCommand();
                 cmdconn.CommandText = "BEGIN TRANSACTION";
@@ -141,7 +141,7 @@ namespace Model.DostawcyDanych
                     {
                         SQLiteConnection cmdCon = new SQLiteConnection();
                         string DataB = settingsDirecotry + "//" + dataBaseFile;
-                        cmdCon.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                        cmdCon.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                         cmdCon.Open();
                         UpdateTable("Settings", "SET_TEXT", "TEXT", cmdCon);
                         string DirectorySub = settingsDirecotry + "Files\\";
@@ -279,7 +279,7 @@ namespace Model.DostawcyDanych
                 if (File.Exists(path))
                 {
                     globalValuesConnection = new SQLiteConnection();
-                    globalValuesConnection.ConnectionString = "Data Source=" + settingsDirecotry + globalValues + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                    globalValuesConnection.ConnectionString = "Data Source=" + settingsDirecotry + globalValues + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                     globalValuesConnection.Open();
                 }
                 else
@@ -291,7 +291,7 @@ namespace Model.DostawcyDanych
 
                         ApplicationDataAndAccesInSystem.SetFileAttributes(path);
                         SQLiteConnection connection = new SQLiteConnection();
-                        connection.ConnectionString = "Data Source=" + path + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                        connection.ConnectionString = "Data Source=" + path + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                         connection.Open();
                         SQLiteCommand cmd = new SQLiteCommand(connection);
                         cmd.CommandText = "CREATE TABLE `Settings`(`SETk_1_ID` INTEGER PRIMARY KEY,`SET_Key` TEXT UNIQUE,`SET_Value` TEXT, `SET_TEXT`  TEXT)";
@@ -303,7 +303,7 @@ namespace Model.DostawcyDanych
                         SQLiteConnection.CreateFile(globalFileName);
                         ApplicationDataAndAccesInSystem.SetFileAttributes(globalFileName);
                         connection = new SQLiteConnection();
-                        connection.ConnectionString = "Data Source=" + globalFileName + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                        connection.ConnectionString = "Data Source=" + globalFileName + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                         connection.Open();
                         //save
                         globalValuesConnection = connection;
@@ -474,7 +474,7 @@ namespace Model.DostawcyDanych
         {
             ProgramSettings s = new ProgramSettings();
             s.globalValuesConnection = new SQLiteConnection();
-            s.globalValuesConnection.ConnectionString = "Data Source=" + settingsDirecotry + globalValues + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;Read Only=True;";
+            s.globalValuesConnection.ConnectionString = "Data Source=" + settingsDirecotry + globalValues + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Read Only=True;";
             s.globalValuesConnection.Open();
 
             s.settingsDirecotry = settingsDirecotry;
@@ -1012,7 +1012,7 @@ namespace Model.DostawcyDanych
             string DataB = settingsDirecotry + "//" + dataBaseFile;
             try
             {
-                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                 connection.Open();
 
                 SQLiteCommand cmd = connection.CreateCommand();
@@ -1038,7 +1038,7 @@ namespace Model.DostawcyDanych
             string DataB = settingsDirecotry + "//" + dataBaseFile;
             try
             {
-                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                 connection.Open();
                 SQLiteCommand cmd = connection.CreateCommand();
         
@@ -1072,7 +1072,7 @@ namespace Model.DostawcyDanych
             {
                 SQLiteConnection connection = new SQLiteConnection();
                 string DataB = settingsDirecotry + "//" + dataBaseFile;
-                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                 connection.Open();
                 SQLiteCommand cmd = connection.CreateCommand();
                 cmd.CommandText = "Select `SET_TEXT` from `Settings` where `SET_Key`=@SET_Key;";
@@ -1096,7 +1096,7 @@ namespace Model.DostawcyDanych
             string DirectorySub = settingsDirecotry + "Files\\";
             try
             {
-                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";Password=DB_PASSWORD_PLACEHOLDER;PRAGMA locking_mode = EXCLUSIVE;";
+                connection.ConnectionString = "Data Source=" + DataB + ";Version=3;PRAGMA count_changes=OFF;PRAGMA temp_store=MEMORY;PRAGMA encoding = \"UTF-8\";PRAGMA locking_mode = EXCLUSIVE;";
                 connection.Open();
                 string target = string.Empty;
                 int sufixCnt = 1;

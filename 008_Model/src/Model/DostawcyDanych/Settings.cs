@@ -148,7 +148,31 @@ namespace Model.DostawcyDanych
             /// </summary>
             ExternalTester = 18,
             GMG = 19,
-            GMC_MP10 = 20
+            GMC_MP10 = 20,
+            // testers named by the controller's meter import and the printouts
+            MicJunior = 21,
+            MicroOhm = 22,
+            MicPower = 23,
+            MicPower10Case2 = 24,
+            MST = 25,
+            MIC10k1 = 26,
+            MPI530 = 27,
+            PQM700 = 28,
+            MZC304 = 29,
+            MIC5050 = 30,
+            Combined_Analyser_MPI_520 = 31,
+            Megger_S1_543 = 32,
+            Kyoritsu_6201B = 33,
+            Kyoritsu_6202 = 34,
+            Kyoritsu_6203 = 35,
+            DH10 = 36,
+            DH10_C = 37,
+            DH10_EXT = 38,
+            WS03 = 39,
+            GSAS = 40,
+            CEE = 41,
+            PE2 = 42,
+            VIRTUAL = 43
         }
 
         /// <summary>
@@ -585,7 +609,8 @@ namespace Model.DostawcyDanych
         {
             database,
             Unhandled,
-            Other
+            Other,
+            OLD_PROGRAM
 
         }
 
