@@ -958,13 +958,13 @@ namespace Dranelor
                         //I dont know about customer with that name
                         if (!isContained)
                         {
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.type.ToString(), 0);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), 0);
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.visibility.ToString(),0);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.code.ToString(), NIP);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_CODE.ToString(), NIP);
                             // Customers are stored with -1 as their parent id.
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.parent_node_id.ToString(), -1L);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.state.ToString(), 0);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.name.ToString(), nazwaK);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), -1L);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), nazwaK);
 
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.address.ToString(), adres);
                             // The postal code is kept in the model field and the city in the
@@ -991,12 +991,12 @@ namespace Dranelor
 
                           // Random code in hex: Next(9999999) gives 0 to 9999998, so 255 becomes
                           // "FF" and the largest is "98967E".
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.code.ToString(), r.Next(9999999).ToString("X"));
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.name.ToString(), nazwaU);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.type.ToString(), 2);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.state.ToString(), 0);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_CODE.ToString(), r.Next(9999999).ToString("X"));
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), nazwaU);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), 2);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
                           // This relies on AddNewCustomer having given a new parentNode its id.
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.parent_node_id.ToString(), parentNode.getID);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), parentNode.getID);
                           device.Add(Model.Obiekty.itemNode.TREEFILED.visibility.ToString(), 0);
                           device.Add(Model.Obiekty.itemNode.TREEFILED.prod.ToString(), prod);
                           device.Add(Model.Obiekty.itemNode.TREEFILED.description.ToString(), opis);

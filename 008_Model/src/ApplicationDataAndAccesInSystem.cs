@@ -25,7 +25,7 @@ internal class ApplicationDataAndAccesInSystem
         //sprawdza czy jestesmy na windowsie VISTA lub systemie NT6
         Version v = Environment.OSVersion.Version;
         //czy  system operacyjny jest min NT 6
-        if (v.Major < 6)
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT || v.Major < 6)
         {
             return;
         }
@@ -60,7 +60,7 @@ internal class ApplicationDataAndAccesInSystem
         //sprawdza czy jestesmy na windowsie VISTA lub systemie NT6
         Version v = Environment.OSVersion.Version;
         //czy  system operacyjny jest min NT 6
-        if (v.Major < 6)
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT || v.Major < 6)
         {
             return;
         }

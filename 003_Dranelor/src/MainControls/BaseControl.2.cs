@@ -47,7 +47,7 @@ namespace Dranelor.MainControls
                         newNode = new TreeNode(item.Name);
                          break; 
                     case ExtendedCryptonTree.DisplayType.NameID:
-                         newNode = new TreeNode(item.getTextValue(itemNode.TREEFILED.ShortName) + " / " + item.Name);                        
+                         newNode = new TreeNode(item.getTextValue(itemNode.TREEFILED.TRE_ShortName) + " / " + item.Name);                        
                          break;
                 }                              
                               
@@ -173,7 +173,7 @@ namespace Dranelor.MainControls
                     dragNode.Nodes.Add((TreeNode)newNode.Clone());
                     dragNode.Expand();
                     //storage node ID                    
-                    srcNode.updateValue(itemNode.TREEFILED.Parent, destNode.getID, true);
+                    srcNode.updateValue(itemNode.TREEFILED.TRE_ParentID, destNode.getID, true);
                     _controler.UpdateNode(srcNode);
                     newNode.Remove();                    
                 }
@@ -747,7 +747,7 @@ namespace Dranelor.MainControls
             try
             {
                 GraphPane myPane = display.GraphPane;
-                myPane.Title.Text = _controler.CurrentNode.Name + "\n" + _controler.CurrentNode.getTextValue(itemNode.TREEFILED.ShortName);
+                myPane.Title.Text = _controler.CurrentNode.Name + "\n" + _controler.CurrentNode.getTextValue(itemNode.TREEFILED.TRE_ShortName);
                 myPane.YAxis.Title.Text = "";
                 myPane.XAxis.Title.Text = "";
 

@@ -421,7 +421,7 @@ namespace Dranelor.MainControls
                 Model.Obiekty.itemNode mym = node.Tag as Model.Obiekty.itemNode;
                 if (mym != null)
                 {
-                    mym.updateValue(Model.Obiekty.itemNode.TREEFILED.SEND, e.NewState, true);
+                    mym.updateValue(Model.Obiekty.itemNode.TREEFILED.TRE_State, e.NewState, true);
                 }
             }
             catch (Exception)
@@ -545,10 +545,10 @@ namespace Dranelor.MainControls
                 Random rnd = new Random(System.DateTime.Now.Millisecond);
                 Dictionary<string, object> props = new Dictionary<string, object>();
                 props.Add(Model.Obiekty.itemNode.TREEFILED.ORG_NUMBER.ToString(), rnd.Next(9999999).ToString("X"));
-                props.Add(Model.Obiekty.itemNode.TREEFILED.NAME.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
-                props.Add(Model.Obiekty.itemNode.TREEFILED.TYPE.ToString(), (int)type);
-                props.Add(Model.Obiekty.itemNode.TREEFILED.SEND.ToString(), 0);
-                props.Add(Model.Obiekty.itemNode.TREEFILED.PARENT.ToString(), pSelectedNode.getID);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), (int)type);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), pSelectedNode.getID);
                 props.Add(Model.Obiekty.itemNode.TREEFILED.QR_NUMBER.ToString(), 0);
                 if (type == Model.Obiekty.itemNode.NodeType.meter)
                 {
@@ -573,10 +573,10 @@ namespace Dranelor.MainControls
                 Random rnd = new Random(System.DateTime.Now.Millisecond);
                 Dictionary<string, object> props = new Dictionary<string, object>();
                 props.Add(Model.Obiekty.itemNode.TREEFILED.ORG_NUMBER.ToString(), rnd.Next(9999999).ToString("X"));
-                props.Add(Model.Obiekty.itemNode.TREEFILED.NAME.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
-                props.Add(Model.Obiekty.itemNode.TREEFILED.TYPE.ToString(), (int)type);
-                props.Add(Model.Obiekty.itemNode.TREEFILED.SEND.ToString(), 0);
-                props.Add(Model.Obiekty.itemNode.TREEFILED.PARENT.ToString(), pSelectedNode.getID);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), (int)type);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), pSelectedNode.getID);
                 if (type == Model.Obiekty.itemNode.NodeType.meter)
                 {
                     props.Add(Model.Obiekty.itemNode.TREEFILED.DEVICE.ToString(), 12);

@@ -281,7 +281,7 @@ namespace Dranelor.MainControls
                     foreach (DataGridViewRow g in this.TableAllCustomers.Rows)
                     {
                         // The comparison is exact and case-sensitive.
-                        if (_controler.CurrentCustomer != null && g.Tag != null && (g.Tag as itemNode).ShortName.Equals(_controler.CurrentCustomer.getTextValue(itemNode.TREEFILED.nameShort)))
+                        if (_controler.CurrentCustomer != null && g.Tag != null && (g.Tag as itemNode).ShortName.Equals(_controler.CurrentCustomer.getTextValue(itemNode.TREEFILED.TRE_ShortName)))
                         {
                             g.Selected = true;
                         }

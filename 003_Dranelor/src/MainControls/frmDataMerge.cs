@@ -250,9 +250,9 @@ namespace Dranelor.MainControls
                     List<Test> tests = source.getTestForNode((itemNode)NewNode.Tag);
 
                     itemNode newNodeValue = ((itemNode)newNode.Tag);
-                    newNodeValue.updateValue(itemNode.TREEFILED.PARENTNODEID, ((itemNode)DestinationNode.Tag).getID, true);
+                    newNodeValue.updateValue(itemNode.TREEFILED.TRE_ParentID, ((itemNode)DestinationNode.Tag).getID, true);
                     newNodeValue.ParentNode = (itemNode)DestinationNode.Tag;
-                    newNodeValue.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, (treeDestination.Nodes[0].Tag as itemNode).getID, true);
+                    newNodeValue.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, (treeDestination.Nodes[0].Tag as itemNode).getID, true);
                     // The node's getID is read after this insert and used as treID for its tests,
                     // so the insert has to come first.
                     destination.addNewItemNode(newNodeValue);
@@ -438,8 +438,8 @@ namespace Dranelor.MainControls
                 {
 
                     node.ParentNode = NewNode;
-                    node.updateValue(itemNode.TREEFILED.PARENTNODEID, NewNode.getID, true);
-                    node.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, (treeDestination.Nodes[0].Tag as itemNode).getID, true);
+                    node.updateValue(itemNode.TREEFILED.TRE_ParentID, NewNode.getID, true);
+                    node.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, (treeDestination.Nodes[0].Tag as itemNode).getID, true);
                     destination.addNewItemNode(node);
                 }
                 if (tests != null)
@@ -852,15 +852,15 @@ namespace Dranelor.MainControls
                         if (testt != null && testt.Count > 0)
                         {
                             itemNode nodeA = testt[0];
-                            nodeA.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, DestinationCustomer.getID, true);
+                            nodeA.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, DestinationCustomer.getID, true);
                             ImportTests(source, destination, node, nodeA);
                         }
                         else
                             if ((parent = ParentAvailable(node, source, destination)) != null)
                             {
                                 itemNode NewChildNode = new itemNode(node.NodeValues);
-                                NewChildNode.updateValue(itemNode.TREEFILED.PARENTNODEID, parent.getID, true);
-                                NewChildNode.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, DestinationCustomer.getID, true);
+                                NewChildNode.updateValue(itemNode.TREEFILED.TRE_ParentID, parent.getID, true);
+                                NewChildNode.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, DestinationCustomer.getID, true);
                                 destination.addNewItemNode(NewChildNode);
                                 ImportTests(source, destination, node, NewChildNode);
                             }
@@ -868,29 +868,29 @@ namespace Dranelor.MainControls
                                 if (ImportNode != null)
                                 {
                                     itemNode NewChildNode = new itemNode(node.NodeValues);
-                                    NewChildNode.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, DestinationCustomer.getID, true);
-                                    NewChildNode.updateValue(itemNode.TREEFILED.PARENTNODEID, ImportNode.getID, true);
+                                    NewChildNode.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, DestinationCustomer.getID, true);
+                                    NewChildNode.updateValue(itemNode.TREEFILED.TRE_ParentID, ImportNode.getID, true);
                                     destination.addNewItemNode(NewChildNode);
                                     ImportTests(source, destination, node, NewChildNode);
                                 }
                                 else
                                 {
                                     Dictionary<string, object> importValues = new Dictionary<string, object>();
-                                    importValues.Add(itemNode.TREEFILED.OBIECTNAME.ToString(), "Import" + DateTime.Now.ToShortDateString());
-                                    importValues.Add(itemNode.TREEFILED.OBIECTSHORTNAME.ToString(), "Import" + DateTime.Now.ToShortDateString());
-                                    importValues.Add(itemNode.TREEFILED.TYPE.ToString(), 4);
+                                    importValues.Add(itemNode.TREEFILED.TRE_Name.ToString(), "Import" + DateTime.Now.ToShortDateString());
+                                    importValues.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), "Import" + DateTime.Now.ToShortDateString());
+                                    importValues.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), 4);
                                     importValues.Add(itemNode.TREEFILED.HASTEST.ToString(), 0);
                                     ImportNode = new itemNode(importValues);
-                                    ImportNode.updateValue(itemNode.TREEFILED.PARENTNODEID, DestinationCustomer.getID, true);
+                                    ImportNode.updateValue(itemNode.TREEFILED.TRE_ParentID, DestinationCustomer.getID, true);
                                     
 
-                                    ImportNode.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, DestinationCustomer.getID, true);
+                                    ImportNode.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, DestinationCustomer.getID, true);
 
                                     destination.addNewItemNode(ImportNode);
 
                                     itemNode NewChildNode = new itemNode(node.NodeValues);
-                                    NewChildNode.updateValue(itemNode.TREEFILED.PARENTNODEID, ImportNode.getID, true);
-                                    NewChildNode.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, DestinationCustomer.getID, true);
+                                    NewChildNode.updateValue(itemNode.TREEFILED.TRE_ParentID, ImportNode.getID, true);
+                                    NewChildNode.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, DestinationCustomer.getID, true);
                                     destination.addNewItemNode(NewChildNode);
                                     ImportTests(source, destination, node, NewChildNode);
                                 }
@@ -1008,8 +1008,8 @@ namespace Dranelor.MainControls
                         itemNode sourceItemNode = CheckedNodes[i].Tag as itemNode;
                         itemNode dItemNode = dstNode.Tag as itemNode;
 
-                        sourceItemNode.updateValue(itemNode.TREEFILED.PARENTNODEID, dItemNode.getID, true);
-                        sourceItemNode.updateValue(itemNode.TREEFILED.OBLECTCUSTOMERID, dItemNode.getID, true);
+                        sourceItemNode.updateValue(itemNode.TREEFILED.TRE_ParentID, dItemNode.getID, true);
+                        sourceItemNode.updateValue(itemNode.TREEFILED.TRE_CUSTOMERID, dItemNode.getID, true);
                         destination.updateItemNode(sourceItemNode);
 
                     }

@@ -94,7 +94,7 @@ namespace Dranelor.Printing
                 Cells[0].font = new System.Drawing.Font(font, FontStyle.Bold);
                 Cells[2].font = new System.Drawing.Font(font, FontStyle.Bold);
                 nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblSN", "Serial no."), node.getTextValue(itemNode.TREEFILED.SERIAL),
-                _controler.readString("DeviceNode", "lblShortName", "Id"), node.getTextValue(itemNode.TREEFILED.NAME)}, out Cells);
+                _controler.readString("DeviceNode", "lblShortName", "Id"), node.getTextValue(itemNode.TREEFILED.TRE_Name)}, out Cells);
                 Cells[0].font = new System.Drawing.Font(font, FontStyle.Bold);
                 Cells[2].font = new System.Drawing.Font(font, FontStyle.Bold);
                 Test lastTest = _controler.getLastTestForNode(node);

@@ -17,7 +17,10 @@
 // (the metadata asks for the same Basic credentials as the calls: BRITELINCredential.DefaultCredential),
 // then trimmed: the service class is named BRITELINService (Mono names it "service"), only the
 // operations 008 calls are kept, async members and *CompletedEventArgs only for the operations
-// whose delegates are in ZenroVel.cs (the delegates themselves stay there).
+// whose delegates are in ZenroVel.cs (the delegates themselves stay there). Mono's WCF leaves
+// nillable="true" off the operation results in its WSDL, so the results that may come back nil
+// carry the IsNullable=true that .NET's WSDL gives them (an unknown login returns null, not an
+// empty User).
 namespace Model.ZenroVel {
     using System.Xml.Serialization;
     using System.Diagnostics;
@@ -192,6 +195,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetCustomerList", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetCustomerList() {
             object[] results = this.Invoke("GetCustomerList", new object[0]);
             return ((Tree[])(results[0]));
@@ -200,6 +204,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodesByDate", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetNodesByDate(System.DateTime from, [System.Xml.Serialization.XmlIgnoreAttribute()] bool fromSpecified, System.DateTime to, [System.Xml.Serialization.XmlIgnoreAttribute()] bool toSpecified, long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified) {
             object[] results = this.Invoke("GetNodesByDate", new object[] {
                         from,
@@ -213,6 +218,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodeById", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Tree GetNodeById(long Id, [System.Xml.Serialization.XmlIgnoreAttribute()] bool IdSpecified) {
             object[] results = this.Invoke("GetNodeById", new object[] {
                         Id,
@@ -292,6 +298,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllNodes", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetAllNodes(long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified) {
             object[] results = this.Invoke("GetAllNodes", new object[] {
                         CustomerId,
@@ -302,6 +309,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllChildNodes", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetAllChildNodes(long RootId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool RootIdSpecified) {
             object[] results = this.Invoke("GetAllChildNodes", new object[] {
                         RootId,
@@ -334,6 +342,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllChildNodesByType", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetAllChildNodesByType(long RootId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool RootIdSpecified, int Type, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TypeSpecified) {
             object[] results = this.Invoke("GetAllChildNodesByType", new object[] {
                         RootId,
@@ -379,6 +388,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/LoadCustomerSettings", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Settings LoadCustomerSettings(long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Key) {
             object[] results = this.Invoke("LoadCustomerSettings", new object[] {
                         CustomerId,
@@ -480,6 +490,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllNodePhotos", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays", IsNullable=false)]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public long[] GetAllNodePhotos(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified) {
             object[] results = this.Invoke("GetAllNodePhotos", new object[] {
                         NodeId,
@@ -500,6 +511,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllTestsForCustomer", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Test[] GetAllTestsForCustomer(long CistomerID, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CistomerIDSpecified) {
             object[] results = this.Invoke("GetAllTestsForCustomer", new object[] {
                         CistomerID,
@@ -510,6 +522,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllTestsForNode", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Test[] GetAllTestsForNode(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified) {
             object[] results = this.Invoke("GetAllTestsForNode", new object[] {
                         NodeId,
@@ -520,6 +533,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllTestsForNodeByDate", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Test[] GetAllTestsForNodeByDate(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified, System.DateTime From, [System.Xml.Serialization.XmlIgnoreAttribute()] bool FromSpecified, System.DateTime To, [System.Xml.Serialization.XmlIgnoreAttribute()] bool ToSpecified, int TesterModel, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TesterModelSpecified) {
             object[] results = this.Invoke("GetAllTestsForNodeByDate", new object[] {
                         NodeId,
@@ -535,6 +549,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetLastTestForNode", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Test GetLastTestForNode(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified) {
             object[] results = this.Invoke("GetLastTestForNode", new object[] {
                         NodeId,
@@ -560,6 +575,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetTestForElectricaltest", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Test GetTestForElectricaltest(long ElectricalTestId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool ElectricalTestIdSpecified) {
             object[] results = this.Invoke("GetTestForElectricaltest", new object[] {
                         ElectricalTestId,
@@ -663,6 +679,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetTestForAttachment", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Test GetTestForAttachment(long AttachmentId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool AttachmentIdSpecified) {
             object[] results = this.Invoke("GetTestForAttachment", new object[] {
                         AttachmentId,
@@ -774,6 +791,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAsociatedTests", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public ElectricalTest[] GetAsociatedTests(long TestID, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TestIDSpecified) {
             object[] results = this.Invoke("GetAsociatedTests", new object[] {
                         TestID,
@@ -861,6 +879,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetOtherTestResults", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public OtherTestResult[] GetOtherTestResults(long OtherTestId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool OtherTestIdSpecified) {
             object[] results = this.Invoke("GetOtherTestResults", new object[] {
                         OtherTestId,
@@ -912,6 +931,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetOtherTestForTest", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public OtherTest[] GetOtherTestForTest(long TestID, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TestIDSpecified) {
             object[] results = this.Invoke("GetOtherTestForTest", new object[] {
                         TestID,
@@ -958,6 +978,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetMedicalResultsForMedicalTest", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public MedicalResults[] GetMedicalResultsForMedicalTest(long MedicaltestId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool MedicaltestIdSpecified) {
             object[] results = this.Invoke("GetMedicalResultsForMedicalTest", new object[] {
                         MedicaltestId,
@@ -968,6 +989,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetMedicalTestForTest", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public MedicalTest[] GetMedicalTestForTest(long TestId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TestIdSpecified) {
             object[] results = this.Invoke("GetMedicalTestForTest", new object[] {
                         TestId,
@@ -1008,6 +1030,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/SearchForTests", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Test[] SearchForTests(System.DateTime From, [System.Xml.Serialization.XmlIgnoreAttribute()] bool FromSpecified, System.DateTime To, [System.Xml.Serialization.XmlIgnoreAttribute()] bool ToSpecified, int Evaluate, [System.Xml.Serialization.XmlIgnoreAttribute()] bool EvaluateSpecified) {
             object[] results = this.Invoke("SearchForTests", new object[] {
                         From,
@@ -1088,6 +1111,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetFileForNode", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public TreeFile[] GetFileForNode(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified) {
             object[] results = this.Invoke("GetFileForNode", new object[] {
                         NodeId,
@@ -1098,6 +1122,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllUsers", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public User[] GetAllUsers() {
             object[] results = this.Invoke("GetAllUsers", new object[0]);
             return ((User[])(results[0]));
@@ -1105,6 +1130,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetUserByLogin", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public User GetUserByLogin([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Login) {
             object[] results = this.Invoke("GetUserByLogin", new object[] {
                         Login});
@@ -1113,6 +1139,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetUserById", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public User GetUserById(long Id, [System.Xml.Serialization.XmlIgnoreAttribute()] bool IdSpecified) {
             object[] results = this.Invoke("GetUserById", new object[] {
                         Id,
@@ -1122,6 +1149,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/Login", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public User Login([System.Xml.Serialization.XmlElementAttribute("Login", IsNullable=true)] string Login1, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Password) {
             object[] results = this.Invoke("Login", new object[] {
                         Login1,
@@ -1131,6 +1159,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetGlobalSettings", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Settings GetGlobalSettings([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Key) {
             object[] results = this.Invoke("GetGlobalSettings", new object[] {
                         Key});
@@ -1147,6 +1176,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetDefaultInspector", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Inspector GetDefaultInspector() {
             object[] results = this.Invoke("GetDefaultInspector", new object[0]);
             return ((Inspector)(results[0]));
@@ -1154,6 +1184,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetInspectorById", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Inspector GetInspectorById(long InspectorId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool InspectorIdSpecified) {
             object[] results = this.Invoke("GetInspectorById", new object[] {
                         InspectorId,
@@ -1194,6 +1225,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllPersons", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public CoontactPerson[] GetAllPersons() {
             object[] results = this.Invoke("GetAllPersons", new object[0]);
             return ((CoontactPerson[])(results[0]));
@@ -1238,6 +1270,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetPersonForNode", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public CoontactPerson GetPersonForNode(long TreeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TreeIdSpecified) {
             object[] results = this.Invoke("GetPersonForNode", new object[] {
                         TreeId,
@@ -1336,6 +1369,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetGlobalSettingsByType", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public GlobalSetting[] GetGlobalSettingsByType([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Type) {
             object[] results = this.Invoke("GetGlobalSettingsByType", new object[] {
                         Type});
@@ -1344,6 +1378,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetGlobalSettingValue", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public GlobalSetting GetGlobalSettingValue([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Type, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Key) {
             object[] results = this.Invoke("GetGlobalSettingValue", new object[] {
                         Type,
@@ -1438,6 +1473,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllLoggedValues", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Log[] GetAllLoggedValues() {
             object[] results = this.Invoke("GetAllLoggedValues", new object[0]);
             return ((Log[])(results[0]));
@@ -1446,6 +1482,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllLoggedValuesForUser", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Log[] GetAllLoggedValuesForUser(long userId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool userIdSpecified) {
             object[] results = this.Invoke("GetAllLoggedValuesForUser", new object[] {
                         userId,
@@ -1463,6 +1500,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetMailList", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public PairContactPersonMail[] GetMailList() {
             object[] results = this.Invoke("GetMailList", new object[0]);
             return ((PairContactPersonMail[])(results[0]));
@@ -1471,6 +1509,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/SearchMailByDate", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public PairContactPersonMail[] SearchMailByDate(System.DateTime Date, [System.Xml.Serialization.XmlIgnoreAttribute()] bool DateSpecified) {
             object[] results = this.Invoke("SearchMailByDate", new object[] {
                         Date,
@@ -1481,6 +1520,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/SearchMailByEmail", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public PairContactPersonMail[] SearchMailByEmail([System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Address) {
             object[] results = this.Invoke("SearchMailByEmail", new object[] {
                         Address});
@@ -1547,6 +1587,7 @@ namespace Model.ZenroVel {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetTemplateById", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public Template GetTemplateById(long TemplateId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TemplateIdSpecified) {
             object[] results = this.Invoke("GetTemplateById", new object[] {
                         TemplateId,
@@ -1557,6 +1598,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetTemplatesForNode", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.microsoft.com/2003/10/Serialization/Arrays", IsNullable=false)]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public long[] GetTemplatesForNode(long NodeId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeIdSpecified) {
             object[] results = this.Invoke("GetTemplatesForNode", new object[] {
                         NodeId,
@@ -1567,6 +1609,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllTemplates", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Template[] GetAllTemplates() {
             object[] results = this.Invoke("GetAllTemplates", new object[0]);
             return ((Template[])(results[0]));
@@ -1583,6 +1626,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAllInspectors", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Inspector[] GetAllInspectors() {
             object[] results = this.Invoke("GetAllInspectors", new object[0]);
             return ((Inspector[])(results[0]));
@@ -1653,6 +1697,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetAttachmentsForTest", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Attachment[] GetAttachmentsForTest(long TestId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool TestIdSpecified) {
             object[] results = this.Invoke("GetAttachmentsForTest", new object[] {
                         TestId,
@@ -1673,6 +1718,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodesByPhrase", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetNodesByPhrase(int NodeType, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeTypeSpecified, long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string Phrase) {
             object[] results = this.Invoke("GetNodesByPhrase", new object[] {
                         NodeType,
@@ -1686,6 +1732,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodeByState", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetNodeByState(long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified, int NodeState, [System.Xml.Serialization.XmlIgnoreAttribute()] bool NodeStateSpecified) {
             object[] results = this.Invoke("GetNodeByState", new object[] {
                         CustomerId,
@@ -1698,6 +1745,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodeByShortName", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetNodeByShortName(long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string NodeShortName) {
             object[] results = this.Invoke("GetNodeByShortName", new object[] {
                         CustomerId,
@@ -1709,6 +1757,7 @@ namespace Model.ZenroVel {
         /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ZenroVel/IGMSTService/GetNodeBytName", RequestNamespace="http://ZenroVel", ResponseNamespace="http://ZenroVel", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlArrayItemAttribute(Namespace="http://schemas.datacontract.org/2004/07/ZenroVel.Model")]
+        [return: System.Xml.Serialization.XmlArrayAttribute(IsNullable=true)]
         public Tree[] GetNodeBytName(long CustomerId, [System.Xml.Serialization.XmlIgnoreAttribute()] bool CustomerIdSpecified, [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)] string NodeName) {
             object[] results = this.Invoke("GetNodeBytName", new object[] {
                         CustomerId,
