@@ -12,7 +12,7 @@ if [ "${1:-}" = "--limits" ]; then python3 ../shared/limits; fi
 dotnet build Program.sln -v q -nologo
 log=$(mktemp)
 set +e
-xvfb-run -a dotnet test Program.sln --no-build 2>&1 | tee "$log"
+xvfb-run -a dotnet test Program.sln --no-build -m:1 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | awk '{s+=$2} END {print s+0}')

@@ -281,7 +281,7 @@ namespace Contrtoler.Parsers
                     foreach (var item in TestMap[key])
                     {
                         fakeNode.ChildNodes.Add(item);
-                        if (item.Evaluation != MemoryStructure.Evaluate.PASS)
+                        if (item.Evaluation != MemoryStructure.Evaluate.Pass)
                         {
                             fakeNode.NodeParameters[MemoryStructure.NodeParameter.Evaluation] = item.Evaluation.ToString();
                         }

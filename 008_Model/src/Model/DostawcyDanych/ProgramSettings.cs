@@ -1151,8 +1151,9 @@ namespace Model.DostawcyDanych
                     itemNode df = dbm.getCustomer();
                     if (df != null)
                         retVal.Add(df);
+                    // Only closed: each customer keeps dbm as its nodeProvider, which search and
+                    // the mailer open again.
                     dbm.Close();
-                    dbm.Dispose();
                 }
 
             }
@@ -1288,9 +1289,10 @@ namespace Model.DostawcyDanych
                 cmd.CommandText = "SELECT last_insert_rowid()";
                 person.ID = (long)cmd.ExecuteScalar();
 
-                cmd.CommandText = "INSERT INTO `Person_Tree` (`PT_PersonID`,`PT_TreeID`) VALUES (@pID,@tID);";
+                cmd.CommandText = "INSERT INTO `Person_Tree` (`PT_PersonID`,`PT_TreeID`,`PT_Key`) VALUES (@pID,@tID,@key);";
                 cmd.Parameters.Add("@pID", DbType.Int64).Value = person.ID;
                 cmd.Parameters.Add("@tID", DbType.Int64).Value = node.getID;
+                cmd.Parameters.Add("@key", DbType.String).Value = node.DBkey;
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
             }

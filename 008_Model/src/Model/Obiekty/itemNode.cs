@@ -231,6 +231,16 @@ namespace Model.Obiekty
             updateValue(field.ToString(), value, add);
         }
 
+        public void updateValue(TREEFILED field, object value)
+        {
+            updateValue(field.ToString(), value, true);
+        }
+
+        public bool HasKey(string key)
+        {
+            return _values.ContainsKey(key);
+        }
+
         public void setDataSource(IDataSource source)
         {
             nodeProvider = source;
@@ -257,10 +267,12 @@ namespace Model.Obiekty
             return true;
         }
 
+        /// <summary>Lets go of the objects the node refers to; its values stay readable.</summary>
         public void Dispose()
         {
-            _values.Clear();
             nodeProvider = null;
+            ParentNode = null;
+            PERSON = null;
         }
     }
 }
