@@ -35,6 +35,7 @@ namespace Model.Tests
             Assert.NotNull(admin);
             Assert.Equal(User.userType.admin, admin.uType);
             Assert.Null(settings.login("admin", "wrong"));
+            Assert.False(new ProgramSettings(dir).isFirstStart());                // the same folder opened again
 
             // a customer is its own .gmf file, as the controller creates it
             string file = dir + "UserData\\acme" + ProgramData.Extension;

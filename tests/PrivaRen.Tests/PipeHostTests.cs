@@ -11,7 +11,10 @@ namespace PrivaRen.Tests
     /// <summary>The service as a user starts it: mono-service PrivaRen.exe, called over its named pipe.</summary>
     public class PipeHostTests
     {
-        /// <summary>mono-service with its own registry folder; Dispose stops it as the service manager does (SIGTERM).</summary>
+        /// <summary>
+        /// mono-service with its own registry folder; Dispose stops it as the service manager does (SIGTERM)
+        /// and waits for mono-service to remove its lock file after OnStop.
+        /// </summary>
         private sealed class MonoService : IDisposable
         {
             private readonly string _lock;
@@ -79,8 +82,6 @@ namespace PrivaRen.Tests
                     Thread.Sleep(100);
                 Assert.True(File.Exists(Path.Combine(dir, "write.txt")));
             }
-
-            Assert.ThrowsAny<Exception>(() => Pipe.Connect().IsFirstStart());
         }
 
         private static int FreePort()

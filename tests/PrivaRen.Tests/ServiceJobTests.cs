@@ -25,7 +25,7 @@ namespace PrivaRen.Tests
             if (cycle != null)
                 node.TreeValues.Add(new TreeValue { Key = "Cycle", Value = cycle });
             Tree added = srv.AddTreeItem(node);
-            added.CustomerId = node.CustomerId;
+            added.CustomerId = node.CustomerId; // read back as -1: the node's Customer link is never set
             return added;
         }
 
@@ -71,7 +71,7 @@ namespace PrivaRen.Tests
 
             Tree edit = srv.GetTreeById(device.TreeId, false);
             edit.Name = "Drill";
-            edit.CustomerId = customer.TreeId;
+            edit.CustomerId = customer.TreeId; // a node read back carries CustomerId -1 (its Customer link is never set)
             edit.TreeValues.Single().Value = "6";
             Assert.True(srv.UpdateItem(edit));
 

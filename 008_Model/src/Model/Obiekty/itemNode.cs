@@ -70,12 +70,13 @@ namespace Model.Obiekty
         }
 
         /// <summary>
-        /// Stored as an int (TRE_State); a new node is written with 0.
+        /// Stored as an int (TRE_State, Tree.State); a new node is written with 0. A device due
+        /// for a test whose reminder went out is 2, the number PrivaRen's own reminder writes.
         /// </summary>
         public enum State
         {
             Normal = 0,
-            notification_send = 1
+            notification_send = 2
         }
 
         private Dictionary<string, object> _values;
@@ -234,6 +235,17 @@ namespace Model.Obiekty
         public void updateValue(TREEFILED field, object value)
         {
             updateValue(field.ToString(), value, true);
+        }
+
+        /// <summary>True when the node's data source holds children of it.</summary>
+        public bool HasChilds
+        {
+            get
+            {
+                if (nodeProvider == null) return false;
+                List<itemNode> children = nodeProvider.getChildNodes(this);
+                return children != null && children.Count > 0;
+            }
         }
 
         public bool HasKey(string key)

@@ -24,13 +24,7 @@ namespace Model.Pomocnicze
             byTestDate,
             byContactPersons,
             Expired,
-            Upcoming,
-            // the same options under the names other callers use
-            SHORT_NAME = byID,
-            shortname = byID,
-            Value = byName,
-            VALUETYPE = byType,
-            PERSON = byContactPersons
+            Upcoming
         }
 
         private readonly Dictionary<searchOption, object> _filters;
