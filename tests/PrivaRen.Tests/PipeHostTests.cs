@@ -11,43 +11,6 @@ namespace PrivaRen.Tests
     /// <summary>The service as a user starts it: mono-service PrivaRen.exe, called over its named pipe.</summary>
     public class PipeHostTests
     {
-        /// <summary>
-        /// mono-service with its own registry folder; Dispose stops it as the service manager does (SIGTERM)
-        /// and waits for mono-service to remove its lock file after OnStop.
-        /// </summary>
-        private sealed class MonoService : IDisposable
-        {
-            private readonly string _lock;
-
-            public MonoService(string dir, string registry)
-            {
-                _lock = Path.Combine(dir, "privaren.lock");
-                var start = new ProcessStartInfo("mono-service", $"-l:{_lock} -d:{dir} {typeof(PrivaRenService).Assembly.Location}") { UseShellExecute = false };
-                start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
-                Process.Start(start).WaitForExit();
-                for (int i = 0; ; i++)
-                {
-                    try
-                    {
-                        Pipe.Connect().IsFirstStart();
-                        return;
-                    }
-                    catch (Exception) when (i < 100)
-                    {
-                        Thread.Sleep(300);
-                    }
-                }
-            }
-
-            public void Dispose()
-            {
-                Process.Start("kill", File.ReadAllText(_lock).Trim()).WaitForExit();
-                for (int i = 0; i < 100 && File.Exists(_lock); i++)
-                    Thread.Sleep(300);
-                Assert.False(File.Exists(_lock));
-            }
-        }
-
         [Fact]
         public void Service_StartsUnderMonoServiceServesThePipeAndStops()
         {

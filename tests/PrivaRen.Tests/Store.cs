@@ -1,10 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
-using System.Threading;
 using PrivaRen.Communication;
 
 // The service's settings live in one (file-backed) registry per process: run the tests one by one.
@@ -63,60 +60,6 @@ namespace PrivaRen.Tests
                 {
                     cmd.CommandText = sql;
                     return cmd.ExecuteScalar();
-                }
-            }
-        }
-    }
-
-    /// <summary>
-    /// The client 008's PrivaRenHandler builds: net.pipe://localhost/BRITELINPipe, streamed NetNamedPipeBinding.
-    /// Mono's pipe listener re-creates its socket after every call, so a call made in that moment is reset
-    /// before anything is sent: such calls are made again.
-    /// </summary>
-    class Pipe : RealProxy
-    {
-        private readonly ChannelFactory<IGMSTService> _factory;
-
-        private Pipe(ChannelFactory<IGMSTService> factory) : base(typeof(IGMSTService))
-        {
-            _factory = factory;
-        }
-
-        public static IGMSTService Connect()
-        {
-            var binding = new NetNamedPipeBinding
-            {
-                ReaderQuotas = new System.Xml.XmlDictionaryReaderQuotas { MaxArrayLength = int.MaxValue, MaxStringContentLength = int.MaxValue, MaxDepth = int.MaxValue, MaxBytesPerRead = int.MaxValue, MaxNameTableCharCount = int.MaxValue },
-                MaxReceivedMessageSize = int.MaxValue,
-                MaxBufferPoolSize = int.MaxValue,
-                MaxBufferSize = int.MaxValue,
-                TransferMode = TransferMode.Streamed,
-                MaxConnections = 10,
-                TransactionFlow = false,
-                SendTimeout = new TimeSpan(0, 1, 0),
-                ReceiveTimeout = new TimeSpan(0, 1, 0)
-            };
-            var factory = new ChannelFactory<IGMSTService>(binding, new EndpointAddress("net.pipe://localhost/BRITELINPipe"));
-            return (IGMSTService)new Pipe(factory).GetTransparentProxy();
-        }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            var call = (IMethodCallMessage)msg;
-            for (int attempt = 0; ; attempt++)
-            {
-                try
-                {
-                    object result = call.MethodBase.Invoke(_factory.CreateChannel(), call.Args);
-                    return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-                }
-                catch (System.Reflection.TargetInvocationException e) when (e.InnerException is IOException && attempt < 5)
-                {
-                    Thread.Sleep(50);
-                }
-                catch (System.Reflection.TargetInvocationException e)
-                {
-                    return new ReturnMessage(e.InnerException, call);
                 }
             }
         }

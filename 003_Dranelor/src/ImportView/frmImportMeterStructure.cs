@@ -105,11 +105,11 @@ namespace Dranelor.ImportView
                         {
                             case "GMSTsmart": device.Model = TesterModel.GMSTsmart;
                                 break;
-                            case "PROFITEST_M": device.Model = TesterModel.PROFITEST_M;
+                            case "PROFITEST_M": device.Model = TesterModel.Profitest;
                                 break;
-                            case "SECUTEST_PSI": device.Model = TesterModel.SECUTEST_PSI;
+                            case "SECUTEST_PSI": device.Model = TesterModel.SecutestPSI;
                                 break;
-                            case "SECULIFE_ST": device.Model = TesterModel.SECULIFE_ST;
+                            case "SECULIFE_ST": device.Model = TesterModel.SeculifeST;
                                 break;
                             // SECUTEST files are split further by the TESTDEVICE type attribute. A
                             // missing TESTDEVICE node or an empty type is treated as S4. The S4
@@ -119,28 +119,28 @@ namespace Dranelor.ImportView
                                 if (aNode != null)
                                 {
                                     if (aNode.Attributes["type"].Value.Contains("Secutest S2"))
-                                        device.Model = TesterModel.Secutest_S2;
+                                        device.Model = TesterModel.SecutestS2;
                                     else
                                     {
                                         if (aNode.Attributes["type"].Value.ToLower().Contains("SecuTest S4".ToLower()))
-                                            device.Model = TesterModel.Secutest_S4;
+                                            device.Model = TesterModel.SecutestS4;
                                         else
                                             if (aNode.Attributes["type"].Value.Equals(String.Empty))
-                                                device.Model = TesterModel.Secutest_S4;
+                                                device.Model = TesterModel.SecutestS4;
                                             else
-                                                device.Model = TesterModel.Unkown;
+                                                device.Model = TesterModel.Unknown;
                                     }
                                 }
                                 else
-                                    device.Model = TesterModel.Secutest_S4;
+                                    device.Model = TesterModel.SecutestS4;
                                 break;
 
-                            case "SECULIFE_SR": device.Model = TesterModel.SECULIFE_200F1;
+                            case "SECULIFE_SR": device.Model = TesterModel.SeculifeSR;
                                 break;
                         }
                         // Device info is shown only for a recognised model that has a TESTDEVICE
                         // node.
-                        if (device.Model != TesterModel.Unkown)
+                        if (device.Model != TesterModel.Unknown)
                         {
                             XmlNode TESTDEVICE = doc.DocumentElement.SelectSingleNode("/" + doc.DocumentElement.Name + "/TESTDEVICE");
                             if (TESTDEVICE != null)
@@ -752,7 +752,7 @@ namespace Dranelor.ImportView
                     //create other
 
                     OtherTest gmgTest = new OtherTest();
-                    gmgTest.Eval = Evaluate.None;
+                    gmgTest.Eval = Evaluate.SKIP;
                     gmgTest.Name = "GMG";
                     bool first = true;
                     foreach (MemoryNode bURT in boule.ChildNodes)
@@ -845,7 +845,7 @@ namespace Dranelor.ImportView
                             var test = AddTest(id, snode.NodeParameters);
                             //create other
                             OtherTest otherTest = new OtherTest();
-                            otherTest.Eval = Evaluate.None;
+                            otherTest.Eval = Evaluate.SKIP;
                             otherTest.Name = "GMC_MP10";
                             foreach (MemoryNode node1 in snode.ChildNodes)
                             {
@@ -977,7 +977,7 @@ namespace Dranelor.ImportView
         private void AddMeasurment(long parentId, Dictionary<NodeParameter, string> nodeparameter)
         {
             OtherTest otherTest = new OtherTest();
-            otherTest.Eval = Evaluate.None;
+            otherTest.Eval = Evaluate.SKIP;
             otherTest.Name = "GMC_MP10";
             foreach (KeyValuePair<NodeParameter, string> param in nodeparameter)
             {

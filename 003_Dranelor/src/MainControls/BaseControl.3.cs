@@ -755,7 +755,7 @@ namespace Dranelor.MainControls
 
                 // -1 is passed as the ID before addNewTest stores the test. The tester name stays
                 // empty when no user is logged in, and the evaluation starts as NOTSET.
-                Model.Obiekty.Test test = new Model.Obiekty.Test(-1, _controler.CurrentNode.getID, DateTime.Now, p1, Evaluate.NOTSET);
+                Model.Obiekty.Test test = new Model.Obiekty.Test(-1, _controler.CurrentNode.getID, DateTime.Now, p1, Evaluate.SKIP);
                 this._controler.addNewTest(test);
                 overallTestGrid1.addTest(test);
                 PrepareViewForNewOtherTest(test, test2);
@@ -780,7 +780,7 @@ namespace Dranelor.MainControls
                 // in the grid right away, so the saved result does not depend on the tester model.
                 foreach (Model.Obiekty.OtherSubTest subTest in template.TestList)
                 {
-                    if (subTest.TryGetEvaluate() != Evaluate.PASS || subTest.TryGetEvaluate() == Evaluate.NOTSET)
+                    if (subTest.TryGetEvaluate() != Evaluate.PASS || subTest.TryGetEvaluate() == Evaluate.SKIP)
                     {
                         eValue = Evaluate.FAIL;
                         test.setEvaluate(eValue);

@@ -80,7 +80,7 @@ namespace Dranelor.MainControls
                     // The evaluation is recomputed after the edit; only Evaluate.Ok shows as true,
                     // any other result shows as false.
                     Model.DostawcyDanych.Settings.Evaluate evalRes = (row.Tag as Model.Obiekty.OtherTest).RecalculateEvaluate();
-                    if (evalRes == Model.DostawcyDanych.Settings.Evaluate.Ok)
+                    if (evalRes == Model.DostawcyDanych.Settings.Evaluate.PASS)
                         row.Cells[OTHERTEST_EVAL.Name].Value = true;
                     else
                         row.Cells[OTHERTEST_EVAL.Name].Value = false;

@@ -365,18 +365,18 @@ namespace Dranelor.MainControls
             tableFiles.ApplyStyle();
             testsView1.ApplyStyle();
 
-            // bad_test and empty get no filter entry. dfm_plus and dfm_max are filter-only and get
-            // no graph entry; graph entries start hidden.
+            // Unknown (no test type) gets no filter entry. Every other type also gets a graph
+            // entry; graph entries start hidden.
             foreach (Model.DostawcyDanych.Settings.TestType tt in (Model.DostawcyDanych.Settings.TestType[])Enum.GetValues(typeof(Model.DostawcyDanych.Settings.TestType)))
             {
-                if (tt == Model.DostawcyDanych.Settings.TestType.bad_test || tt == Model.DostawcyDanych.Settings.TestType.empty)
+                if (tt == Model.DostawcyDanych.Settings.TestType.Unknown)
                     continue;
 
                 IndexedContextMenuCB item = new IndexedContextMenuCB(_controler.readString("TestType", tt.ToString(), tt.ToString()), menuFilter);
                 item.Tag = tt;
                 menuFilter.Items.Add(item);
 
-                if (tt != Model.DostawcyDanych.Settings.TestType.dfm_plus && tt != Model.DostawcyDanych.Settings.TestType.dfm_max)
+                // every type that has a filter entry also gets a graph entry
                 {
                     item = new IndexedContextMenuCB(_controler.readString("TestType", tt.ToString(), tt.ToString()), menuGraph);
                     item.Tag = tt;

@@ -281,9 +281,9 @@ namespace Dranelor.MainControls
                                     values[ct].TESTID = tests[i].ID;
                                     values[ct].ID = 0;
                                     values[ct].TestDate = values[ct].TestDate == DateTime.MinValue ? tests[i].Date : values[ct].TestDate;
-                                    if (values[ct].TestType != Settings.TestType.BlobBinary)
+                                    if (values[ct].TestType != Settings.TestType.BLOB)
                                         destination.addValue(values[ct]);
-                                    else if (values[ct].TestType == Settings.TestType.BlobBinary)
+                                    else if (values[ct].TestType == Settings.TestType.BLOB)
                                     {
                                         ((ValueBinary)values[ct]).fileInfo.blob = source.blobFromDB(values[ct].ID);
                                         destination.addValueBinary(((ValueBinary)values[ct]).fileInfo, tests[i].ID);
@@ -356,9 +356,9 @@ namespace Dranelor.MainControls
                             values[v].ID = 0;
 
                             values[v].TestDate = values[v].TestDate == DateTime.MinValue ? tests[i].Date : values[v].TestDate;
-                            if (values[v].TestType != Settings.TestType.BlobBinary)
+                            if (values[v].TestType != Settings.TestType.BLOB)
                                 destination.addValue(values[v]);
-                            else if (values[v].TestType == Settings.TestType.BlobBinary)
+                            else if (values[v].TestType == Settings.TestType.BLOB)
                             {
                                 ((ValueBinary)values[v]).fileInfo.blob = source.blobFromDB(values[v].ID);
                                 destination.addValueBinary(((ValueBinary)values[v]).fileInfo, tests[i].ID);
@@ -426,7 +426,7 @@ namespace Dranelor.MainControls
                 List<Test> tests = source.getTestForNode(node);
 
                 Dictionary<SearchSettings.searchOption, Object> srch = new Dictionary<SearchSettings.searchOption, object>();
-                srch.Add(SearchSettings.searchOption.shortname, node.ShortName);
+                srch.Add(SearchSettings.searchOption.byID, node.ShortName);
                 SearchSettings settings = new SearchSettings(srch);
 
                 List<itemNode> testt = destination.search(settings);
@@ -458,9 +458,9 @@ namespace Dranelor.MainControls
                             values[x].TESTID = tests[j].ID;
                             values[x].ID = 0;
                             values[x].TestDate = values[x].TestDate == DateTime.MinValue ? tests[j].Date : values[x].TestDate;
-                            if (values[x].TestType != Settings.TestType.BlobBinary)
+                            if (values[x].TestType != Settings.TestType.BLOB)
                                 destination.addValue(values[x]);
-                            else if (values[x].TestType == Settings.TestType.BlobBinary)
+                            else if (values[x].TestType == Settings.TestType.BLOB)
                             {
                                 ((ValueBinary)values[x]).fileInfo.blob = source.blobFromDB(values[x].ID);
                                 destination.addValueBinary(((ValueBinary)values[x]).fileInfo, tests[j].ID);
@@ -845,7 +845,7 @@ namespace Dranelor.MainControls
                         itemNode node = nodes[i];
 
                         Dictionary<SearchSettings.searchOption, Object> srch = new Dictionary<SearchSettings.searchOption, object>();
-                        srch.Add(SearchSettings.searchOption.shortname, node.ShortName);
+                        srch.Add(SearchSettings.searchOption.byID, node.ShortName);
                         SearchSettings settings = new SearchSettings(srch);
 
                         List<itemNode> testt = destination.search(settings);
@@ -924,9 +924,9 @@ namespace Dranelor.MainControls
                             values[x].TESTID = tests[i].ID;
                             values[x].ID = 0;
                             values[x].TestDate = values[x].TestDate == DateTime.MinValue ? tests[i].Date : values[x].TestDate;
-                            if (values[x].TestType != Settings.TestType.BlobBinary)
+                            if (values[x].TestType != Settings.TestType.BLOB)
                                 destination.addValue(values[x]);
-                            else if (values[x].TestType == Settings.TestType.BlobBinary)
+                            else if (values[x].TestType == Settings.TestType.BLOB)
                             {
                                 ((ValueBinary)values[x]).fileInfo.blob = source.blobFromDB(values[x].ID);
                                 destination.addValueBinary(((ValueBinary)values[x]).fileInfo, tests[i].ID);
@@ -964,7 +964,7 @@ namespace Dranelor.MainControls
         {
             itemNode parentNodeInSource = source.getNodeById(node.getParentID);
             Dictionary<SearchSettings.searchOption, Object> srch = new Dictionary<SearchSettings.searchOption, object>();
-            srch.Add(SearchSettings.searchOption.shortname, parentNodeInSource.ShortName);
+            srch.Add(SearchSettings.searchOption.byID, parentNodeInSource.ShortName);
             SearchSettings settings = new SearchSettings(srch);
 
             List<itemNode> testt = destination.search(settings);

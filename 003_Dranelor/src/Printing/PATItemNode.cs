@@ -292,7 +292,7 @@ namespace Dranelor.Printing
                 Summary.AddRow(new object[] 
                     {_controler.readString("DeviceNode","lblCycle","Offset"),offset.ToString(),_controler.readString("Printing","PAT_NextTest","Next test date"),t.Date.AddMonths(offset).Date.ToShortDateString()});
                 // Custom testers print their own name. Any other model prints its enum name.
-                Summary.AddRow(new object[] {_controler.readString("Printing","PAT_usedMeter","Tester used"),t.TesterModel==Model.DostawcyDanych.Settings.TesterModel.Custom? t.Tester.Name:t.TesterModel.ToString() ,string.Empty,string.Empty });
+                Summary.AddRow(new object[] {_controler.readString("Printing","PAT_usedMeter","Tester used"),t.TesterModel==Model.DostawcyDanych.Settings.TesterModel.ExternalTester? t.Tester.Name:t.TesterModel.ToString() ,string.Empty,string.Empty });
                 Summary.AddRow(new object[] {_controler.readString("Printing","PAT_Tester","User"),t.USER,string.Empty,string.Empty});
                 Summary.AddRow(new object[] { _controler.readString("Printing", "PAT_Date", "Test date"), t.Date.ToShortDateString(), string.Empty, string.Empty });
                 List<PrintableCell> cell;

@@ -21,7 +21,7 @@ namespace Dranelor.Printing
         /// <summary>
         /// By default the filter shows measurements that need attention.
         /// </summary>
-        private Evaluate _eval = Evaluate.Attention;
+        private Evaluate _eval = Evaluate.OTHER;
         private itemNode parentNode;
         private List<Image> _imgList;
 

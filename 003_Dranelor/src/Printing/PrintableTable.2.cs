@@ -777,11 +777,11 @@ namespace Dranelor.Printing
 
                                     Eval tmp = (Eval)item.TAG;
                                     Brush toUse = null;
-                                    if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.Good)
+                                    if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.PASS)
                                     {
                                         toUse = Brushes.Green;
                                     }
-                                    else if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.Bad)
+                                    else if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.FAIL)
                                     {
                                         toUse = Brushes.Red;
                                     }
@@ -1178,8 +1178,8 @@ namespace Dranelor.Printing
                         case ElementType.Evaluate:
                             Eval tmp = (Eval)item.TAG;
                             System.Drawing.Brush toUse = null;
-                            if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.Good) toUse = System.Drawing.Brushes.Green;
-                            else if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.Bad) toUse = System.Drawing.Brushes.Red;
+                            if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.PASS) toUse = System.Drawing.Brushes.Green;
+                            else if (tmp.Evaluate == Model.DostawcyDanych.Settings.Evaluate.FAIL) toUse = System.Drawing.Brushes.Red;
                             else toUse = System.Drawing.Brushes.Black;
                             g.DrawString(item.Content.ToString(), useFont, toUse, new RectangleF(startSizeX, startRowPoint, column.Width, row.Height), sf);
                             break;

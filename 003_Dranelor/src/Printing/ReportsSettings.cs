@@ -799,7 +799,7 @@ namespace Dranelor.Printing {
             this.SummaryReportTest = tmp;
           }
           // Im późniejszy, tym brzdziej uprzywilejowany
-          if (this.SummaryReportTest.Date < tmp.Date || tmp.Evaluate == Evaluate.UNKNOWN) {
+          if (this.SummaryReportTest.Date < tmp.Date || tmp.Evaluate == Evaluate.SKIP) {
             this.SummaryReportTest = tmp;
           }
 
@@ -1011,7 +1011,7 @@ namespace Dranelor.Printing {
           m != TesterModel.DH10 &&
           m != TesterModel.DH10_C &&
           m != TesterModel.DH10_EXT &&
-          m != TesterModel.Undefined &&
+          m != TesterModel.Unknown &&
           m != TesterModel.WS03
             ) {
           TesterList.Add(m);

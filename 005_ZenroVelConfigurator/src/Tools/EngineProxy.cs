@@ -30,7 +30,7 @@ namespace ZenroVelConfigurator.Tools
                 SendTimeout = new TimeSpan(1, 0, 0),
                 ReceiveTimeout = new TimeSpan(1, 0, 0)
             };
-            return new ChannelFactory<IGMSTService>(binding, new EndpointAddress(EngineUrl)).CreateChannel();
+            return (IGMSTService)new PipeCallRetry(new ChannelFactory<IGMSTService>(binding, new EndpointAddress(EngineUrl))).GetTransparentProxy();
         }
     }
 

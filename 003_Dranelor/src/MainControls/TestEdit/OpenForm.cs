@@ -7,14 +7,14 @@ namespace Dranelor.MainControls.TestEdit
     class OpenForm
     {
         /// <summary>
-        /// Only VALUE tests open a dialog; every other type returns false, meaning the view needs
+        /// Only BLOB tests open a dialog; every other type returns false, meaning the view needs
         /// no refresh.
         /// </summary>
         public static bool showForm(Controler.Controler controler, Model.Obiekty.TestPrototype test, KryptonForm caller)
         {
             switch (test.TestType)
             {
-                case Settings.TestType.VALUE:
+                case Settings.TestType.BLOB:
                     frmValueBinary testView = new frmValueBinary(controler, test);
                     testView.prepareLayout(test);
                     testView.ShowDialog(caller);

@@ -68,7 +68,7 @@ namespace Dranelor.MainControls.Tests
             }
             EvalDict = new Dictionary<Model.DostawcyDanych.Settings.Evaluate, string>();
             EvalDict.Add(Model.DostawcyDanych.Settings.Evaluate.FAIL, contr.readString("Evaluate", "eval-1", "Fail"));
-            EvalDict.Add(Model.DostawcyDanych.Settings.Evaluate.OTHERS, contr.readString("Evaluate", "eval2", "OTHER"));
+            EvalDict.Add(Model.DostawcyDanych.Settings.Evaluate.OTHER, contr.readString("Evaluate", "eval2", "OTHER"));
             EvalDict.Add(Model.DostawcyDanych.Settings.Evaluate.PASS, contr.readString("Evaluate", "eval1", "PASS"));
             EvalDict.Add(Model.DostawcyDanych.Settings.Evaluate.SKIP, contr.readString("Evaluate", "eval0", "SKIP"));
             _controler.LoadLangForMenu(this.menuEval);
@@ -252,12 +252,12 @@ namespace Dranelor.MainControls.Tests
             {//update device
                 Test t = kryptonDataGridView1.Rows[e.RowIndex].Tag as Test;
                 TestingDevice td;
-                // A tester that is not UNKNOWN_FILE is not edited in place. The editor starts from
-                // a blank device with model UNKNOWN_FILE instead.
-                if (t.TesterModel != TesterModel.UNKNOWN_FILE)
+                // A tester that is not FileOnly is not edited in place. The editor starts from
+                // a blank device with model FileOnly instead.
+                if (t.TesterModel != TesterModel.FileOnly)
                 {
                     td = new TestingDevice();
-                    td.Model = TesterModel.UNKNOWN_FILE;
+                    td.Model = TesterModel.FileOnly;
                 }
                 else
                     td = t.Tester;
@@ -266,12 +266,12 @@ namespace Dranelor.MainControls.Tests
                 DialogResult dr = meterInfo.ShowDialog(this);
                 if (dr == System.Windows.Forms.DialogResult.OK)
                 {
-                    // After saving, the model is always UNKNOWN_FILE. The cell therefore shows
+                    // After saving, the model is always FileOnly. The cell therefore shows
                     // Tester.Name.
-                    t.TesterModel = TesterModel.UNKNOWN_FILE;
+                    t.TesterModel = TesterModel.FileOnly;
                     t.Tester = meterInfo.Device;
                     _controler.updateTest(t);
-                    kryptonDataGridView1.Rows[e.RowIndex].Cells[this.TAB_METER.Name].Value = (t.TesterModel == TesterModel.UNKNOWN_FILE)? t.Tester.Name : t.TesterModel.ToString();
+                    kryptonDataGridView1.Rows[e.RowIndex].Cells[this.TAB_METER.Name].Value = (t.TesterModel == TesterModel.FileOnly)? t.Tester.Name : t.TesterModel.ToString();
                 }
             }
             else if (e.RowIndex >= 0 && kryptonDataGridView1.Rows[e.RowIndex].Tag != null)

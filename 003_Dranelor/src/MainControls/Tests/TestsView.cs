@@ -423,12 +423,12 @@ namespace Dranelor.MainControls.Tests
         public void CheckTestEvaluate()
         {
             var sourceData = getList(false);
-            Evaluate newEval = Evaluate.Ok;
+            Evaluate newEval = Evaluate.PASS;
             foreach (var single in sourceData)
             {
-                if (single.Evaluation == Evaluate.Fail)
+                if (single.Evaluation == Evaluate.FAIL)
                 {
-                    newEval = Evaluate.Fail;
+                    newEval = Evaluate.FAIL;
                     break;
                 }
             }
@@ -474,7 +474,7 @@ namespace Dranelor.MainControls.Tests
 
                     switch (t.TestType)
                     {
-                        case TestType.Image:
+                        case TestType.BLOB:
                             {
                                 if (allow_to_add == AllowTestType.all || allow_to_add == AllowTestType.files_only)
                                 {
@@ -540,10 +540,10 @@ namespace Dranelor.MainControls.Tests
                                     kryptonDataGridView1[TAB_TYPE.Index, kryptonDataGridView1.Rows.Count - 1].Value = _controler.readString("TestType", t.TestType.ToString(), t.TestType.ToString()) + " " + t.DisplayText.Replace(t.TestType.ToString(), "");
                                     kryptonDataGridView1[TAB_USER.Index, kryptonDataGridView1.Rows.Count - 1].Value = test.USER;
                                     System.Text.StringBuilder tip = new System.Text.StringBuilder();
-                                    // Connection tests show their translated evaluation as the
+                                    // ContinuityTest tests show their translated evaluation as the
                                     // tooltip. Other tests list each non-empty result as "key:
                                     // value", one per line.
-                                    if (t.TestType != TestType.Connection)
+                                    if (t.TestType != TestType.ContinuityTest)
                                     {
                                          foreach (string key in t.Results.Keys)
                                          {
@@ -584,7 +584,7 @@ namespace Dranelor.MainControls.Tests
                 // here.
                 switch ((kryptonDataGridView1.Rows[e.RowIndex].Tag as TestPrototype).TestType)
                 {
-                    case TestType.Image:
+                    case TestType.BLOB:
                         var val = kryptonDataGridView1.Rows[e.RowIndex].Tag as Model.Obiekty.TestPrototype;
                         if (e.ColumnIndex == TAB_NAME.Index && Dranelor.MainControls.TestEdit.frmValueBinary.showForm(_controler, val, frmMain.MainForm))
                         {
@@ -611,7 +611,7 @@ namespace Dranelor.MainControls.Tests
             {
                 switch ((kryptonDataGridView1.SelectedRows[0].Tag as TestPrototype).TestType)
                 {
-                    case TestType.Image:
+                    case TestType.BLOB:
                     _controler.startBlobProcess(kryptonDataGridView1.SelectedRows[0].Tag as TestPrototype);
                         break;
                     default:
@@ -798,7 +798,7 @@ namespace Dranelor.MainControls.Tests
             if (kryptonDataGridView1.SelectedRows != null && kryptonDataGridView1.SelectedRows.Count > 0)
             {
                 var val = (kryptonDataGridView1.SelectedRows[0].Tag as Model.Obiekty.TestPrototype);
-                if (val != null && val.TestType != TestType.Image)
+                if (val != null && val.TestType != TestType.BLOB)
                     kryptonContextMenuItem1.Enabled = false;
                 else
                     kryptonContextMenuItem1.Enabled = true;

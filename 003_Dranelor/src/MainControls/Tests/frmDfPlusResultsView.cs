@@ -59,9 +59,9 @@ namespace Dranelor.MainControls.Tests
         private void PrepareView()
         {
             kryptonDataGridView1.Rows.Clear();
-            // Only NOK and NOK_Test switch to the fail icon; every other evaluation keeps the ok
+            // Only FAIL switches to the fail icon; every other evaluation keeps the ok
             // icon set in InitializeComponent.
-            if (_test.Evaluation == Model.DostawcyDanych.Settings.Evaluate.NOK || _test.Evaluation == Model.DostawcyDanych.Settings.Evaluate.NOK_Test)
+            if (_test.Evaluation == Model.DostawcyDanych.Settings.Evaluate.FAIL)
             {
                 pictureBox1.Image = Properties.Resources.close24;
             }

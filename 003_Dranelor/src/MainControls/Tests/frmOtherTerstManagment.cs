@@ -108,7 +108,7 @@ namespace Dranelor.MainControls.Tests
                 OtherSubTest subtest = row.Tag as OtherSubTest;
                 if (subtest != null)
                 {
-                    if (subtest.TryGetEvaluate() == Model.DostawcyDanych.Settings.Evaluate.OK)
+                    if (subtest.TryGetEvaluate() == Model.DostawcyDanych.Settings.Evaluate.PASS)
                         row.Cells[TAB_EVALUATE.Name].Value = true;
                     else
                         row.Cells[TAB_EVALUATE.Name].Value = false;

@@ -241,14 +241,14 @@ namespace Dranelor.Printing.LabelPrinting
                         nextMeasurementDateVal = "---";
                     }
 
-                    // Only NIE_DOPUSZCZONE adds lines to the label: the last measurement date and
+                    // Only FAIL adds lines to the label: the last measurement date and
                     // the evaluation text. Other evaluated results set estimationVal but print
                     // nothing extra.
-                    if (t != null && t.Evaluate != Model.DostawcyDanych.Settings.Evaluate.NIE_OCENIONY)
+                    if (t != null && t.Evaluate != Model.DostawcyDanych.Settings.Evaluate.SKIP)
                     {
                         estimationVal = _controler.readString("Evaluate", "eval" + ((int)t.Evaluate), t.Evaluate.ToString());
 
-                        if (t.Evaluate == Model.DostawcyDanych.Settings.Evaluate.NIE_DOPUSZCZONE)
+                        if (t.Evaluate == Model.DostawcyDanych.Settings.Evaluate.FAIL)
                         {
                             deviceLabelData.TextLines.Add(measurementDate + " " + lastMeasurementDateValue);
                             deviceLabelData.TextLines.Add(esterVal + " " + estimationVal);

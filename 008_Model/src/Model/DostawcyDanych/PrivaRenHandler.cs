@@ -88,42 +88,6 @@ namespace Model.DostawcyDanych
             _service = null;
         }
 
-        /// <summary>
-        /// Mono: its named-pipe listener makes a new pipe after every call, and a call that connects
-        /// in that moment is reset before its request is sent (IOException while the channel waits
-        /// for the pipe's preamble answer). Such a call is made again.
-        /// </summary>
-        private class PipeCallRetry : System.Runtime.Remoting.Proxies.RealProxy
-        {
-            private readonly IGMSTService _channel;
-
-            public PipeCallRetry(ChannelFactory<IGMSTService> factory) : base(typeof(IGMSTService))
-            {
-                _channel = factory.CreateChannel();
-            }
-
-            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-            {
-                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-                for (int attempt = 0; ; attempt++)
-                {
-                    try
-                    {
-                        object result = call.MethodBase.Invoke(_channel, call.Args);
-                        return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-                    }
-                    catch (System.Reflection.TargetInvocationException e) when (e.InnerException is IOException && attempt < 5)
-                    {
-                        Thread.Sleep(50);
-                    }
-                    catch (System.Reflection.TargetInvocationException e)
-                    {
-                        return new System.Runtime.Remoting.Messaging.ReturnMessage(e.InnerException, call);
-                    }
-                }
-            }
-        }
-
         public IGMSTService Service
         {
             get
