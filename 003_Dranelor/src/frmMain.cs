@@ -651,7 +651,7 @@ namespace Dranelor
 
         private void kryptonContextMenuItem31_Click(object sender, EventArgs e)
         {
-            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.object_power);
+            if (MainControl != null) MainControl.addNewNode(itemNode.NodeType.Plane);
         } 
 
         private void kryptonContextMenuItem5_Click(object sender, EventArgs e)
@@ -959,20 +959,17 @@ namespace Dranelor
                         if (!isContained)
                         {
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), 0);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.visibility.ToString(),0);
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_CODE.ToString(), NIP);
                             // Customers are stored with -1 as their parent id.
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), -1L);
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
                             customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), nazwaK);
 
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.address.ToString(), adres);
-                            // The postal code is kept in the model field and the city in the
-                            // series field.
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.model.ToString(), kod);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.series.ToString(), miasto);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.phone.ToString(), telefon);
-                            customer.Add(Model.Obiekty.itemNode.TREEFILED.email.ToString(), email);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value1.ToString(), adres);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value2.ToString(), kod);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value3.ToString(), miasto);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value4.ToString(), telefon);
+                            customer.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value5.ToString(), email);
 
                             parentNode = new Model.Obiekty.itemNode(customer);
                             _controler.AddNewCustomer(parentNode);
@@ -986,7 +983,7 @@ namespace Dranelor
                           if (rok != "")
                           {
                               date = DateTime.ParseExact(rok, "yyyy-MM-dd",System.Globalization.CultureInfo.InvariantCulture);
-                              device.Add(Model.Obiekty.itemNode.TREEFILED.manufactured_on.ToString(), date);
+                              device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value16.ToString(), date);
                           }
 
                           // Random code in hex: Next(9999999) gives 0 to 9999998, so 255 becomes
@@ -997,11 +994,10 @@ namespace Dranelor
                           device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
                           // This relies on AddNewCustomer having given a new parentNode its id.
                           device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), parentNode.getID);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.visibility.ToString(), 0);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.prod.ToString(), prod);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.description.ToString(), opis);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.model.ToString(), typ);
-                          device.Add(Model.Obiekty.itemNode.TREEFILED.series.ToString(), numer);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value6.ToString(), prod);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value8.ToString(), opis);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value2.ToString(), typ);
+                          device.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value3.ToString(), numer);
  
                           Model.Obiekty.itemNode kolejnyWezel = new Model.Obiekty.itemNode(device);
                           kolejnyWezel.ParentNode = parentNode;

@@ -18,7 +18,7 @@ namespace About
         {
             InitializeComponent();
             Text = "Update " + program;
-            lblInfo.Text = "Installed version: " + version + "\nNo newer version is available.";
+            lblInfo.Text = "Installed version: " + version + "\nNo newer version is offered.";
         }
 
         private void InitializeComponent()

@@ -718,7 +718,7 @@ namespace Dranelor.ImportView
             // millisecond give the same serial sequence.
             Random rnd = new Random(DateTime.Now.Millisecond);
             //create FV
-            Dictionary<string, object> daneFV = new Dictionary<string, object>() { { TreeField.Eval.ToString(), 0 }, { TreeField.Used.ToString(), 0 }, { TreeField.Type.ToString(), "GMG" }, { TreeField.FatherId.ToString(), -1L }, { TreeField.SerialNumber.ToString(), "DefaultCustomer" }, { TreeField.Status.ToString(), 0 } };
+            Dictionary<string, object> daneFV = new Dictionary<string, object>() { { TreeField.TRE_ElementType.ToString(), 0 }, { TreeField.TRE_AUTOMAILER.ToString(), 0 }, { TreeField.TRE_Name.ToString(), "GMG" }, { TreeField.TRE_ParentID.ToString(), -1L }, { TreeField.TRE_ShortName.ToString(), "DefaultCustomer" }, { TreeField.TRE_State.ToString(), 0 } };
             //create customer dto
             itemNode customerDTO = new itemNode(daneFV);
             var dataProvider = source as IDataSource;
@@ -734,7 +734,7 @@ namespace Dranelor.ImportView
 
                     // rnd.Next(9999999) yields 0 to 9999998, so the serial is at most six hex
                     // digits, for example 9999998 gives "98967E".
-                    Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.Eval.ToString(), (int)itemNode.NodeType.BOULE }, { TreeField.Used.ToString(), 0 }, { TreeField.Type.ToString(), _controler.readString("DefaultValues", itemNode.NodeType.BOULE.ToString(), itemNode.NodeType.BOULE.ToString()) }, { TreeField.FatherId.ToString(), currentTreeId.getID }, { TreeField.SerialNumber.ToString(), rnd.Next(9999999).ToString("X") }, { TreeField.Status.ToString(), 0 } };
+                    Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.TRE_ElementType.ToString(), (int)itemNode.NodeType.BOULE }, { TreeField.TRE_AUTOMAILER.ToString(), 0 }, { TreeField.TRE_Name.ToString(), _controler.readString("DefaultValues", itemNode.NodeType.BOULE.ToString(), itemNode.NodeType.BOULE.ToString()) }, { TreeField.TRE_ParentID.ToString(), currentTreeId.getID }, { TreeField.TRE_ShortName.ToString(), rnd.Next(9999999).ToString("X") }, { TreeField.TRE_State.ToString(), 0 } };
                     itemNode newCustomer = new itemNode(newCustomerNT);
                     _controler.AddNewCustomer(newCustomer);
                     //create test
@@ -760,20 +760,20 @@ namespace Dranelor.ImportView
                         OtherSubTest os = new OtherSubTest();
                         int i = 0;
                         // Parameters are mapped by enumeration position, not by key: first to
-                        // Type, second to SerialNumber, third to Value. The fourth sets the test
+                        // MyST_Description, second to MyST_Name, third to MyST_Value. The fourth sets the test
                         // name once, using the text before the first '_'. For example, "ABC_1"
                         // gives "ABC".
                         foreach (KeyValuePair<NodeParameter, string> nodeParam in bURT.NodeParameters)
                         {
                             switch (i)
                             {
-                                case 0: os.AddValue(OtherSubTest.TreeField.Type, nodeParam.Value);
+                                case 0: os.AddValue(OtherSubTest.TreeField.MyST_Description, nodeParam.Value);
                                     i++;
                                     break;
-                                case 1: os.AddValue(OtherSubTest.TreeField.SerialNumber, nodeParam.Value);
+                                case 1: os.AddValue(OtherSubTest.TreeField.MyST_Name, nodeParam.Value);
                                     i++;
                                     break;
-                                case 2: os.AddValue(OtherSubTest.TreeField.Value, nodeParam.Value);
+                                case 2: os.AddValue(OtherSubTest.TreeField.MyST_Value, nodeParam.Value);
                                     i++;
                                     break;
 
@@ -787,16 +787,16 @@ namespace Dranelor.ImportView
                             }
                         }
                         // Entries whose value contains "function" are not added to the test.
-                        if (os.GetValue(OtherSubTest.TreeField.Value).ToString().Contains("function"))
+                        if (os.GetValue(OtherSubTest.TreeField.MyST_Value).ToString().Contains("function"))
                         {
                         }
-                        else if (os.GetValue(OtherSubTest.TreeField.SerialNumber).ToString().Contains("TIME"))
+                        else if (os.GetValue(OtherSubTest.TreeField.MyST_Name).ToString().Contains("TIME"))
                         {
                             // Any TIME entry except the impact pulse time is a timestamp and
                             // overwrites the test date. The entry is still kept as a subtest.
-                            if (os.GetValue(OtherSubTest.TreeField.SerialNumber).ToString() != "RE_IMPACT_PULSE_TIME")
+                            if (os.GetValue(OtherSubTest.TreeField.MyST_Name).ToString() != "RE_IMPACT_PULSE_TIME")
                             {
-                                testFM.Date = Convert.ToDateTime(os.GetValue(OtherSubTest.TreeField.Value));
+                                testFM.Date = Convert.ToDateTime(os.GetValue(OtherSubTest.TreeField.MyST_Value));
                                 _controler.updateTest(testFM);
                             }
                             gmgTest.TestList.Add(os);
@@ -856,31 +856,31 @@ namespace Dranelor.ImportView
                                     // Mapping is by enumeration position, as in DodajPomiary.
                                     switch (i)
                                     {
-                                        case 0: os.AddValue(OtherSubTest.TreeField.Type, nodeParam.Value);
+                                        case 0: os.AddValue(OtherSubTest.TreeField.MyST_Description, nodeParam.Value);
                                             i++;
                                             break;
-                                        case 1: os.AddValue(OtherSubTest.TreeField.SerialNumber, nodeParam.Value);
+                                        case 1: os.AddValue(OtherSubTest.TreeField.MyST_Name, nodeParam.Value);
                                             i++;
                                             break;
-                                        case 2: os.AddValue(OtherSubTest.TreeField.Value, nodeParam.Value);
+                                        case 2: os.AddValue(OtherSubTest.TreeField.MyST_Value, nodeParam.Value);
                                             break;
                                     }
                                 }
-                                if (os.GetValue(OtherSubTest.TreeField.Value).ToString().Contains("function"))
+                                if (os.GetValue(OtherSubTest.TreeField.MyST_Value).ToString().Contains("function"))
                                 {
                                 }
-                                else if (os.GetValue(OtherSubTest.TreeField.SerialNumber).ToString().Contains("TIME"))
+                                else if (os.GetValue(OtherSubTest.TreeField.MyST_Name).ToString().Contains("TIME"))
                                 {
-                                    if (os.GetValue(OtherSubTest.TreeField.SerialNumber).ToString() != "RE_IMPACT_PULSE_TIME")
+                                    if (os.GetValue(OtherSubTest.TreeField.MyST_Name).ToString() != "RE_IMPACT_PULSE_TIME")
                                     {
-                                        test.Date = Convert.ToDateTime(os.GetValue(OtherSubTest.TreeField.Value));
+                                        test.Date = Convert.ToDateTime(os.GetValue(OtherSubTest.TreeField.MyST_Value));
                                         _controler.updateTest(test);
                                     }
                                     otherTest.TestList.Add(os);
                                 }
-                                else if (os.GetValue(OtherSubTest.TreeField.SerialNumber).ToString().Contains("DESCRIPTION"))
+                                else if (os.GetValue(OtherSubTest.TreeField.MyST_Name).ToString().Contains("DESCRIPTION"))
                                 {
-                                    otherTest.Name = os.GetValue(OtherSubTest.TreeField.Value).ToString();
+                                    otherTest.Name = os.GetValue(OtherSubTest.TreeField.MyST_Value).ToString();
                                     if (otherTest.Name == "")
                                     {
                                         otherTest.Name = _controler.readString("DefaultValues", itemNode.NodeType.SITE.ToString(), itemNode.NodeType.SITE.ToString());
@@ -951,7 +951,7 @@ namespace Dranelor.ImportView
             {
                 Id = rnd.Next(9999999).ToString("X");
             }
-            Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.Eval.ToString(), (int)type }, { TreeField.Used.ToString(), 0 }, { TreeField.Type.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()) }, { TreeField.FatherId.ToString(), parentId }, { TreeField.SerialNumber.ToString(), Id }, { TreeField.Status.ToString(), 0 } };
+            Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.TRE_ElementType.ToString(), (int)type }, { TreeField.TRE_AUTOMAILER.ToString(), 0 }, { TreeField.TRE_Name.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()) }, { TreeField.TRE_ParentID.ToString(), parentId }, { TreeField.TRE_ShortName.ToString(), Id }, { TreeField.TRE_State.ToString(), 0 } };
 
             itemNode newCustomer = new itemNode(newCustomerNT);
             _controler.AddNewCustomer(newCustomer);

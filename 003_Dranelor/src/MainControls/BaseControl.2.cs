@@ -320,12 +320,8 @@ namespace Dranelor.MainControls
 
                         }
                         break;
-                    // These four node types share the group view, and getViewType is compared with
-                    // Group for all of them, so switching among them reuses the same view.
+                    // A Group node reuses the group view when getViewType is already Group.
                     case itemNode.NodeType.Group:
-                    case itemNode.NodeType.LibGroup:
-                    case itemNode.NodeType.LibBasicGroup:
-                    case itemNode.NodeType.Job:
            
                         if (nodeView != null)
                         {
@@ -557,7 +553,7 @@ namespace Dranelor.MainControls
             itemNode temp = sender as itemNode;
             if (temp != null)
             {
-                addNewNode(itemNode.NodeType.Job);
+                addNewNode(itemNode.NodeType.EL_Circuit);
             }
         }
 

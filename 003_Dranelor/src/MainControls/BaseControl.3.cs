@@ -336,7 +336,7 @@ namespace Dranelor.MainControls
         {
             if (this._controler.CurrentNode != null)
             {
-                List<Model.Obiekty.itemNode> allChilds = this._controler.getAllChilds(this._controler.CurrentNode, Model.Obiekty.itemNode.NodeType.PAT);
+                List<Model.Obiekty.itemNode> allChilds = this._controler.getAllChilds(this._controler.CurrentNode, Model.Obiekty.itemNode.NodeType.Device);
                 if (allChilds == null)
                 {
                     this.ShowNoDataDialog();
@@ -364,7 +364,7 @@ namespace Dranelor.MainControls
         /// </summary>
         private void menuPATLastTest_Click(object sender, EventArgs e)
         {
-            if ((this._controler.CurrentNode != null) && (this._controler.CurrentNode.type == Model.Obiekty.itemNode.NodeType.PAT))
+            if ((this._controler.CurrentNode != null) && (this._controler.CurrentNode.type == Model.Obiekty.itemNode.NodeType.Device))
             {
                 Model.Obiekty.Test lastTestForNode = this._controler.getLastTestForNode(this._controler.CurrentNode);
                 if (lastTestForNode == null)
@@ -549,19 +549,11 @@ namespace Dranelor.MainControls
                 KryptonContextMenuItem item = new KryptonContextMenuItem();
                 switch (state)
                 {
-                    case Model.Obiekty.itemNode.State.ForBussiness:
-                        image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.allow_to_use_black.png"));
-                        break;
-
-                    case Model.Obiekty.itemNode.State.notForBussiness:
-                        image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.block.png"));
-                        break;
-
                     case Model.Obiekty.itemNode.State.Normal:
                         image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.Normal_black.png"));
                         break;
 
-                    case Model.Obiekty.itemNode.State.email:
+                    case Model.Obiekty.itemNode.State.notification_send:
                         image = new System.Drawing.Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.autoMailer_black.png"));
                         break;
                 }
@@ -583,7 +575,7 @@ namespace Dranelor.MainControls
             if (this.tree.SelectedNode != null)
             {
                 Model.Obiekty.itemNode tag = this.tree.SelectedNode.Tag as Model.Obiekty.itemNode;
-                tag.updateValue(Model.Obiekty.itemNode.TREEFILED.VISABILITY_STATUS, (int)state, true);
+                tag.updateValue(Model.Obiekty.itemNode.TREEFILED.TRE_State, (int)state, true);
                 this._controler.UpdateNode(tag);
             }
         }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using Dranelor.Export;
 using Dranelor.MainControls.Tests;
 using Dranelor.basicComponents;
 using Model;
@@ -323,8 +324,8 @@ namespace Dranelor.MainControls
                 photoControl1.Photos = _controler.GetAllPhotosForNode(_controler.CurrentNode);
                 //odczytanie domyslnego zdjecia 
                 long npId=-1;
-                // npId is filled by reference with the default photo's id when one is found.
-                Image defaultImage = _controler.GetDefaultNodePhoto(_controler.CurrentNode,ref npId);
+                // npId receives the default photo's id.
+                Image defaultImage = _controler.GetDefaultNodePhoto(_controler.CurrentNode,out npId);
                 if (defaultImage != null)
                 {
                     pictureBox1.Image = defaultImage;

@@ -465,7 +465,7 @@ namespace Dranelor.MainControls
             {
                 this.ParentForm.Cursor = Cursors.WaitCursor;
                 this.SuspendLayout();
-                menuPATLastTest.Enabled = (node.type == Model.Obiekty.itemNode.NodeType.meter);
+                menuPATLastTest.Enabled = (node.type == Model.Obiekty.itemNode.NodeType.Device);
 
                 // The handler is detached while selection is set in code so that tree_AfterSelect
                 // does not run again for the node being shown; it is reattached below.
@@ -541,19 +541,19 @@ namespace Dranelor.MainControls
             if (pSelectedNode != null && Model.DostawcyDanych.Settings.AllowAdd(pSelectedNode.type,type))
             {
                 // Seeding from the millisecond only gives 1000 possible seeds, so two nodes can
-                // get the same ORG_NUMBER. The value is a hex string below 9999999.
+                // get the same TRE_ShortName. The value is a hex string below 9999999.
                 Random rnd = new Random(System.DateTime.Now.Millisecond);
                 Dictionary<string, object> props = new Dictionary<string, object>();
-                props.Add(Model.Obiekty.itemNode.TREEFILED.ORG_NUMBER.ToString(), rnd.Next(9999999).ToString("X"));
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName.ToString(), rnd.Next(9999999).ToString("X"));
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), (int)type);
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), pSelectedNode.getID);
-                props.Add(Model.Obiekty.itemNode.TREEFILED.QR_NUMBER.ToString(), 0);
-                if (type == Model.Obiekty.itemNode.NodeType.meter)
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_CODE.ToString(), 0);
+                if (type == Model.Obiekty.itemNode.NodeType.Device)
                 {
-                    // Meters always get DEVICE 12 at creation.
-                    props.Add(Model.Obiekty.itemNode.TREEFILED.DEVICE.ToString(), 12);
+                    // Meters always get a 12-month test cycle (TRE_Value14) at creation.
+                    props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value14.ToString(), 12);
                 }
                 Model.Obiekty.itemNode pNewItem = new Model.Obiekty.itemNode(props);
                 pNewItem.IsNew = true;
@@ -572,14 +572,14 @@ namespace Dranelor.MainControls
                 pSelectedNode = tree.SelectedNode.Parent.Tag as Model.Obiekty.itemNode;
                 Random rnd = new Random(System.DateTime.Now.Millisecond);
                 Dictionary<string, object> props = new Dictionary<string, object>();
-                props.Add(Model.Obiekty.itemNode.TREEFILED.ORG_NUMBER.ToString(), rnd.Next(9999999).ToString("X"));
+                props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName.ToString(), rnd.Next(9999999).ToString("X"));
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Name.ToString(), _controler.readString("DefaultValues", type.ToString(), type.ToString()));
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType.ToString(), (int)type);
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_State.ToString(), 0);
                 props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_ParentID.ToString(), pSelectedNode.getID);
-                if (type == Model.Obiekty.itemNode.NodeType.meter)
+                if (type == Model.Obiekty.itemNode.NodeType.Device)
                 {
-                    props.Add(Model.Obiekty.itemNode.TREEFILED.DEVICE.ToString(), 12);
+                    props.Add(Model.Obiekty.itemNode.TREEFILED.TRE_Value14.ToString(), 12);
                 }
                 Model.Obiekty.itemNode pNewItem = new Model.Obiekty.itemNode(props);
                 pNewItem.ParentNode = pSelectedNode;
@@ -622,7 +622,7 @@ namespace Dranelor.MainControls
                         break;
                     case ExtendedCryptonTree.DisplayType.NameID:
                         mynode = new TreeNode(
-                            item.getTextValue(Model.Obiekty.itemNode.TREEFILED.ORG_NUMBER) + " / " +
+                            item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName) + " / " +
                             item.Name);
                         break;
                 }

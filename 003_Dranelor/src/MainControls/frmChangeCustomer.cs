@@ -303,12 +303,12 @@ namespace Dranelor.MainControls
             // missing fields are skipped. A node with only zip "00-100" and city "X" gives
             // "00-100\nX\n".
             StringBuilder sb = new StringBuilder();
-            if (node.getValue(itemNode.TREEFILED.zip) != null)
-                sb.Append(node.getTextValue(itemNode.TREEFILED.zip) + "\n");
-            if (node.getValue(itemNode.TREEFILED.comments) != null)
-                sb.Append(node.getTextValue(itemNode.TREEFILED.comments) + "\n");
-            if (node.getValue(itemNode.TREEFILED.city) != null)
-                sb.Append(node.getTextValue(itemNode.TREEFILED.city) + "\n");
+            if (node.getValue(itemNode.TREEFILED.TRE_Value2) != null)
+                sb.Append(node.getTextValue(itemNode.TREEFILED.TRE_Value2) + "\n");
+            if (node.getValue("comments") != null)
+                sb.Append(node.getTextValue("comments") + "\n");
+            if (node.getValue(itemNode.TREEFILED.TRE_Value3) != null)
+                sb.Append(node.getTextValue(itemNode.TREEFILED.TRE_Value3) + "\n");
             return sb.ToString();
         }
 

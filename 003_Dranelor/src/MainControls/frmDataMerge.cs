@@ -819,7 +819,7 @@ namespace Dranelor.MainControls
                 }
                 if (!exist)
                 {
-                    KryptonMessageBox.Show(this, _controler.readString("Dialogs", "AutoImportFails"), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    KryptonMessageBox.Show(this, _controler.readString("Dialogs", "AutoImportFails", "No customer with the same short name was found."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
         }
@@ -879,7 +879,7 @@ namespace Dranelor.MainControls
                                     importValues.Add(itemNode.TREEFILED.TRE_Name.ToString(), "Import" + DateTime.Now.ToShortDateString());
                                     importValues.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), "Import" + DateTime.Now.ToShortDateString());
                                     importValues.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), 4);
-                                    importValues.Add(itemNode.TREEFILED.HASTEST.ToString(), 0);
+                                    importValues.Add(itemNode.TREEFILED.TRE_AUTOMAILER.ToString(), 0);
                                     ImportNode = new itemNode(importValues);
                                     ImportNode.updateValue(itemNode.TREEFILED.TRE_ParentID, DestinationCustomer.getID, true);
                                     

@@ -379,26 +379,26 @@ namespace Dranelor.Printing
             StringBuilder sb = new StringBuilder();
             itemNode group = _controler.CurrentCustomer;
             sb.Append(group.Name + "\n");
-            sb.Append(group.getValue(itemNode.TREEFILED.ADDRESS) + "\n"); 
-            if (group.getValue(itemNode.TREEFILED.COUNTRY) != null)
+            sb.Append(group.getValue(itemNode.TREEFILED.TRE_Value1) + "\n"); 
+            if (group.getValue("COUNTRY") != null)
             {
-                sb.Append(group.getValue(itemNode.TREEFILED.COUNTRY) + "\n");
+                sb.Append(group.getValue("COUNTRY") + "\n");
             }
-            if (group.getValue(itemNode.TREEFILED.ZIP) != null)
+            if (group.getValue(itemNode.TREEFILED.TRE_Value2) != null)
             {
-                sb.Append(group.getValue(itemNode.TREEFILED.ZIP) + "\n");
+                sb.Append(group.getValue(itemNode.TREEFILED.TRE_Value2) + "\n");
             }
-            if (group.getValue(itemNode.TREEFILED.CITY) != null)
+            if (group.getValue(itemNode.TREEFILED.TRE_Value3) != null)
             {
-                sb.Append(group.getValue(itemNode.TREEFILED.CITY) + "\n");
+                sb.Append(group.getValue(itemNode.TREEFILED.TRE_Value3) + "\n");
             }
-            if (group.getValue(itemNode.TREEFILED.PHONE) != null)
+            if (group.getValue(itemNode.TREEFILED.TRE_Value4) != null)
             {
-                sb.Append("☎ " + group.getValue(itemNode.TREEFILED.PHONE) + "\n");
+                sb.Append("☎ " + group.getValue(itemNode.TREEFILED.TRE_Value4) + "\n");
             }
-            if (group.getValue(itemNode.TREEFILED.EMAIL) != null)
+            if (group.getValue(itemNode.TREEFILED.TRE_Value5) != null)
             {
-                sb.Append(group.getValue(itemNode.TREEFILED.EMAIL) + "\n");
+                sb.Append(group.getValue(itemNode.TREEFILED.TRE_Value5) + "\n");
             }
 
             // Trailing newlines are cut off so the cell has no empty bottom lines.
@@ -443,7 +443,7 @@ namespace Dranelor.Printing
         {
             foreach (TestPrototype item in testList)
             {
-                if (item.TestType == TestType.Visual) return (ETCXmlParser.TestsStructure.ValueVisualInspection)item;
+                if (item.TestType == TestType.VisualInspection) return (ETCXmlParser.TestsStructure.ValueVisualInspection)item;
             }
             return null;
         }
@@ -473,7 +473,7 @@ namespace Dranelor.Printing
                 deviceInfo.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
                 List<PrintableCell> PrCells;
                 deviceInfo.AddRow(new object[] { _controler.readString("DefaultValues", "Device", "Device"), node.Name, 
-                            _controler.readString("DeviceNode", "lblShortName", "Id"), node.getTextValue(itemNode.TREEFILED.SHORTlegacy) }, out PrCells);
+                            _controler.readString("DeviceNode", "lblShortName", "Id"), node.getTextValue(itemNode.TREEFILED.TRE_ShortName) }, out PrCells);
                 PrCells[0].font = new Font(font, FontStyle.Bold);
                 PrCells[2].font = new Font(font, FontStyle.Bold);
 
@@ -483,7 +483,7 @@ namespace Dranelor.Printing
 
                 if (last != null)
                 {
-                    object nextT = node.getValue(itemNode.TREEFILED.VALID_PERIOD);
+                    object nextT = node.getValue(itemNode.TREEFILED.TRE_Value14);
                     int nextTest = 0;
                     if (nextT != null)
                     {
@@ -553,7 +553,7 @@ namespace Dranelor.Printing
                 {
                     // Visual and functional results are kept out of the measurement table; visual
                     // goes into the info table.
-                    if (tp.TestType !=  TestType.Visual && tp.TestType != TestType.Functional)
+                    if (tp.TestType !=  TestType.VisualInspection && tp.TestType != TestType.FunctionalTest)
                         {
                             List<PrintableCell> PrCells;
                             Eval ev = new Eval();
@@ -566,7 +566,7 @@ namespace Dranelor.Printing
                             PrCells[2].aligment = StringAlignment.Center;
                             PrCells[3].aligment = StringAlignment.Center;
                         }
-                        else if (tp.TestType == TestType.Functional)
+                        else if (tp.TestType == TestType.FunctionalTest)
                         {
                             funcionalTest = true; 
                             func = (ETCXmlParser.TestsStructure.ValueFunctionalTest)tp;

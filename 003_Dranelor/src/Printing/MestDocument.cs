@@ -396,26 +396,26 @@ namespace Dranelor.Printing
             StringBuilder sb = new StringBuilder();
             Model.Obiekty.itemNode cu = _controler.CurrentCustomer;
             sb.Append(cu.Name + "\n");
-            sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.Rodzaj).ToString() + "\n");
-            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.Ulica) != null)
+            sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_ElementType).ToString() + "\n");
+            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1) != null)
             {
-                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.Ulica).ToString() + "\n");
+                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1).ToString() + "\n");
             }
-            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.Miasto) != null)
+            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3) != null)
             {
-                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.Miasto).ToString() + "\n");
+                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3).ToString() + "\n");
             }
-            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.Kraj) != null)
+            if (cu.getValue("Kraj") != null)
             {
-                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.Kraj).ToString() + "\n");
+                sb.Append(cu.getValue("Kraj").ToString() + "\n");
             }
-            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.TelefonFirma) != null)
+            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4) != null)
             {
-                sb.Append("☎ " + cu.getValue(Model.Obiekty.itemNode.TREEFILED.TelefonFirma).ToString() + "\n");
+                sb.Append("☎ " + cu.getValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4).ToString() + "\n");
             }
-            if (cu.getValue(Model.Obiekty.itemNode.TREEFILED.WWW) != null)
+            if (cu.getValue("WWW") != null)
             {
-                sb.Append(cu.getValue(Model.Obiekty.itemNode.TREEFILED.WWW).ToString() + "\n");
+                sb.Append(cu.getValue("WWW").ToString() + "\n");
             }
             string s = sb.ToString();
             char[] tmp = s.ToCharArray();

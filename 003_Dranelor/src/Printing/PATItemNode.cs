@@ -45,7 +45,7 @@ namespace Dranelor.Printing
             {
                 // Returns the first visual result only. Any later visual entries in the same list
                 // are ignored.
-                if (tp.TestType == Model.DostawcyDanych.Settings.TestType.Visual) return (ValueVisualInspection)(object)tp;
+                if (tp.TestType == Model.DostawcyDanych.Settings.TestType.VisualInspection) return (ValueVisualInspection)(object)tp;
             }
             return null;
         }
@@ -79,21 +79,21 @@ namespace Dranelor.Printing
                 List<PrintableCell> Cells; ;
                 // Each row is label, value, label, value. Cells 0 and 2 are the labels and are set
                 // bold below. This depends on font having been set through setFont first.
-                nodePropPrint.AddRow(new object[4] { _controler.readString("DefaultValues", "Device", "Device"), node.Name, _controler.readString("DeviceNode", "lblManufacturer", "Manufacturer"), node.getTextValue(itemNode.TREEFILED.MANUFACTURER) }, out Cells);
+                nodePropPrint.AddRow(new object[4] { _controler.readString("DefaultValues", "Device", "Device"), node.Name, _controler.readString("DeviceNode", "lblManufacturer", "Manufacturer"), node.getTextValue(itemNode.TREEFILED.TRE_Value6) }, out Cells);
 
                 Cells[0].font=new System.Drawing.Font(font,FontStyle.Bold);
                 Cells[2].font=new System.Drawing.Font(font,FontStyle.Bold);
                 //нужно проверить не равен ли protection класс null (это значит, что он не указан)
-                string t=!String.IsNullOrEmpty(node.getTextValue(itemNode.TREEFILED.PROTECTION_CLASS_INFO))
-                    && !node.getTextValue(itemNode.TREEFILED.PROTECTION_CLASS_INFO).ToLower().Equals("unknown")
+                string t=!String.IsNullOrEmpty(node.getTextValue("PROTECTION_CLASS_INFO"))
+                    && !node.getTextValue("PROTECTION_CLASS_INFO").ToLower().Equals("unknown")
                     ? 
-                 node.getTextValue(itemNode.TREEFILED.PROTECTION_CLASS_INFO) : string.Empty;
+                 node.getTextValue("PROTECTION_CLASS_INFO") : string.Empty;
                 nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblType", "Type"),
-                    node.getTextValue(itemNode.TREEFILED.TYPE), _controler.readString("DeviceNode", "lblProtClass", "Protection class"),
-                    _controler.readString("ProtectionCLass",node.getTextValue(itemNode.TREEFILED.PROTECTION_CLASS),node.getTextValue(itemNode.TREEFILED.PROTECTION_CLASS))+" "+t}, out Cells);
+                    node.getTextValue(itemNode.TREEFILED.TRE_Value2), _controler.readString("DeviceNode", "lblProtClass", "Protection class"),
+                    _controler.readString("ProtectionCLass",node.getTextValue(itemNode.TREEFILED.TRE_Value9),node.getTextValue(itemNode.TREEFILED.TRE_Value9))+" "+t}, out Cells);
                 Cells[0].font = new System.Drawing.Font(font, FontStyle.Bold);
                 Cells[2].font = new System.Drawing.Font(font, FontStyle.Bold);
-                nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblSN", "Serial no."), node.getTextValue(itemNode.TREEFILED.SERIAL),
+                nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblSN", "Serial no."), node.getTextValue(itemNode.TREEFILED.TRE_Value3),
                 _controler.readString("DeviceNode", "lblShortName", "Id"), node.getTextValue(itemNode.TREEFILED.TRE_Name)}, out Cells);
                 Cells[0].font = new System.Drawing.Font(font, FontStyle.Bold);
                 Cells[2].font = new System.Drawing.Font(font, FontStyle.Bold);
@@ -136,7 +136,7 @@ namespace Dranelor.Printing
                 
                 // The resource key has a trailing space, so it differs from "lblDescription". If
                 // no entry is found, the "Description" default is used.
-                nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblDescription ", "Description"),node.getTextValue(itemNode.TREEFILED.DESCRIPTION),"","" }, out Cells);
+                nodePropPrint.AddRow(new object[4] { _controler.readString("DeviceNode", "lblDescription ", "Description"),node.getTextValue(itemNode.TREEFILED.TRE_Value8),"","" }, out Cells);
                 Cells[0].font=new System.Drawing.Font(font, FontStyle.Bold);
 
                 nodePropPrint.setFont(font);
@@ -180,8 +180,8 @@ namespace Dranelor.Printing
                    visualTable.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
                    // The text and check results are parallel lists separated by the \x0001
                    // character. Entry i of each belongs together.
-                   string[] results=((TestPrototype)visual).Results[ValueVisualInspection.TableField.text.ToString()].Split(new char[]{'\x0001'});
-                   string[] check=((TestPrototype)visual).Results[ValueVisualInspection.TableField.check.ToString()].Split(new char[] {'\x0001'});
+                   string[] results=((TestPrototype)visual).Results[ValueVisualInspection.TableField.Checked.ToString()].Split(new char[]{'\x0001'});
+                   string[] check=((TestPrototype)visual).Results[ValueVisualInspection.TableField.Results.ToString()].Split(new char[] {'\x0001'});
                    for (int i = 0; i < results.Length;i++)
                    {
                        
@@ -217,7 +217,7 @@ namespace Dranelor.Printing
                {
                 // Visual and functional results are left out of the measurement table. Every other
                 // type gets one row.
-                if(tp.TestType!=Model.DostawcyDanych.Settings.TestType.Visual&&tp.TestType!=Model.DostawcyDanych.Settings.TestType.FunctionalTest)
+                if(tp.TestType!=Model.DostawcyDanych.Settings.TestType.VisualInspection&&tp.TestType!=Model.DostawcyDanych.Settings.TestType.FunctionalTest)
                 {
                     
                      List<PrintableCell> Cells;
@@ -283,7 +283,7 @@ namespace Dranelor.Printing
                 Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
                 Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
                 Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
-                object offsetObj= node.getValue(itemNode.TREEFILED.OFFSET);
+                object offsetObj= node.getValue(itemNode.TREEFILED.TRE_Value14);
                 int offset=0;
                 // A missing offset counts as 0 months, so the next test date equals the test date.
                 // A value that is not an integer throws here. Example: a test date of 15 Jan with

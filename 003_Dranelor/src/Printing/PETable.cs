@@ -42,30 +42,30 @@ namespace Dranelor.Printing
                 {
                     switch (tp.TestType)
                     { 
-                        case Model.DostawcyDanych.Settings.TestType.RCD_IDN:
-                            rowValues[4] = tp.Results[ValueIDN_UIDN.TableField.Res.ToString()];
+                        case Model.DostawcyDanych.Settings.TestType.IDN_UIDN:
+                            rowValues[4] = tp.Results[ValueIDN_UIDN.TableField.RE.ToString()];
                             isSomeThing = true;
                             break;
-                        case Model.DostawcyDanych.Settings.TestType.RCD_tA:
-                            rowValues[7] = tp.Results[ValueIDN_ta.TableField.Tsc.ToString()];
+                        case Model.DostawcyDanych.Settings.TestType.IDN_ta:
+                            rowValues[7] = tp.Results[ValueIDN_ta.TableField.ta.ToString()];
                             isSomeThing = true;
                             break;
-                        case Model.DostawcyDanych.Settings.TestType.RCD_UIDN:
-                            rowValues[8] = tp.Results[ValueIF_UIDN.TableField.HP.ToString()];
+                        case Model.DostawcyDanych.Settings.TestType.IF_UIDN:
+                            rowValues[8] = tp.Results[ValueIF_UIDN.TableField.UIDN.ToString()];
                             isSomeThing = true;
                             break;
-                        case Model.DostawcyDanych.Settings.TestType.RCD_ID:
-                            rowValues[6] = tp.Results[ValueIF_ID.TableField.IF.ToString()];
+                        case Model.DostawcyDanych.Settings.TestType.IF_ID:
+                            rowValues[6] = tp.Results[ValueIF_ID.TableField.ID.ToString()];
                             isSomeThing = true;
                             break;
                         case Model.DostawcyDanych.Settings.TestType.ZLPE:
                             // ZLPE and ZLN_IK both write to index 2. When a test has both, the one
                             // that comes later in the list wins.
-                            rowValues[2] = tp.Results[ValueZLPE.TableField.ImpPE.ToString()];
+                            rowValues[2] = tp.Results[ValueZLPE.TableField.ZLPE.ToString()];
                             isSomeThing = true;
                             break;
                         case Model.DostawcyDanych.Settings.TestType.ZLN_IK:
-                            rowValues[2] = tp.Results[ValueZLN_IK.TableField.ImpLN.ToString()];
+                            rowValues[2] = tp.Results[ValueZLN_IK.TableField.ZLN.ToString()];
                             isSomeThing = true;
                             break;
                     }

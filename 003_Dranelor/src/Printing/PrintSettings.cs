@@ -108,7 +108,7 @@ namespace Dranelor.Printing
                         Eval result = new Eval();
                         result.Evaluate = ost.TryGetEvaluate();
                         //Generowanie tabeli informacji o testachte
-                        table.AddRow(new object[] { ost.Name, ost.GetValue(OtherSubTest.TreeField.TestValue), ost.GetValue(OtherSubTest.TreeField.MinLimit), ost.GetValue(OtherSubTest.TreeField.MaxLimit), result.Evaluate }, out cells);
+                        table.AddRow(new object[] { ost.Name, ost.GetValue(OtherSubTest.TreeField.MyST_Description), ost.GetValue(OtherSubTest.TreeField.MyST_Value), ost.GetValue(OtherSubTest.TreeField.MyST_Limit), result.Evaluate }, out cells);
                         // The last cell is retyped as Evaluate. Its text is the localized "eval"
                         // key plus the enum's integer value, so a value of 2 reads key "eval2" and
                         // falls back to the enum name. TAG carries the Eval object for rendering.

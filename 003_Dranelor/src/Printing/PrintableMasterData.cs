@@ -1,11 +1,30 @@
+using System.Drawing;
 using Model.Obiekty;
 
 namespace Dranelor.Printing
 {
    /// <summary>
-   /// Base type for master data blocks. It adds nothing to PrintableObject.
+   /// Marks where MestDocument prints the logo and the master data; it prints nothing itself.
    /// </summary>
-   abstract class PrintableMasterData:PrintableObject
+   class PrintableMasterData:PrintableObject
     {
+        public override SizeF Print(Graphics g, PointF StartPoint, RectangleF MarginBounds)
+        {
+            return SizeF.Empty;
+        }
+
+        public override SizeF ResumePrint(Graphics g, PointF StartPoint, RectangleF MarginBounds)
+        {
+            return SizeF.Empty;
+        }
+
+        public override SizeF GetSize(RectangleF MarginBounds, PointF CurrentPoint)
+        {
+            return SizeF.Empty;
+        }
+
+        public override void setFont(Font font)
+        {
+        }
     }
 }

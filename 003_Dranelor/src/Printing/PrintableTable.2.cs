@@ -1321,15 +1321,15 @@ namespace Dranelor.Printing
             if (tmp != null)
             {
                 System.Collections.Generic.IList<Model.Obiekty.TestPrototype> currentTests = controler.getTests(tmp);
-                if (currentTests.Count > 1 && currentTests[0].TestType != Model.DostawcyDanych.Settings.TestType.None)
+                if (currentTests.Count > 1 && currentTests[0].TestType != Model.DostawcyDanych.Settings.TestType.Unknown)
                 {
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
                     sb.Append(tmp.Date.ToShortDateString() + " ");
                     sb.Append(controler.readString("Printing", "PAT_EvaluateReport", "Test result") + ": " + controler.readString("Evaluate", "eval" + (int)tmp.Evaluate, tmp.Evaluate.ToString()) + "\n");
                     foreach (var item in currentTests)
                     {
-                        // Sub-tests of type None and imported data are left out of the summary.
-                        if (item.TestType != TestType.None && item.TestType != TestType.ImportedData)
+                        // Sub-tests of type Unknown are left out of the summary.
+                        if (item.TestType != TestType.Unknown)
                         {
                             sb.Append(item.TestType.ToString() + " " + item.Evaluation + ", ");
                             sb.Append(controler.readString("Printing", "PrintingEval", "Result") + " " + Model.ValueOperation.ParseToAwesomeValue(item.mainMeasure) + controler.readString("Printing", "PrintingLimit", "Limit") + " " + Model.ValueOperation.ParseToAwesomeValue(item.mainLimit) + " ");
@@ -1401,15 +1401,15 @@ namespace Dranelor.Printing
                 AddRow(new object[] {
                     lp.ToString(),
                     GetLastTestDateTxt(item, controler, out nt),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.SN),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler),
                     nt,
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Manufactorer),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Model),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.ProductionDate),
-                    controler.readString("ProtectionCLass", item.getTextValue(Model.Obiekty.itemNode.TREEFILED.ProtectionClass), " ") + " " + item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Fuse),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value6),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value16),
+                    controler.readString("ProtectionCLass", item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value9), " ") + " " + item.getTextValue("Fuse"),
                     controler.getTestOffset(item)
                 });
                 if (isExtended)
@@ -1456,14 +1456,14 @@ namespace Dranelor.Printing
                 AddRow(new object[] {
                     lp.ToString(),
                     GetLastTestDateTxt(item, controler, out nt),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Adres) +" "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.nr) +" "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.ZIP),                                                             
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1) +" "+ item.getTextValue("nr") +" "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2),                                                             
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler),
                      nt,
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mains_voltage)+" "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mains_phase)+"V/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mains_frequency)+"Hz",
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mains_meterNumber),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.OstatniPomiar)
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value6)+" "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value7)+"V/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value8)+"Hz",
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value9),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value10)
                 });
                 if (isExtended)
                 {
@@ -1497,7 +1497,7 @@ namespace Dranelor.Printing
                 string nt=string.Empty;
                 AddRow(new object[] {
                     lp.ToString(),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler)
                 });
@@ -1536,8 +1536,8 @@ namespace Dranelor.Printing
                 AddRow(new object[] {
                     lp.ToString(),
                      GetLastTestDateTxt(item, controler, out nt),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.room_length)+"[m]/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.room_width)+"[m]/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.room_heigth)+"[m]",                   
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1)+"[m]/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2)+"[m]/ "+ item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3)+"[m]",                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler),
                     nt
@@ -1581,11 +1581,11 @@ namespace Dranelor.Printing
                 AddRow(new object[] {
                                         lp.ToString(),
                     GetLastTestDateTxt(item, controler, out nt),
-                    controler.readString("MesPointType",item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_type),item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_type)),                                                             
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_cabletype),
-                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_cablecount),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_profile).Replace(" mm^2", ""),                   
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),
+                    controler.readString("MesPointType",item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1),item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1)),                                                             
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2),
+                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4).Replace(" mm^2", ""),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),
                     item.Name,
                     GetContactPersonData(item, controler),
                     nt
@@ -1627,11 +1627,11 @@ namespace Dranelor.Printing
                 AddRow(new object[] { 
                      lp.ToString(),
                     GetLastTestDateTxt(item, controler, out nt),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_characteristics),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_type),                   
-                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.rcd_nomianl_current), 
-                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.rcd_off_current),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2),                   
+                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4), 
+                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler),
                     nt
@@ -1672,12 +1672,12 @@ namespace Dranelor.Printing
                 AddRow(new object[] { 
                     lp.ToString(),
                     GetLastTestDateTxt(item, controler, out nt),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_characteristics),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_type),                   
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.circuit_nominal_current),
-                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_profile).Replace(" mm^2", ""),                   
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_cablecount),
-                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.Numer),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value1),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value5),
+                     item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4).Replace(" mm^2", ""),                   
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3),
+                    item.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName),                   
                     item.Name,
                     GetContactPersonData(item, controler),
                     nt
@@ -1731,22 +1731,22 @@ namespace Dranelor.Printing
             {
                 switch (item.TestType)
                 {
-                    case TestType.UIdn: array[11] = item.getValue(ETCXmlParser.TestsStructure.ValueIDN_UIDN.TableField.U_meas); break;
-                    case TestType.Idn:
+                    case TestType.IDN_UIDN: array[11] = item.getValue(ETCXmlParser.TestsStructure.ValueIDN_UIDN.TableField.UIDN); break;
+                    case TestType.IDN_ta:
                         array[13] = item.getValue(ETCXmlParser.TestsStructure.ValueIDN_ta.TableField.ta);
                         break;
                     case TestType.ZLPE:
-                        array[5] = item.getValue(ETCXmlParser.TestsStructure.ValueZLPE.TableField.Zs);
-                        array[6] = item.getValue(ETCXmlParser.TestsStructure.ValueZLPE.TableField.Ik);
-                        array[8] = item.getValue(ETCXmlParser.TestsStructure.ValueZLPE.TableField.I_meas);
+                        array[5] = item.getValue(ETCXmlParser.TestsStructure.ValueZLPE.TableField.ZLPE);
+                        array[6] = item.getValue(ETCXmlParser.TestsStructure.ValueZLPE.TableField.IK);
+                        // a ZLPE record of this program holds no measured current (I meas)
                         break;
-                    case TestType.IsolationResistance:
-                        array[10] = item.getValue(ETCXmlParser.TestsStructure.ValueRINS.TableField.UMeas);
+                    case TestType.RINS:
+                        array[10] = item.getValue(ETCXmlParser.TestsStructure.ValueRINS.TableField.UISO);
                         break;
-                    case TestType.Gfna:
-                        break;
-                    case TestType.ZNPE:
-                        break;
+
+
+
+
                 }
             }
         }
@@ -1933,11 +1933,11 @@ namespace Dranelor.Printing
                 test[test.Length - 1] = controler.readString("Evaluate", "eval" + ((int)item.Evaluate).ToString(), item.Evaluate.ToString());
                 test[0] = lp.ToString();
                 test[1] = node.Name;
-                test[2] = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_cabletype);                   
-                string v = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_profile);
+                test[2] = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value2);                   
+                string v = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value4);
                 if (!string.IsNullOrEmpty(v))
                 test[3] = v.Split(' ')[0];                                                         
-                test[4] = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.mesuring_point_cablecount);   
+                test[4] = node.getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value3);   
                 apllyValues(sub, test);
 
                 applySafeValue(test);

@@ -84,7 +84,7 @@ namespace Dranelor.Printing {
       // Size in bytes filled in by GetDefaultNodePhoto. The photo table is added only when a photo
       // exists.
       long lastSize = 0;
-      Image imgTmp = _controler.GetDefaultNodePhoto(node, ref lastSize);
+      Image imgTmp = _controler.GetDefaultNodePhoto(node, out lastSize);
       if (imgTmp != null) {
         PrintableTable imgHolder = new PrintableTable("Node photo");
         imgHolder.AddColumn("", PrintableTable.ElementType.Image, PrintableTable.Orientation.Horizontal);
@@ -198,8 +198,8 @@ namespace Dranelor.Printing {
           tbl.AddColumn("", PrintableTable.ElementType.Boolean, PrintableTable.Orientation.Horizontal);
           tbl.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
 
-          string[] results = visualTest.Results[ValueVisualInspection.TableField.Result.ToString()].Split(new char[] { '\u0001' });
-          string[] descs = visualTest.Results[ValueVisualInspection.TableField.Description.ToString()].Split(new char[] { '\u0001' });
+          string[] results = visualTest.Results[ValueVisualInspection.TableField.Results.ToString()].Split(new char[] { '\u0001' });
+          string[] descs = visualTest.Results[ValueVisualInspection.TableField.Checked.ToString()].Split(new char[] { '\u0001' });
           for (int i = 0; i < results.Length; i++) {
             bool result_Bool = false;
             // spradź typ wartośći
@@ -246,7 +246,7 @@ namespace Dranelor.Printing {
         foreach (TestPrototype var in result) {
           
           // Tabelka do podsumowania?
-          if (var.TestType != TestType.VisualInspection && var.TestType != TestType.FunkcionalTest) {
+          if (var.TestType != TestType.VisualInspection && var.TestType != TestType.FunctionalTest) {
             Eval evt = new Eval();
 
             evt.Text = controler.readString("Evaluate", "eval" + (int)var.Evaluation, var.Evaluation.ToString());
@@ -272,7 +272,7 @@ namespace Dranelor.Printing {
           }
           else
           //Tabelka dl atestu funkcjonalnego?
-          if (var.TestType == TestType.FunkcionalTest ) {
+          if (var.TestType == TestType.FunctionalTest ) {
             // A functional test with the default evaluation is ignored. When several are present,
             // the last one with a set evaluation is printed.
             if (var.Evaluation != default(Evaluate)) {
@@ -346,7 +346,7 @@ namespace Dranelor.Printing {
         Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
         Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
         // Wartość offstetu z PM
-        object valueOffset_Tmp = parent.getValue(itemNode.TREEFILED.POINT_OFFSET);
+        object valueOffset_Tmp = parent.getValue(itemNode.TREEFILED.TRE_Value14);
         int monthOffset_Tmp = 0;
         // The next test date is the test date plus this many months, e.g. a test on 31 January
         // with offset 1 gives 28 or 29 February. No offset means the next test date equals the
@@ -485,8 +485,8 @@ namespace Dranelor.Printing {
           ev.Evaluate = test_Tmp.TryGetEvaluate();
           table.AddRow(new object[] { 
                        test_Tmp.Name,
-                       test_Tmp.GetValue(OtherSubTest.TreeField.Measure),
-                       test_Tmp.GetValue(OtherSubTest.TreeField.Limit),
+                       test_Tmp.GetValue(OtherSubTest.TreeField.MyST_Value),
+                       test_Tmp.GetValue(OtherSubTest.TreeField.MyST_Limit),
                        ev.Evaluate},out row);
           // The evaluation is the last column. It is turned into an Evaluate cell carrying the
           // Eval tag.
@@ -511,7 +511,7 @@ namespace Dranelor.Printing {
     private List<ValueBinary> DocsDetected(List<TestPrototype> subTest) {
       if (subTest == null || subTest.Count < 1) return null;
       List<ValueBinary> ret = new List<ValueBinary>();
-      foreach (TestPrototype b in subTest) { if(b.TestType == TestType.Attachment) ret.Add((ValueBinary)b); }
+      foreach (TestPrototype b in subTest) { if(b.TestType == TestType.BLOB) ret.Add((ValueBinary)b); }
       return ret;
 
     }
@@ -610,7 +610,7 @@ namespace Dranelor.Printing {
       itemNode nodeTemp = null;
       nodeTemp = controler.getNodeById(test.treID);
       // The node is looked up by the test's tree ID before test is checked for null.
-      object valueOffset_Tmp = nodeTemp.getValue(itemNode.TREEFILED.POINT_OFFSET);
+      object valueOffset_Tmp = nodeTemp.getValue(itemNode.TREEFILED.TRE_Value14);
 
       if (test != null) {
         int monthOffset_Tmp = 0;
@@ -743,12 +743,12 @@ namespace Dranelor.Printing {
 
       ret.Append(customer.Name + "\n");
       // This field is not null-checked, unlike the ones after it, and a "|" follows its newline.
-      ret.Append(customer.getValue(itemNode.TREEFILED.ADRES).ToString() + "\n|");
-      if (customer.getValue(itemNode.TREEFILED.ADRES_STREET) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.ADRES_STREET).ToString() + "\n"); }
-      if (customer.getValue(itemNode.TREEFILED.ADRES_POSTALCODE) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.ADRES_POSTALCODE).ToString() + "\n"); }
-      if (customer.getValue(itemNode.TREEFILED.ADRES_CITY) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.ADRES_CITY).ToString() + "\n"); }
-      if (customer.getValue(itemNode.TREEFILED.TELEPHONE_NUMBER) != null) { ret.Append("☎ " + customer.getValue(itemNode.TREEFILED.TELEPHONE_NUMBER).ToString() + "\n"); }
-      if (customer.getValue(itemNode.TREEFILED.EMAIL) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.EMAIL).ToString() + "\n"); }
+      ret.Append(customer.getValue(itemNode.TREEFILED.TRE_Value1).ToString() + "\n|");
+      if (customer.getValue(itemNode.TREEFILED.TRE_Value1) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.TRE_Value1).ToString() + "\n"); }
+      if (customer.getValue(itemNode.TREEFILED.TRE_Value2) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.TRE_Value2).ToString() + "\n"); }
+      if (customer.getValue(itemNode.TREEFILED.TRE_Value3) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.TRE_Value3).ToString() + "\n"); }
+      if (customer.getValue(itemNode.TREEFILED.TRE_Value4) != null) { ret.Append("☎ " + customer.getValue(itemNode.TREEFILED.TRE_Value4).ToString() + "\n"); }
+      if (customer.getValue(itemNode.TREEFILED.TRE_Value5) != null) { ret.Append(customer.getValue(itemNode.TREEFILED.TRE_Value5).ToString() + "\n"); }
       string ret_tmp = ret.ToString();
       char[] TMP = ret_tmp.ToCharArray();
       // Trims only the trailing newlines, so the last line of the address block has no empty line
@@ -773,9 +773,9 @@ namespace Dranelor.Printing {
       // A null table means this node starts its own section, and the new table is added to
       // PrintList at once. When a table is passed in, rows are appended to the caller's table.
       if (table == null) {
-        string masterDescription = controler.readString("DefaultValues", node.type.ToString(), node.type.ToString()) + ": " + node.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + node.getTextValue(itemNode.TREEFILED.POINT_NAME);
-        if (node.type == itemNode.NodeType.Mesuring_Point && node.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
-          masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + node.getTextValue(itemNode.TREEFILED.POINT_LOCALISATION);
+        string masterDescription = controler.readString("DefaultValues", node.type.ToString(), node.type.ToString()) + ": " + node.getTextValue(itemNode.TREEFILED.TRE_Name) + " | " + node.getTextValue(itemNode.TREEFILED.TRE_ShortName);
+        if (node.type == itemNode.NodeType.Mesuring_Point && node.getValue(itemNode.TREEFILED.TRE_Value5) != null) {
+          masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + node.getTextValue(itemNode.TREEFILED.TRE_Value5);
         }
         table = new PrintableTable(masterDescription);
         table.AddColumn(controler.readString("Printing", "MesPoint", "Measuring point"), PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
@@ -813,7 +813,7 @@ namespace Dranelor.Printing {
             // same node get blank leading cells, so they read as a continuation.
             if (!pathAdded) {
               table.AddRow(new object[] { 
-                        node.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + node.getTextValue(itemNode.TREEFILED.POINT_NAME),
+                        node.getTextValue(itemNode.TREEFILED.TRE_Name) + " | " + node.getTextValue(itemNode.TREEFILED.TRE_ShortName),
                         path,
                         "" }, out prc);
               pathAdded = true;
@@ -852,7 +852,7 @@ namespace Dranelor.Printing {
                   #region // Skoro to DOCS to nie dodawać
                   // Attachments are not listed as results. They are consumed here and printed in
                   // their own table below when IncludeAttachments is set.
-                  if (contentTest.TestType == TestType.Attachment) {
+                  if (contentTest.TestType == TestType.BLOB) {
                     p++;
                     i++;
                     rest--;
@@ -916,7 +916,7 @@ namespace Dranelor.Printing {
       }else{
         // A node without tests in the range still gets a row, with "---" in the results column.
         table.AddRow(new object[] { 
-                      node.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + node.getTextValue(itemNode.TREEFILED.POINT_NAME),
+                      node.getTextValue(itemNode.TREEFILED.TRE_Name) + " | " + node.getTextValue(itemNode.TREEFILED.TRE_ShortName),
                       controler.GenerateNodePath(node),
                       "---"});
         added = true;
@@ -934,8 +934,7 @@ namespace Dranelor.Printing {
           // call opens a new section. Other children continue in the parent's table.
           switch (child.type) {
             case itemNode.NodeType.Object:
-            case itemNode.NodeType.BUILDING_PART:
-            case itemNode.NodeType.DIVISION:
+            case itemNode.NodeType.Plane:
             case itemNode.NodeType.RCD:
               GenerateDeviceInfoReport(child, this.controler);
               break;
@@ -1017,9 +1016,9 @@ namespace Dranelor.Printing {
           TesterList.Add(m);
         }
       }
-      string masterDescription = controler.readString("DefaultValues", Root.type.ToString(), Root.type.ToString()) + ": " + Root.getTextValue(itemNode.TREEFILED.CUSTOM_NAME) + " | " + Root.getTextValue(itemNode.TREEFILED.POINT_NAME);
-      if (Root.type == itemNode.NodeType.Mesuring_Point && Root.getValue(itemNode.TREEFILED.POINT_LOCALISATION) != null) {
-        masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + Root.getTextValue(itemNode.TREEFILED.POINT_LOCALISATION);
+      string masterDescription = controler.readString("DefaultValues", Root.type.ToString(), Root.type.ToString()) + ": " + Root.getTextValue(itemNode.TREEFILED.TRE_Name) + " | " + Root.getTextValue(itemNode.TREEFILED.TRE_ShortName);
+      if (Root.type == itemNode.NodeType.Mesuring_Point && Root.getValue(itemNode.TREEFILED.TRE_Value5) != null) {
+        masterDescription += " | " + controler.readString("Printing", "MesPointLocalization", "Localization") + ": " + Root.getTextValue(itemNode.TREEFILED.TRE_Value5);
       }
       PrintableTable table = new PrintableTable(masterDescription);
       table.AddColumn(controler.readString("Printing", "MesPoint", "Measuring point"), PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
@@ -1046,8 +1045,7 @@ namespace Dranelor.Printing {
         // such node.
         switch (p.type) {
           case itemNode.NodeType.Object:
-          case itemNode.NodeType.BUILDING_PART:
-          case itemNode.NodeType.DIVISION:
+          case itemNode.NodeType.Plane:
           case itemNode.NodeType.RCD:
             GenerateDeviceInfoReport(p, this.controler);
             PrepareTableForElectricalReport(p, tmpTmp, from, to, null);
@@ -1076,7 +1074,7 @@ namespace Dranelor.Printing {
       Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
       Summary.AddColumn("", PrintableTable.ElementType.Text, PrintableTable.Orientation.Horizontal);
       // Wartość offstetu z PM
-      object valueOffset_Tmp = Root.getValue(itemNode.TREEFILED.POINT_OFFSET);
+      object valueOffset_Tmp = Root.getValue(itemNode.TREEFILED.TRE_Value14);
       int monthOffset_Tmp = 0;
       if (valueOffset_Tmp != null) monthOffset_Tmp = int.Parse(valueOffset_Tmp.ToString());
 

@@ -52,11 +52,11 @@ namespace Dranelor.basicComponents
         {
             if (root.Tag != null)
             {
-                if (_type == DisplayType.ID) root.Text = (root.Tag as Model.Obiekty.itemNode).getTextValue(Model.Obiekty.itemNode.TREEFILED.KDU);
+                if (_type == DisplayType.ID) root.Text = (root.Tag as Model.Obiekty.itemNode).getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName);
                 else
                     if (_type == DisplayType.Name) root.Text = (root.Tag as Model.Obiekty.itemNode).Name;
                     else
-                        root.Text = (root.Tag as Model.Obiekty.itemNode).getTextValue(Model.Obiekty.itemNode.TREEFILED.KDU)
+                        root.Text = (root.Tag as Model.Obiekty.itemNode).getTextValue(Model.Obiekty.itemNode.TREEFILED.TRE_ShortName)
                             + " / " + (root.Tag as Model.Obiekty.itemNode).Name;
             }
             for (int i = 0; i < root.Nodes.Count; i++) ApplyDisplayChanges(root.Nodes[i]);
@@ -76,10 +76,8 @@ namespace Dranelor.basicComponents
                 // Loaded from the entry assembly's embedded resources; if any one fails,
                 // stateIcons stays null and no status icons are drawn at all.
                 stateIcons = new Dictionary<Model.Obiekty.itemNode.State, Image>();
-                stateIcons.Add(Model.Obiekty.itemNode.State.AutoMailerActive, new Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.allow_to_use_black.png")));
                 stateIcons.Add(Model.Obiekty.itemNode.State.Normal, new Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.Normal_black.png")));
-                stateIcons.Add(Model.Obiekty.itemNode.State.blocked, new Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.block.png")));
-                stateIcons.Add(Model.Obiekty.itemNode.State.autoMailerOn, new Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.autoMailer_black.png")));
+                stateIcons.Add(Model.Obiekty.itemNode.State.notification_send, new Bitmap(Assembly.GetEntryAssembly().GetManifestResourceStream("Dranelor.Resources.autoMailer_black.png")));
             }
             catch { stateIcons = null; }
         }

@@ -50,14 +50,14 @@ namespace Dranelor.ImportView.SequenceView
                 {
                     case "RPE":
                     case "RINS":
-                        if (ValueOperation. ParseUnitFromValue(Values["Limit"]) == ValueOperation.EnumUnit.deg)
-                            Values["Limit"] = Values["Limit"] + ValueOperation.EnumUnit.per.ToString();
+                        if (ValueOperation. ParseUnitFromValue(Values["Limit"]) == ValueOperation.EnumUnit.NaN)
+                            Values["Limit"] = Values["Limit"] + ValueOperation.EnumUnit.Ω.ToString();
                         break;
                     case "IE":
                     case "IT":
                     case "IP":
                     case "IAP":
-                        if (ValueOperation. ParseUnitFromValue(Values["Limit"]) == ValueOperation.EnumUnit.deg)
+                        if (ValueOperation. ParseUnitFromValue(Values["Limit"]) == ValueOperation.EnumUnit.NaN)
                             Values["Limit"] = Values["Limit"] + ValueOperation.EnumUnit.A.ToString();
                         break;
 

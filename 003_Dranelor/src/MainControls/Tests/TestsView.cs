@@ -530,9 +530,9 @@ namespace Dranelor.MainControls.Tests
                                     cell.Value = ((int)t.Evaluation).ToString();
 
                                     kryptonDataGridView1[TAB_ID.Index, kryptonDataGridView1.Rows.Count - 1].Value = test.ID;
-                                    kryptonDataGridView1[TAB_LIMIT.Index, kryptonDataGridView1.Rows.Count - 1].Value = t.mainLimit.ParseToAwesomeValue();
+                                    kryptonDataGridView1[TAB_LIMIT.Index, kryptonDataGridView1.Rows.Count - 1].Value = ValueOperation.ParseToAwesomeValue(t.mainLimit);
                                     kryptonDataGridView1[TAB_USER.Index, kryptonDataGridView1.Rows.Count - 1].Value = t.Tester != null ? t.Tester : string.Empty;
-                                    kryptonDataGridView1[TAB_VALUE.Index, kryptonDataGridView1.Rows.Count - 1].Value = t.mainMeasure.ParseToAwesomeValue();
+                                    kryptonDataGridView1[TAB_VALUE.Index, kryptonDataGridView1.Rows.Count - 1].Value = ValueOperation.ParseToAwesomeValue(t.mainMeasure);
                                     // The type text is the translated type name followed by
                                     // DisplayText with the untranslated type name removed. Any
                                     // <sub> markup in it is then drawn by the cell painting

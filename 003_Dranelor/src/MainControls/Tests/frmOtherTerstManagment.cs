@@ -66,8 +66,8 @@ namespace Dranelor.MainControls.Tests
                 kryptonDataGridView1.Rows.Insert(0, 1);
                 DataGridViewRow row = kryptonDataGridView1.Rows[0];
                 row.Cells[TAB_NAME.Name].Value = subtest.Name;
-                row.Cells[TAB_LIMIT.Name].Value = subtest.GetValue(OtherSubTest.TreeField.LVmax);
-                row.Cells[TAB_DESCRIPTION.Name].Value = subtest.GetValue(OtherSubTest.TreeField.Description);
+                row.Cells[TAB_LIMIT.Name].Value = subtest.GetValue(OtherSubTest.TreeField.MyST_Limit);
+                row.Cells[TAB_DESCRIPTION.Name].Value = subtest.GetValue(OtherSubTest.TreeField.MyST_Description);
                 // The other methods skip any row whose Tag is not an OtherSubTest.
                 row.Tag = subtest;
             }
@@ -88,11 +88,11 @@ namespace Dranelor.MainControls.Tests
                     object o = row.Cells[TAB_EVALUATE.Index].Value;
                     if (o != null && o is bool && (bool)o)
                     {
-                        subtest.AddValue(OtherSubTest.TreeField.Evaluate, 1);
+                        subtest.AddValue(OtherSubTest.TreeField.MyST_Evaluate, 1);
                     }
                     else if(o != null && o is bool && !(bool)o)
                     {
-                        subtest.AddValue(OtherSubTest.TreeField.Evaluate, -1);
+                        subtest.AddValue(OtherSubTest.TreeField.MyST_Evaluate, -1);
                     }
                 }
             }
@@ -113,7 +113,7 @@ namespace Dranelor.MainControls.Tests
                     else
                         row.Cells[TAB_EVALUATE.Name].Value = false;
 
-                    row.Cells[TAB_VALUE.Name].Value = subtest.GetValue(OtherSubTest.TreeField.givenValue);
+                    row.Cells[TAB_VALUE.Name].Value = subtest.GetValue(OtherSubTest.TreeField.MyST_Value);
                 }
             }
         }
@@ -132,7 +132,7 @@ namespace Dranelor.MainControls.Tests
 
                 if (e.ColumnIndex == TAB_VALUE.Index)
                 {
-                    subtest.AddValue(OtherSubTest.TreeField.givenValue, Convert.ToString(row.Cells[TAB_VALUE.Index].Value));
+                    subtest.AddValue(OtherSubTest.TreeField.MyST_Value, Convert.ToString(row.Cells[TAB_VALUE.Index].Value));
                 }
                 if (e.ColumnIndex == TAB_EVALUATE.Index)
                 {
@@ -141,11 +141,11 @@ namespace Dranelor.MainControls.Tests
                     object o = row.Cells[TAB_EVALUATE.Index].Value;
                     if (o != null && o is bool && (bool)o)
                     {
-                        subtest.AddValue(OtherSubTest.TreeField.Evaluate, 1);
+                        subtest.AddValue(OtherSubTest.TreeField.MyST_Evaluate, 1);
                     }
                     else if (o != null && o is bool && !(bool)o)
                     {
-                        subtest.AddValue(OtherSubTest.TreeField.Evaluate, -1);
+                        subtest.AddValue(OtherSubTest.TreeField.MyST_Evaluate, -1);
                     }
                 }
             }

@@ -112,9 +112,9 @@ namespace Dranelor.MainControls.Tests
 
             // The Tag on each column names the sub test field that column edits. The cell end edit
             // handler reads it.
-            TAB_DESCRIPTION.Tag = OtherSubTest.TreeField.Description;
-            TAB_LIMIT.Tag = OtherSubTest.TreeField.ValueForText;
-            TAB_NAME.Tag = OtherSubTest.TreeField.TABName;
+            TAB_DESCRIPTION.Tag = OtherSubTest.TreeField.MyST_Description;
+            TAB_LIMIT.Tag = OtherSubTest.TreeField.MyST_Limit;
+            TAB_NAME.Tag = OtherSubTest.TreeField.MyST_Name;
 
         }
 
@@ -475,14 +475,14 @@ namespace Dranelor.MainControls.Tests
                         row = kryptonDataGridView1.Rows[kryptonDataGridView1.Rows.Count - 1];
                         
                     // Fields with no value are left empty in the grid rather than showing a null.
-                    if (test.GetValue(OtherSubTest.TreeField.Description) != null)
-                        row.Cells[TAB_DESCRIPTION.Name].Value = test.GetValue(OtherSubTest.TreeField.Description);
+                    if (test.GetValue(OtherSubTest.TreeField.MyST_Description) != null)
+                        row.Cells[TAB_DESCRIPTION.Name].Value = test.GetValue(OtherSubTest.TreeField.MyST_Description);
 
-                    if (test.GetValue(OtherSubTest.TreeField.ValueForText) != null)
-                        row.Cells[TAB_LIMIT.Name].Value = test.GetValue(OtherSubTest.TreeField.ValueForText);
+                    if (test.GetValue(OtherSubTest.TreeField.MyST_Limit) != null)
+                        row.Cells[TAB_LIMIT.Name].Value = test.GetValue(OtherSubTest.TreeField.MyST_Limit);
 
-                    if (test.GetValue(OtherSubTest.TreeField.TABName) != null)
-                        row.Cells[TAB_NAME.Name].Value =  test.GetValue(OtherSubTest.TreeField.TABName );
+                    if (test.GetValue(OtherSubTest.TreeField.MyST_Name) != null)
+                        row.Cells[TAB_NAME.Name].Value =  test.GetValue(OtherSubTest.TreeField.MyST_Name );
                    
                 }
 

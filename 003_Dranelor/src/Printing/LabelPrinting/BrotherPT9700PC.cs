@@ -73,7 +73,7 @@ namespace Dranelor.Printing.LabelPrinting
         /// </summary>
         public override PrintDocument GenerateProtocolDocument(SupportedPaperSize paperSize)
         {
-            PrintSettings settings = DeviceLabelData.PrintSettings.settingsForBrotherProtocols(_controler);
+            PrintSettings settings = PrintSettings.settingsForBrotherProtocols(_controler);
             PT9700PCExpertDefClass document = new PT9700PCExpertDefClass(_controler, settings, settings.PrintableList, _printerName);
             return document;
         }

@@ -121,8 +121,8 @@ namespace Dranelor.Printing.LabelPrinting
         }
 
         /// <summary>
-        /// Collects children of the current node in a fixed order: DEVICE, OBJECT, EQUIPMENT, LIFT,
-        /// HANGER, CHON, SOLD. Label order follows this list. A null result for a type is treated
+        /// Collects children of the current node in a fixed order: Device, Object, Machine.
+        /// Label order follows this list. A null result for a type is treated
         /// as empty.
         /// </summary>
         private List<itemNode> PrepareList()
@@ -141,31 +141,7 @@ namespace Dranelor.Printing.LabelPrinting
                 device.AddRange(objList);
             }
 
-            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.EQUIPMENT);
-            if (objList != null && objList.Count > 0)
-            {
-                device.AddRange(objList);
-            }
-
-            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.LIFT);
-            if (objList != null && objList.Count > 0)
-            {
-                device.AddRange(objList);
-            }
-
-            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.HANGER);
-            if (objList != null && objList.Count > 0)
-            {
-                device.AddRange(objList);
-            }
-
-            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.CHON);
-            if (objList != null && objList.Count > 0)
-            {
-                device.AddRange(objList);
-            }
-
-            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.SOLD);
+            objList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.Machine);
             if (objList != null && objList.Count > 0)
             {
                 device.AddRange(objList);
@@ -218,7 +194,7 @@ namespace Dranelor.Printing.LabelPrinting
                     Test t = _controler.getLastTestForNode(temp);
 
 
-                    deviceLabelData.TextLines.Add("Id: " + temp.getTextValue(itemNode.TREEFILED.Id));
+                    deviceLabelData.TextLines.Add("Id: " + temp.getTextValue(itemNode.TREEFILED.TRE_ShortName));
 
 
                     // With no test, the label carries only the Id line. The "---" placeholders are
@@ -267,12 +243,12 @@ namespace Dranelor.Printing.LabelPrinting
                     objText += child.ShortName + ";" + child.Name + ";" + temp.ShortName + ";" + temp.Name;
                     if (objText == null)
                     {
-                        objText = temp.getTextValue(itemNode.TREEFILED.Serial);
+                        objText = temp.getTextValue(itemNode.TREEFILED.TRE_Value3);
 
                     }
                     else
                     {
-                        objText = temp.getTextValue(itemNode.TREEFILED.Id);
+                        objText = temp.getTextValue(itemNode.TREEFILED.TRE_ShortName);
 
                     }
 
@@ -287,7 +263,7 @@ namespace Dranelor.Printing.LabelPrinting
                     else
                     {
                         // In barcode mode the encoded text is always the node Id.
-                        objText = temp.getTextValue(itemNode.TREEFILED.Id);
+                        objText = temp.getTextValue(itemNode.TREEFILED.TRE_ShortName);
                         image = (Bitmap)BarcodeGenerator.GenerateBarcode(objText.ToString());
                         _selectedPrinter.IsBarcodeSelected = true;
                     }
@@ -480,7 +456,7 @@ namespace Dranelor.Printing.LabelPrinting
                         }
                         else
                         {
-                            n = temp1.getTextValue(itemNode.TREEFILED.Id);
+                            n = temp1.getTextValue(itemNode.TREEFILED.TRE_ShortName);
                             pdoc.DocumentName = n;
                         }
                         // Print runs synchronously and raises PrintPage for this node before the

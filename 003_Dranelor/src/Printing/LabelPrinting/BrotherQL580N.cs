@@ -34,7 +34,7 @@ namespace Dranelor.Printing.LabelPrinting
         /// </summary>
         public override PrintDocument GenerateProtocolDocument(SupportedPaperSize paperSize)
         {
-            PrintSettings settings = DeviceLabelData.PrintSettings.settingsForBrotherProtocols(_controler);
+            PrintSettings settings = PrintSettings.settingsForBrotherProtocols(_controler);
             BrotherExpertDefClass document = new BrotherExpertDefClass(_controler, settings, settings.PrintableList, _printerName);
             return document;
         }

@@ -38,7 +38,7 @@ namespace Dranelor.Printing.LabelPrinting
             // The custom paper size is 244 by 500 in PaperSize units (hundredths of an inch),
             // passed only for protocol printouts; the paperSize argument is not used.
             PaperSize tempSize = new PaperSize("Custom", 244, 500);
-            PrintSettings settings = DeviceLabelData.PrintSettings.settingsForBrotherProtocols(_controler);
+            PrintSettings settings = PrintSettings.settingsForBrotherProtocols(_controler);
             BrotherExpertDefClass document = new BrotherExpertDefClass(_controler, settings, settings.PrintableList,_printerName, tempSize);
             return document;
         }

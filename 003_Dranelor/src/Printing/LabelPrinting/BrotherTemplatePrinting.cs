@@ -248,7 +248,7 @@ namespace Dranelor.Printing.LabelPrinting
                         bpac.IObject theObject = theLabel.GetObject("IncludeDeviceSerialNumber");
                         if (theObject != null)
                         {
-                            theObject.Text = node.getTextValue(itemNode.TREEFILED.SerialNumber);
+                            theObject.Text = node.getTextValue(itemNode.TREEFILED.TRE_Value3);
                         }
                     }
 
