@@ -709,7 +709,7 @@ namespace Dranelor.ImportView
             _ThreadList.Add(newThread1);
         }
         /// <summary>
-        /// Builds the GMG tree. Each boule under each site becomes a new BOULE customer under the
+        /// Builds the GMG tree. Each boule under each site becomes a new Device node under the
         /// provider's current customer, with one Test and one OtherTest.
         /// </summary>
         private void DodajPomiary(MemoryNode node, IDataSource source)
@@ -734,7 +734,7 @@ namespace Dranelor.ImportView
 
                     // rnd.Next(9999999) yields 0 to 9999998, so the serial is at most six hex
                     // digits, for example 9999998 gives "98967E".
-                    Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.TRE_ElementType.ToString(), (int)itemNode.NodeType.BOULE }, { TreeField.TRE_AUTOMAILER.ToString(), 0 }, { TreeField.TRE_Name.ToString(), _controler.readString("DefaultValues", itemNode.NodeType.BOULE.ToString(), itemNode.NodeType.BOULE.ToString()) }, { TreeField.TRE_ParentID.ToString(), currentTreeId.getID }, { TreeField.TRE_ShortName.ToString(), rnd.Next(9999999).ToString("X") }, { TreeField.TRE_State.ToString(), 0 } };
+                    Dictionary<string, object> newCustomerNT = new Dictionary<string, object>() { { TreeField.TRE_ElementType.ToString(), (int)itemNode.NodeType.Device }, { TreeField.TRE_AUTOMAILER.ToString(), 0 }, { TreeField.TRE_Name.ToString(), _controler.readString("DefaultValues", itemNode.NodeType.Device.ToString(), itemNode.NodeType.Device.ToString()) }, { TreeField.TRE_ParentID.ToString(), currentTreeId.getID }, { TreeField.TRE_ShortName.ToString(), rnd.Next(9999999).ToString("X") }, { TreeField.TRE_State.ToString(), 0 } };
                     itemNode newCustomer = new itemNode(newCustomerNT);
                     _controler.AddNewCustomer(newCustomer);
                     //create test
@@ -883,7 +883,7 @@ namespace Dranelor.ImportView
                                     otherTest.Name = os.GetValue(OtherSubTest.TreeField.MyST_Value).ToString();
                                     if (otherTest.Name == "")
                                     {
-                                        otherTest.Name = _controler.readString("DefaultValues", itemNode.NodeType.SITE.ToString(), itemNode.NodeType.SITE.ToString());
+                                        otherTest.Name = _controler.readString("DefaultValues", itemNode.NodeType.Property.ToString(), itemNode.NodeType.Property.ToString());
                                     }
                                 }
                                 else
@@ -919,9 +919,9 @@ namespace Dranelor.ImportView
             {
                 case MemoryStructure.NodeType.Group: fatherId = AddCustomer(id, itemNode.NodeType.Group, nodeparameter);
                     break;
-                case MemoryStructure.NodeType.Factory: fatherId = AddCustomer(id, itemNode.NodeType.FACTORY, nodeparameter);
+                case MemoryStructure.NodeType.Factory: fatherId = AddCustomer(id, itemNode.NodeType.Object, nodeparameter);
                     break;
-                case MemoryStructure.NodeType.Site: fatherId = AddCustomer(id, itemNode.NodeType.SITE, nodeparameter);
+                case MemoryStructure.NodeType.Site: fatherId = AddCustomer(id, itemNode.NodeType.Property, nodeparameter);
                     break;
                 case MemoryStructure.NodeType.Test:
                     break;

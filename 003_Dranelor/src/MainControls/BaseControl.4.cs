@@ -78,7 +78,7 @@ namespace Dranelor.MainControls
                     _controler.UpdateOtherTestForNode(row.Tag as Model.Obiekty.OtherTest);
                     row.Cells[OTHERTEST_NAME.Name].Value = (row.Tag as Model.Obiekty.OtherTest).Name;
                     row.Cells[OTHERTEST_DATE.Name].Value = (row.Tag as Model.Obiekty.OtherTest).Date;
-                    // The evaluation is recomputed after the edit; only Evaluate.Ok shows as true,
+                    // The evaluation is recomputed after the edit; only Evaluate.PASS shows as true,
                     // any other result shows as false.
                     Model.DostawcyDanych.Settings.Evaluate evalRes = (row.Tag as Model.Obiekty.OtherTest).RecalculateEvaluate();
                     if (evalRes == Model.DostawcyDanych.Settings.Evaluate.PASS)

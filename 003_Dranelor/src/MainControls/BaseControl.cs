@@ -365,24 +365,17 @@ namespace Dranelor.MainControls
             tableFiles.ApplyStyle();
             testsView1.ApplyStyle();
 
-            // Unknown (no test type) gets no filter entry. Every other type also gets a graph
-            // entry; graph entries start hidden.
+            // Every test type gets a filter entry and a graph entry; graph entries start hidden.
             foreach (Model.DostawcyDanych.Settings.TestType tt in (Model.DostawcyDanych.Settings.TestType[])Enum.GetValues(typeof(Model.DostawcyDanych.Settings.TestType)))
             {
-                if (tt == Model.DostawcyDanych.Settings.TestType.Unknown)
-                    continue;
-
                 IndexedContextMenuCB item = new IndexedContextMenuCB(_controler.readString("TestType", tt.ToString(), tt.ToString()), menuFilter);
                 item.Tag = tt;
                 menuFilter.Items.Add(item);
 
-                // every type that has a filter entry also gets a graph entry
-                {
-                    item = new IndexedContextMenuCB(_controler.readString("TestType", tt.ToString(), tt.ToString()), menuGraph);
-                    item.Tag = tt;
-                    menuGraph.Items.Add(item);
-                    item.Visible = false;
-                }
+                item = new IndexedContextMenuCB(_controler.readString("TestType", tt.ToString(), tt.ToString()), menuGraph);
+                item.Tag = tt;
+                menuGraph.Items.Add(item);
+                item.Visible = false;
 
                 this.tree.HideSelection = false;
             }

@@ -342,9 +342,9 @@ namespace Dranelor.Printing
 
             itemNode parentNode = controler.CurrentNode;
             List<itemNode> nodeList = new List<itemNode>();
-            // The Root node is left out, so only real tree nodes are listed. Any other current
+            // The Customer (root) node is left out, so only real tree nodes are listed. Any other current
             // node appears in the table for its own type.
-            if (parentNode.type != itemNode.NodeType.Root) nodeList.Add(parentNode);
+            if (parentNode.type != itemNode.NodeType.Customer) nodeList.Add(parentNode);
             // getAllChilds must return a list here, because AddRange throws ArgumentNullException
             // on null.
             nodeList.AddRange(controler.getAllChilds(parentNode));
@@ -361,8 +361,8 @@ namespace Dranelor.Printing
                 {
                     PrintableTable table = new PrintableTable();
                     Type type = typeof(PrintableTable);
-                    // The method name is built from the enum member name, e.g. NodeType.Przyrząd
-                    // calls "prepareTablePrzyrząd". Renaming an enum member or changing the
+                    // The method name is built from the enum member name, e.g. NodeType.Device
+                    // calls "prepareTableDevice". Renaming an enum member or changing the
                     // parameter order (list, controler, isExtended) makes that type silently drop
                     // out of the printout.
                     type.InvokeMember("prepareTable" + key.ToString(),

@@ -1743,10 +1743,6 @@ namespace Dranelor.Printing
                     case TestType.RINS:
                         array[10] = item.getValue(ETCXmlParser.TestsStructure.ValueRINS.TableField.UISO);
                         break;
-
-
-
-
                 }
             }
         }

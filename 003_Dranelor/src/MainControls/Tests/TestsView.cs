@@ -417,7 +417,7 @@ namespace Dranelor.MainControls.Tests
         }
 
         /// <summary>
-        /// The owner test is Fail if any listed sub-test is Fail, and Ok otherwise, including when
+        /// The owner test is FAIL if any listed sub-test is FAIL, and PASS otherwise, including when
         /// the list is empty. It is saved only when this changes its value.
         /// </summary>
         public void CheckTestEvaluate()

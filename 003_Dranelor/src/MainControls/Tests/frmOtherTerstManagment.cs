@@ -99,7 +99,7 @@ namespace Dranelor.MainControls.Tests
         }
 
         /// <summary>
-        /// Any evaluation other than OK, including one never set, shows unchecked.
+        /// Any evaluation other than PASS, including one never set, shows unchecked.
         /// </summary>
         public void PopulateGridWithAllValues()
         {

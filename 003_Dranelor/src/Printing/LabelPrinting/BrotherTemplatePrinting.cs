@@ -56,48 +56,11 @@ namespace Dranelor.Printing.LabelPrinting
         /// </summary>
         private List<itemNode> PrepareList()
         {
-            // A null result from getAllChilds is treated as an empty list, so the AddRange calls
-            // below always have a target.
-            List<itemNode> theList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.MEASURING_DEVICE);
+            // A null result from getAllChilds is treated as an empty list.
+            List<itemNode> theList = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.Device);
             if (theList == null)
             {
                 theList = new List<itemNode>();
-            }
-
-            // When OnlyDevices is unchecked, nodes of the six result types are appended after the
-            // devices in this fixed order. That order is the label print order.
-            if (cbOnlyDevices.Checked == false)
-            {
-                List<itemNode> objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.MEASURINGS_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
-                objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.POWER_SUPPLIES_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
-                objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.TESTER_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
-                objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.PHOTOMETER_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
-                objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.OSCILLOSCOPE_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
-                objects = _controler.getAllChilds(_controler.CurrentNode, itemNode.NodeType.POLARIMETER_RES);
-                if (objects != null && objects.Count > 0)
-                {
-                    theList.AddRange(objects);
-                }
             }
             return theList;
         }
@@ -117,7 +80,7 @@ namespace Dranelor.Printing.LabelPrinting
             // A device that is the current node is added to its own child list only if it is not
             // already there, so it gets exactly one label. Nodes of other types are printed only
             // when child inclusion is off.
-            if (theList != null && !theList.Contains(_controler.CurrentNode) && _controler.CurrentNode.type == itemNode.NodeType.MEASURING_DEVICE)
+            if (theList != null && !theList.Contains(_controler.CurrentNode) && _controler.CurrentNode.type == itemNode.NodeType.Device)
             {
                 theList.Add(_controler.CurrentNode);
             }
