@@ -225,7 +225,7 @@ namespace Controler
                        {
                            ((PrivaRenHandler)programSettings.settings).prepareStructure(true);
                        }
-                       User admin = new User("admin", "admin", string.Empty, User.userType.ADMIN);
+                       User admin = new User("admin", "admin", string.Empty, User.userType.admin);
                        admin.Name = "ADMIN";
                        forceAddUser(admin);
                        changeProviderType( ProgramData.DataProviderType.BRITELIN, new Model.DostawcyDanych.EXTERNAL.BRITELINConnectionInfo());
@@ -249,7 +249,7 @@ namespace Controler
                    int userCount = GetUsersCount();
                    if (userCount == 0)
                    {
-                       User admin = new User("admin", "admin", string.Empty, User.userType.ADMIN);
+                       User admin = new User("admin", "admin", string.Empty, User.userType.admin);
                        admin.Name = "ADMIN";
                        forceAddUser(admin);
                    }
@@ -561,13 +561,13 @@ namespace Controler
                 Customer = currentCustomer;
                 _currentNode = currentCustomer;
                 
-                string keyvalue = LoadCustomerSettings(ProgramData.SettingKeys.PROGRAM_GURAD);
+                string keyvalue = LoadCustomerSettings(ProgramData.SettingKeys.StructureGuard);
                 bool res = false;
                 if (bool.TryParse(keyvalue, out res))
                 {
                     PerformStructureGuard(res);
                 }
-                keyvalue = LoadCustomerSettings(ProgramData.SettingKeys.PROFITEST_GURAD);
+                keyvalue = LoadCustomerSettings(ProgramData.SettingKeys.ProfitestGuard);
                 res = false;
                 if (bool.TryParse(keyvalue, out res))
                 {
@@ -596,9 +596,9 @@ namespace Controler
             int ret = 0;
             switch (node.type)
             {
-                case itemNode.NodeType.PROTECTIVE_DEVCICE:
+                case itemNode.NodeType.Device:
                     
-                    int.TryParse(node.getTextValue(itemNode.TREEFILED.RESIDUAL_OPERATING_CURRENT_TIME_RA), out ret);
+                    int.TryParse(node.getTextValue(itemNode.TREEFILED.TRE_Value14), out ret);
                     break;
             
             }
@@ -639,7 +639,7 @@ namespace Controler
 
                 foreach (itemNode node in nodes)
                 {
-                    if (node.type != itemNode.NodeType.PROTECTIVE_DEVCICE)
+                    if (node.type != itemNode.NodeType.Device)
                     {
                         childs.Add(node);
                         List<itemNode> other = getAllNonDevice(node);
@@ -705,7 +705,7 @@ namespace Controler
             IDataSource ds = null;
             foreach (itemNode node in allCustomers)
             {
-                if (node.getTextValue(itemNode.TREEFILED.NAME).ToLower() == customer.getTextValue(itemNode.TREEFILED.NAME).ToLower())
+                if (node.getTextValue(itemNode.TREEFILED.TRE_Name).ToLower() == customer.getTextValue(itemNode.TREEFILED.TRE_Name).ToLower())
                 {
                     ds = new PrivaRenHandler(_view.EngineUrl, _view.UseHttpBinding, node.getID);
                     break;
@@ -728,7 +728,7 @@ namespace Controler
                         customer = ds.getCustomer();
                         break;
                     case ProgramData.DataProviderType.SQLITE:
-                        string fileName = ((customer.getValue(itemNode.TREEFILED.NAME).ToString()));
+                        string fileName = ((customer.getValue(itemNode.TREEFILED.TRE_Name).ToString()));
 
                         char[] invalids = System.IO.Path.GetInvalidFileNameChars();
                         for (int i = 0; i < invalids.Length; i++)
@@ -775,10 +775,10 @@ namespace Controler
 
                    (programSettings.settings as IDataSource).addNewItemNode(customer);
                     dataSource = new PrivaRenHandler(_view.EngineUrl, _view.UseHttpBinding, customer.getID);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, customer);
                 break;
                 case ProgramData.DataProviderType.SQLITE:
-                    string fileName = ((customer.getValue(itemNode.TREEFILED.NAME).ToString()));
+                    string fileName = ((customer.getValue(itemNode.TREEFILED.TRE_Name).ToString()));
 
                     char[] invalids = System.IO.Path.GetInvalidFileNameChars();
                     for(int i = 0; i< invalids.Length; i++)
@@ -801,7 +801,7 @@ namespace Controler
                         dataSource.Dispose();
                     dataSource = new DataBaseManagment(file);
                     dataSource.addNewItemNode(customer);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, customer);
                     PrepareView();
                 break;
                 case ProgramData.DataProviderType.EXTERNAL:
@@ -814,7 +814,7 @@ namespace Controler
                     {
                         dataSource = new ExternalDataSource(programSettings.settings as ExternalSettinigs, customer.getID);
                     }
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, customer);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, customer);
                     PrepareView();
                 break;
             }
@@ -823,7 +823,7 @@ namespace Controler
         public bool ValidateNodeShortName(itemNode Node, string AppliedShortName)
         {
             Dictionary<SearchSettings.searchOption, object> filters = new Dictionary<SearchSettings.searchOption, object>();
-            filters.Add(Model.Pomocnicze.SearchSettings.searchOption.SHORT_NAME, AppliedShortName);
+            filters.Add(Model.Pomocnicze.SearchSettings.searchOption.byID, AppliedShortName);
             SearchSettings setting = new SearchSettings(filters);
             setting.UseDirectSearch = true;
             var tmp = Search(setting, false);
@@ -862,7 +862,7 @@ namespace Controler
         {
             dataSource.addNewItemNode(newNode);
             newNode.setDataSource(dataSource);
-            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, newNode);
+            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, newNode);
             _view.AddTreeNodeToView(newNode);
             _view.setSelectedItem(newNode);
         }
@@ -889,7 +889,7 @@ namespace Controler
                 }
                 itemNode temp = null;
                 temp = dataSource.getNodeById(node.getParentID);
-                while (temp.type != itemNode.NodeType.KLIENT)
+                while (temp.type != itemNode.NodeType.Customer)
                 {
                     temp = dataSource.getNodeById(temp.getParentID);
                 }
@@ -919,7 +919,7 @@ namespace Controler
         {
             node.IsNew = false;
             dataSource.updateItemNode(node);
-            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
+            programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.update, logedUsr, node);
         }
         public bool DeleteNode(itemNode node)
         {
@@ -927,18 +927,18 @@ namespace Controler
             if (result == DialogResult.Yes || result == DialogResult.OK)
             {
                 
-                if (node.type != itemNode.NodeType.KLIENT)
+                if (node.type != itemNode.NodeType.Customer)
                 {
                     disconnectPersonFromNode(node);
                     dataSource.deleteItemNode(node);
-                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, node);
+                    programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.delete, logedUsr, node);
                 }
                 else
                 {
-                    if (logedUsr != null && (logedUsr.uType == User.userType.ADMIN || logedUsr.uType == User.userType.SUPERUSER))
+                    if (logedUsr != null && (logedUsr.uType == User.userType.admin || logedUsr.uType == User.userType.hiperAdmin))
                     {
                         disconnectPersonFromNode(node);
-                        programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, node);
+                        programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.delete, logedUsr, node);
                         if (programSettings.providerType == ProgramData.DataProviderType.SQLITE)
                             dataSource.Close();
 
@@ -1013,27 +1013,27 @@ namespace Controler
             public void addNewCPerson(ContactPerson person)
             {
                 programSettings.settings.addNewContactPerson(person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, person);
             }
 
             public void addNewCPerson(ContactPerson person, itemNode node)
             {
                 programSettings.settings.addNewContactPerson(person, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.CREATE, logedUsr, person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.update, logedUsr, node);
             }
 
             public void deleteCPerson(ContactPerson person)
             {
                 programSettings.settings.deleteContactPerson(person);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.DELETE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.delete, logedUsr, person);
             }
 
             public void assignPersonToNode(ContactPerson person, itemNode node)
             {
                 programSettings.settings.assignPersonToNode(person, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, person);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.update, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.update, logedUsr, person);
             }
 
             public ContactPerson asociatedPerson(itemNode node)
@@ -1047,7 +1047,7 @@ namespace Controler
             public void disconnectPersonFromNode(itemNode node)
             {
                 programSettings.settings.removePersonFromNode(node);
-                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.UPDATE, logedUsr, node);
+                programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.update, logedUsr, node);
             }
         #endregion
 
@@ -1156,7 +1156,7 @@ namespace Controler
             DialogResult result = KryptonMessageBox.Show(readString("Dialogs", "deleteUser", "Are you sure that you want to delete this user?"),"",MessageBoxButtons.YesNo,MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                if (logedUsr != null && usr != null && (logedUsr.uType == User.userType.ADMIN || logedUsr.uType == User.userType.SUPERUSER))
+                if (logedUsr != null && usr != null && (logedUsr.uType == User.userType.admin || logedUsr.uType == User.userType.hiperAdmin))
                 {
                     programSettings.settings.deleteUser(logedUsr, usr);
                     return true;
@@ -1174,7 +1174,7 @@ namespace Controler
         {
             if (programSettings.settings.createUser(logedUsr, usr))
             {
-                if (usr.uType != User.userType.PATIENT)
+                if (usr.uType != User.userType.autoMailer)
                 {
                     string topic = readString("Mail", "userCreatedTopic", "").Replace("%appname%", Application.ProductName);
                     string msg = readString("Mail", "userCteatedMsg", "").Replace("%usr%", usr.Name).Replace("%appname%", Application.ProductName);
@@ -1194,7 +1194,7 @@ namespace Controler
                 bool result = programSettings.settings.createUser(logedUsr, usr);
                 if (result)
                 {
-                    if (usr.uType != User.userType.PATIENT)
+                    if (usr.uType != User.userType.autoMailer)
                     {
                         string topic = readString("Mail", "userCreatedTopic", "").Replace("%appname%", Application.ProductName);
                         string msg = readString("Mail", "userCteatedMsg", "").Replace("%usr%", logedUsr.Name).Replace("%appname%", Application.ProductName);
@@ -1359,7 +1359,7 @@ namespace Controler
             {
                 switch (prototype.TestType)
                 {
-                    case TestType.BINARY_DATA:
+                    case TestType.BLOB:
                         dataSource.addValueBinary(
                             (prototype as ValueBinary).fileInfo,
                             test.ID);
@@ -1380,14 +1380,14 @@ namespace Controler
             else
                 tester = "";
 
-            Test newTest = new Test(-1, node.getID, date, tester, Evaluate.UNIT);
+            Test newTest = new Test(-1, node.getID, date, tester, Evaluate.SKIP);
             dataSource.addTest(newTest);
 
             foreach (TestPrototype test in tests)
             {
                 switch (test.TestType)
                 {
-                    case TestType.BINARY_DATA:
+                    case TestType.BLOB:
                         dataSource.addValueBinary(
                             (test as ValueBinary).fileInfo,
                             newTest.ID);
@@ -1608,7 +1608,7 @@ namespace Controler
             {
                 ret = dataSource.search(settings);
             }
-            if (ret != null && settings != null && settings.ContainsFilter(SearchSettings.searchOption.PERSON))
+            if (ret != null && settings != null && settings.ContainsFilter(SearchSettings.searchOption.byContactPersons))
             {
                 for (int i = ret.Count - 1; i >= 0; i--)
                 {
@@ -1639,7 +1639,7 @@ namespace Controler
         } 
         public void saveSettings(ProgramData.SettingKeys key, object value)
         {
-            if (key == ProgramData.SettingKeys.IMAGE_PATH)
+            if (key == ProgramData.SettingKeys.Logo)
             {
                 programSettings.settings.setBlobValue(key.ToString(), (value as byte[]));
 
@@ -1675,7 +1675,7 @@ namespace Controler
         {
             try
             {
-                if (key == ProgramData.SettingKeys.IMAGE_PATH)
+                if (key == ProgramData.SettingKeys.Logo)
                 {
                     object result = programSettings.settings.getBlobValue(key.ToString());
                     if (result != null)
@@ -1760,7 +1760,7 @@ namespace Controler
             {
                 foreach (User usr in users)
                 {
-                    if (usr.uType != User.userType.SUPERUSER && usr.uType != User.userType.MAILER)
+                    if (usr.uType != User.userType.hiperAdmin && usr.uType != User.userType.autoMailer)
                         count++;
                 }
             }
@@ -1907,18 +1907,18 @@ namespace Controler
         public void PerformProfitestStructureGuard(bool Enable)
         {
             _view.PerformProfitestStructureGuard(Enable);
-            SaveCustomerSettings(ProgramData.SettingKeys.PROFITEST_GURAD, Enable.ToString());
+            SaveCustomerSettings(ProgramData.SettingKeys.ProfitestGuard, Enable.ToString());
         }
         public void PerformStructureGuard(bool Enable)
         {
             _view.PerformStructureGuard(Enable);
-            SaveCustomerSettings(ProgramData.SettingKeys.PROGRAM_GURAD, Enable.ToString());
+            SaveCustomerSettings(ProgramData.SettingKeys.StructureGuard, Enable.ToString());
         }
 
         public void PerformMXtraStructureGuard(bool Enable)
         {
              _view.PerformXTraStructureGuard(Enable);
-            SaveCustomerSettings(ProgramData.SettingKeys.XTRA_GURAD, Enable.ToString());           
+            SaveCustomerSettings(ProgramData.SettingKeys.XTraGuard, Enable.ToString());           
         }
 
         public void changeLang(string lang)
@@ -2026,11 +2026,11 @@ namespace Controler
             }
             foreach (itemNode key in data.Keys)
             {
-                Evaluate eval = Evaluate.PASSED;
+                Evaluate eval = Evaluate.PASS;
                 foreach (TestMemoryNode node in data[key].Keys)
                 {
                     if ((int)node.Evaluation == -1)
-                        eval = Evaluate.FAILED;
+                        eval = Evaluate.FAIL;
 
                 }
                 Model.Obiekty.Test t = new Test(-1, CurrentNode.getID, DateTime.Now, user, eval);
@@ -2100,17 +2100,17 @@ namespace Controler
                 foreach (Model.Obiekty.itemNode node in items)
                 {
 
-                    if (node.type == Model.Obiekty.itemNode.NodeType.PROTECTIVE_DEVCICE)
+                    if (node.type == Model.Obiekty.itemNode.NodeType.Device)
                     {
                         if (node != null)
                         {
-                            node.updateValue(Model.Obiekty.itemNode.TREEFILED.RESIDUAL_OPERATING_CURRENT_TIME_RA, cycle, true);
+                            node.updateValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value14, cycle, true);
                             UpdateNode(node);
                         }
                         Model.Obiekty.itemNode node2 = findNodeInMemmory(node);
                         if (node2 != null)
                         {
-                            node2.updateValue(Model.Obiekty.itemNode.TREEFILED.RESIDUAL_OPERATING_CURRENT_TIME_RA, cycle, true);
+                            node2.updateValue(Model.Obiekty.itemNode.TREEFILED.TRE_Value14, cycle, true);
                         }
 
 

@@ -162,41 +162,41 @@ namespace Contrtoler.Parsers
                 {
                     // Model names are matched by substring, so any model whose name contains
                     // "MRU200" gets this prefix.
-                    parameters.Add(itemNode.TREEFILED.SHORT_NAME.ToString(), "GMG" + StringOperations.RandomString(3));
+                    parameters.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), "GMG" + StringOperations.RandomString(3));
                 }
                 else if (_selectedMeter.Model.ToString().Contains("MIC10k1"))
                 {
-                    parameters.Add(itemNode.TREEFILED.SHORT_NAME.ToString(), "GMC_MP10" + StringOperations.RandomString(3));
+                    parameters.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), "GMC_MP10" + StringOperations.RandomString(3));
                 }
                 else
                 {
-                    parameters.Add(itemNode.TREEFILED.SHORT_NAME.ToString(), (_selectedMeter.Model.ToString() + StringOperations.RandomString(3)));
+                    parameters.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), (_selectedMeter.Model.ToString() + StringOperations.RandomString(3)));
                 }
             else
-                parameters.Add(itemNode.TREEFILED.SHORT_NAME.ToString(), StringOperations.RandomString(4));
+                parameters.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), StringOperations.RandomString(4));
 
             // Name priority is manufacturer, then the metrical customer, then the fixed
             // "DefaultCustomer". Empty strings count as missing.
             if (node.NodeParameters.ContainsKey(MemoryStructure.NodeParameter.ComponentManufacture) &&
                 !String.IsNullOrEmpty(node.NodeParameters[MemoryStructure.NodeParameter.ComponentManufacture]))
             {
-                parameters.Add(itemNode.TREEFILED.NAME.ToString(), node.NodeParameters[MemoryStructure.NodeParameter.ComponentManufacture]);
+                parameters.Add(itemNode.TREEFILED.TRE_Name.ToString(), node.NodeParameters[MemoryStructure.NodeParameter.ComponentManufacture]);
             }
             else if (node.NodeParameters.ContainsKey(MemoryStructure.NodeParameter.MetricalCustomer) &&
                !String.IsNullOrEmpty(node.NodeParameters[MemoryStructure.NodeParameter.MetricalCustomer]))
             {
-                parameters.Add(itemNode.TREEFILED.NAME.ToString(), node.NodeParameters[MemoryStructure.NodeParameter.MetricalCustomer]);
+                parameters.Add(itemNode.TREEFILED.TRE_Name.ToString(), node.NodeParameters[MemoryStructure.NodeParameter.MetricalCustomer]);
             }
             else
             {
-                parameters.Add(itemNode.TREEFILED.NAME.ToString(), "DefaultCustomer");
+                parameters.Add(itemNode.TREEFILED.TRE_Name.ToString(), "DefaultCustomer");
             }
 
-            parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), 0);
-            parameters.Add(itemNode.TREEFILED.VALUE.ToString(), 0);
-            parameters.Add(itemNode.TREEFILED.EVALUATE.ToString(), 0);
+            parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), 0);
+            parameters.Add(itemNode.TREEFILED.TRE_AUTOMAILER.ToString(), 0);
+            parameters.Add(itemNode.TREEFILED.TRE_State.ToString(), 0);
             // -1 marks a top-level record with no parent.
-            parameters.Add(itemNode.TREEFILED.PARENTID.ToString(), -1L);
+            parameters.Add(itemNode.TREEFILED.TRE_ParentID.ToString(), -1L);
 
             itemNode nodeObject = new itemNode(parameters);
 
@@ -209,7 +209,7 @@ namespace Contrtoler.Parsers
                 if (!String.IsNullOrEmpty(linkedValue) &&
                     !String.IsNullOrEmpty(node.NodeParameters[key]))
                 {
-                    nodeObject.updateValue(linkedValue, node.NodeParameters[key]);
+                    nodeObject.updateValue(linkedValue, node.NodeParameters[key], true);
                 }
             }
 
@@ -313,10 +313,10 @@ namespace Contrtoler.Parsers
             // are replaced if the meter supplies mapped values.
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             //inicjalizujemy podstawowe parametry
-            parameters.Add(itemNode.TREEFILED.EVALUATE.ToString(), 0);
-            parameters.Add(itemNode.TREEFILED.SHORT_NAME.ToString(), StringOperations.RandomString(5));
-            parameters.Add(itemNode.TREEFILED.NAME.ToString(), StringOperations.RandomString(5));
-            parameters.Add(itemNode.TREEFILED.VALUE.ToString(), 0);
+            parameters.Add(itemNode.TREEFILED.TRE_State.ToString(), 0);
+            parameters.Add(itemNode.TREEFILED.TRE_ShortName.ToString(), StringOperations.RandomString(5));
+            parameters.Add(itemNode.TREEFILED.TRE_Name.ToString(), StringOperations.RandomString(5));
+            parameters.Add(itemNode.TREEFILED.TRE_AUTOMAILER.ToString(), 0);
             itemNode nodeObject = null;
 
             // Types not listed here, such as Root, Reference and TestSequence, get no VALUETYPE
@@ -324,41 +324,41 @@ namespace Contrtoler.Parsers
             switch (node.NodeType)
             {
                 case MemoryStructure.NodeType.Building:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Building);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Object);
                     break;
                 case MemoryStructure.NodeType.Card:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Card);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Device);
                     break;
                 case MemoryStructure.NodeType.CardContent:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.CardContent);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Mesuring_Point);
                     break;
                 case MemoryStructure.NodeType.DeviceProtocol:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.DeviceProtocol);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Unknown);
                     break;
                 case MemoryStructure.NodeType.Equipment:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Equipment);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Device);
                     break;
                 case MemoryStructure.NodeType.Folder:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Folder);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Group);
                     break;
                 case MemoryStructure.NodeType.HolderGroup:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.HolderGroup);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Group);
                     break;
                 case MemoryStructure.NodeType.Holider:
-                    // The meter enum spells this member Holider; it maps to Holder here.
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Holder);
+                    // The meter enum spells this member Holider; a holder is kept as a Machine node here.
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Machine);
                     break;
                 case MemoryStructure.NodeType.MeasurementHardware:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.MeasurementHardware);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Unknown);
                     break;
                 case MemoryStructure.NodeType.MinimalConfiguration:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.MinimalConfiguration);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Unknown);
                     break;
                 case MemoryStructure.NodeType.ModificationEntry:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.ModificationEntry);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Unknown);
                     break;
                 case MemoryStructure.NodeType.Parameter:
-                    parameters.Add(itemNode.TREEFILED.VALUETYPE.ToString(), (int)itemNode.NodeType.Parameter);
+                    parameters.Add(itemNode.TREEFILED.TRE_ElementType.ToString(), (int)itemNode.NodeType.Unknown);
                     break;
             }
             nodeObject = new itemNode(parameters);
@@ -381,7 +381,7 @@ namespace Contrtoler.Parsers
                             !String.IsNullOrEmpty(node.NodeParameters[key])
                             )
                         {
-                            nodeObject.updateValue(linkedValue, node.NodeParameters[key]);
+                            nodeObject.updateValue(linkedValue, node.NodeParameters[key], true);
                         }
 
                         break;
@@ -407,9 +407,9 @@ namespace Contrtoler.Parsers
                 {
                     // This checks the node itself, not child i, so on the first iteration it
                     // either returns or does nothing.
-                    if ((parent.type == Model.Obiekty.itemNode.NodeType.Holder) &&
+                    if ((parent.type == Model.Obiekty.itemNode.NodeType.Machine) &&
                         (parent.ParentNode != null) &&
-                        (parent.ParentNode.type == Model.Obiekty.itemNode.NodeType.Card) &&
+                        (parent.ParentNode.type == Model.Obiekty.itemNode.NodeType.Device) &&
                         (node.NodeType == MemoryStructure.NodeType.Holider))
                     {
                         // A holder under a card is not kept as its own record. Its test sequences
@@ -448,17 +448,17 @@ namespace Contrtoler.Parsers
                         itemNode current = PrasedNode(node.ChildNodes[i]);
                         if (current != null)
                         {
-                            if (current.type == itemNode.NodeType.Card)
-                                current.updateValue(itemNode.TREEFILED.TYPE, 12);
+                            if (current.type == itemNode.NodeType.Device)
+                                current.updateValue(itemNode.TREEFILED.TRE_Value14, 12);
                             current.ParentNode = parent;
                             // The parent must already have an ID, so it has to be saved before its
                             // children. This is why children are added before recursing.
-                            current.updateValue(itemNode.TREEFILED.PARENTID, parent.getID);
+                            current.updateValue(itemNode.TREEFILED.TRE_ParentID, parent.getID);
                             Dictionary<SearchSettings.searchOption, object> parameters = new Dictionary<SearchSettings.searchOption, object>();
                             // The database is searched by name and value type. The short name then
                             // decides which hit is the same record.
-                            parameters.Add(SearchSettings.searchOption.Value, current.getTextValue(itemNode.TREEFILED.NAME));
-                            parameters.Add(SearchSettings.searchOption.VALUETYPE, (int)current.type);
+                            parameters.Add(SearchSettings.searchOption.byName, current.getTextValue(itemNode.TREEFILED.TRE_Name));
+                            parameters.Add(SearchSettings.searchOption.byType, (int)current.type);
                             //sprawdź czy element jest w bazie
                             List<itemNode> recived = source.search(new SearchSettings(parameters));
 
@@ -538,12 +538,12 @@ namespace Contrtoler.Parsers
                 // the meter. Only keys present on both sides are compared.
                 if (!String.IsNullOrEmpty(key)
                     && ParsedNode.HasKey(key)
-                    && !key.Equals(itemNode.TREEFILED.ID.ToString())
-                    && !key.Equals(itemNode.TREEFILED.PARENTID.ToString())
-                    && !key.Equals(itemNode.TREEFILED.NAME.ToString())
-                    && !key.Equals(itemNode.TREEFILED.SHORT_NAME.ToString())
-                    && !key.Equals(itemNode.TREEFILED.EVALUATE.ToString())
-                    && !key.Equals(itemNode.TREEFILED.TYPE.ToString()))
+                    && !key.Equals(itemNode.TREEFILED.TREk_1_ID.ToString())
+                    && !key.Equals(itemNode.TREEFILED.TRE_ParentID.ToString())
+                    && !key.Equals(itemNode.TREEFILED.TRE_Name.ToString())
+                    && !key.Equals(itemNode.TREEFILED.TRE_ShortName.ToString())
+                    && !key.Equals(itemNode.TREEFILED.TRE_State.ToString())
+                    && !key.Equals(itemNode.TREEFILED.TRE_Value14.ToString()))
                     if (DatabaseNode.getValue(key) != ParsedNode.getValue(key))
                     {
                         keyForUpdate.Add(key);
@@ -555,10 +555,10 @@ namespace Contrtoler.Parsers
             if (DatabaseNode.getParentID != CurrentParent.getID)
             {
                 update = true;
-                keyForUpdate.Add(itemNode.TREEFILED.PARENTID.ToString());
+                keyForUpdate.Add(itemNode.TREEFILED.TRE_ParentID.ToString());
             }
 
-            if (ParsedNode.type == itemNode.NodeType.Card)
+            if (ParsedNode.type == itemNode.NodeType.Device)
             {
                 // Cost and department are only synced for cards. They are assigned directly, so
                 // changing only these still triggers a save.
@@ -585,7 +585,7 @@ namespace Contrtoler.Parsers
                     {
                         meterModel = SelectedMeter.Model;
                     }
-                    DatabaseNode.updateValue(keyForUpdate[i], ParsedNode.getValue(keyForUpdate[i]), false, meterModel);
+                    DatabaseNode.updateValue(keyForUpdate[i], ParsedNode.getValue(keyForUpdate[i]), false);
                 }
                 // One save covers all changed keys and the cost and department changes.
                 source.updateItemNode(DatabaseNode);
@@ -603,7 +603,7 @@ namespace Contrtoler.Parsers
         private void DetectProtectionClass(itemNode node, List<MemoryNode> subNodes)
         {
             // Only cards take a protection class. The first test sequence that carries one wins.
-            if (node.type == itemNode.NodeType.Card)
+            if (node.type == itemNode.NodeType.Device)
             {
                 for (int i = 0; i < subNodes.Count; i++)
                 {
@@ -612,7 +612,7 @@ namespace Contrtoler.Parsers
                     {
                         if (innerCardContent.NodeParameters.ContainsKey(MemoryStructure.NodeParameter.ProtectionClass))
                         {
-                            node.updateValue(itemNode.TREEFILED.PROTECTION, innerCardContent.NodeParameters[MemoryStructure.NodeParameter.ProtectionClass]);
+                            node.updateValue(itemNode.TREEFILED.TRE_Value9, innerCardContent.NodeParameters[MemoryStructure.NodeParameter.ProtectionClass]);
                             break;
                         }
                     }
@@ -630,9 +630,9 @@ namespace Contrtoler.Parsers
             // Maps the selected meter to the database tester model. Models not listed, or no
             // meter, give UNDEFINED.
             if ((object)_selectedMeter == null)
-                return Model.DostawcyDanych.Settings.TesterModel.UNDEFINED;
+                return Model.DostawcyDanych.Settings.TesterModel.Unknown;
 
-            Model.DostawcyDanych.Settings.TesterModel tester = Model.DostawcyDanych.Settings.TesterModel.UNDEFINED;
+            Model.DostawcyDanych.Settings.TesterModel tester = Model.DostawcyDanych.Settings.TesterModel.Unknown;
 
             switch (_selectedMeter.Model)
             {
@@ -667,7 +667,7 @@ namespace Contrtoler.Parsers
                     tester = Model.DostawcyDanych.Settings.TesterModel.MIC5050;
                     break;
                 default:
-                    tester = Model.DostawcyDanych.Settings.TesterModel.UNDEFINED;
+                    tester = Model.DostawcyDanych.Settings.TesterModel.Unknown;
                     break;
             }
 
@@ -703,9 +703,9 @@ namespace Contrtoler.Parsers
             {
                 testObject.Norm = _controler.readString("MdbImporter", tmpString, tmpString);
             }
-            else if ((parent.type == itemNode.NodeType.Holder) &&
+            else if ((parent.type == itemNode.NodeType.Machine) &&
                       (parent.ParentNode != null) &&
-                      (parent.ParentNode.type == itemNode.NodeType.Card))
+                      (parent.ParentNode.type == itemNode.NodeType.Device))
             {
                 // For a holder under a card, the holder's name becomes the norm and the test is
                 // attached to the card, not the holder.
@@ -772,7 +772,7 @@ namespace Contrtoler.Parsers
             testObject.TesterModel = getTester();
 
             //ustawiam w miejsce undefined - mru bo tez zwraca undefiened
-            if (testObject.TesterModel == Model.DostawcyDanych.Settings.TesterModel.UNDEFINED &&
+            if (testObject.TesterModel == Model.DostawcyDanych.Settings.TesterModel.Unknown &&
                 node.NodeParameters.TryGetValue(MemoryStructure.NodeParameter.TestDevice, out tmpString) &&
                 Enum.IsDefined(typeof(Model.DostawcyDanych.Settings.TesterModel), tmpString))
             {
@@ -835,7 +835,7 @@ namespace Contrtoler.Parsers
 
         private bool AllowForUpdate(itemNode.NodeType type)
         {
-            if (type == itemNode.NodeType.CardContent || type == itemNode.NodeType.DeviceProtocol)
+            if (type == itemNode.NodeType.Mesuring_Point || type == itemNode.NodeType.Unknown)
                 return true;
 
             return false;
@@ -915,7 +915,7 @@ namespace Contrtoler.Parsers
                            subtest.Tester = parent.USER;
 
                            //jeżeli testem nie jest inspekcja wzrokowa to odczytuj wyniki
-                           if (subtest.TestType != Model.DostawcyDanych.Settings.TestType.VisualTest)
+                           if (subtest.TestType != Model.DostawcyDanych.Settings.TestType.VisualInspection)
                            {
                                foreach (MemoryStructure.ResultIdentificator key in testNode.MeasurementResults.Keys)
                                {
@@ -930,7 +930,7 @@ namespace Contrtoler.Parsers
                                //2 ostatnie wartości to wyniki inspekcji wzrokowej
                                if(testNode.MeasurementResults.Count == 2)
                                {
-                                   subtest.Results.Add(ValueVisualInspection.TableField.COMMENT.ToString(), testNode.MeasurementResults[MemoryStructure.ResultIdentificator.VisualInspectionComment]);
+                                   subtest.Results.Add(ValueVisualInspection.TableField.Checked.ToString(), testNode.MeasurementResults[MemoryStructure.ResultIdentificator.VisualInspectionComment]);
                                    //wyniki zawierają ints do odczytania ze słownika dlatego
                                    string[] enums = testNode.MeasurementResults[MemoryStructure.ResultIdentificator.VisualInspectionResults].Split(new char[] { '\u0001' });
 
@@ -940,7 +940,7 @@ namespace Contrtoler.Parsers
                                        communicate.Append(String.Format("{0}{1}", _controler.readString("MdbImporter", enums[i1], enums[i1]), '\u0001'));
                                    }
 
-                                   subtest.Results.Add(ValueVisualInspection.TableField.RESULTS.ToString(), communicate.ToString());
+                                   subtest.Results.Add(ValueVisualInspection.TableField.Results.ToString(), communicate.ToString());
                                }
                            }
                             // The meter evaluation name must match a database Evaluate member, or
