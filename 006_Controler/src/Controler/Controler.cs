@@ -177,7 +177,8 @@ namespace Controler
                     PrivaRenHandler systemSettings = new PrivaRenHandler(_view.EngineUrl, _view.UseHttpBinding, 0);
                     
                         bool set = systemSettings.IsMainConnectionStringEmpty;
-                    return sc.Status == ServiceControllerStatus.Running
+                    // Only Windows has a service manager to ask (Mono's ServiceController throws elsewhere): there the engine answers for itself.
+                    return (Environment.OSVersion.Platform != PlatformID.Win32NT || sc.Status == ServiceControllerStatus.Running)
                             && systemSettings.TestConnection();
                 }
             }
