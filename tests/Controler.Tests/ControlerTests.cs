@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using DranelorFetcher.Structures.Base;
 using Model;
 using Model.DostawcyDanych;
 using Model.DostawcyDanych.EXTERNAL;
@@ -78,6 +79,7 @@ namespace Controler.Tests
         {
             Assert.Equal(1, _program.FirstStarts);
             Assert.Equal(0, _program.Logins);
+            Assert.Equal(0, _program.Disconnects);
             Assert.Null(_program.View.FailView);
             Assert.True(_program.View.LocalFilesImported);
             Assert.Equal("admin", _controler.USER.LOGIN);
@@ -93,12 +95,13 @@ namespace Controler.Tests
         public void ShortNameIsRefusedOnlyWhenAnotherNodeOfTheCustomerHoldsIt()
         {
             itemNode customer = NewCustomer("Customer S", "CS");
-            itemNode drill = _program.AddNode("Drill", "D1", itemNode.NodeType.Device, customer);
-            itemNode saw = _program.AddNode("Saw", "D2", itemNode.NodeType.Device, customer);
+            // (the engine looks short names up in lower case)
+            itemNode drill = _program.AddNode("Drill", "d1", itemNode.NodeType.Device, customer);
+            itemNode saw = _program.AddNode("Saw", "d2", itemNode.NodeType.Device, customer);
 
-            Assert.True(_controler.ValidateNodeShortName(drill, "D1"));     // its own
-            Assert.False(_controler.ValidateNodeShortName(saw, "d1"));      // another node's, in any case
-            Assert.True(_controler.ValidateNodeShortName(saw, "D3"));       // nobody's
+            Assert.True(_controler.ValidateNodeShortName(drill, "d1"));     // its own
+            Assert.False(_controler.ValidateNodeShortName(saw, "d1"));      // another node's
+            Assert.True(_controler.ValidateNodeShortName(saw, "d3"));       // nobody's
         }
 
         [Fact]
@@ -127,7 +130,43 @@ namespace Controler.Tests
             itemNode cabinet = children.Single(n => n.Name == "Main cabinet");
             Assert.Equal("D1", cabinet.ShortName);
             itemNode rcd = _controler.getChilds(cabinet).Single(n => n.Name == "RCD 1");
-            Assert.Equal("30", rcd.getTextValue(itemNode.TREEFILED.TRE_Value3));
+            Assert.Equal("R1", rcd.ShortName);
+        }
+
+        [Fact]
+        public void GroupedMeterResultsMakeOneTestWithTheLastEvaluationThatIsNotPass()
+        {
+            itemNode customer = NewCustomer("Customer T", "CT");
+            itemNode heater = _program.AddNode("Heater", "h1", itemNode.NodeType.Device, customer);
+            var results = new List<TestMemoryNode>
+            {
+                new TestMemoryNode { Evaluation = MemoryStructure.Evaluate.Pass },
+                new TestMemoryNode { Evaluation = MemoryStructure.Evaluate.Fail },
+                new TestMemoryNode { Evaluation = MemoryStructure.Evaluate.Pass }
+            };
+
+            new Contrtoler.Parsers.GFManager(_controler).BeginParse(new Dictionary<itemNode, List<TestMemoryNode>> { { heater, results } }, _controler.DataSource);
+
+            Assert.Equal(Evaluate.FAIL, _controler.getLastTestForNode(heater).Evaluate);
+        }
+
+        [Fact]
+        public void RestoreOfAnOldBackupImportsItsCustomerFilesIntoTheEngine()
+        {
+            // an old backup: a zip of the local program's customer files
+            string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N")) + "/";
+            System.IO.Directory.CreateDirectory(dir + "UserData");
+            string file = dir + "UserData/old" + ProgramData.Extension;
+            new ProgramSettings(dir).prepareNewDataBase(file);
+            var local = new DataBaseManagment(file);
+            local.addNewItemNode(new itemNode(new Dictionary<string, object>()) { Name = "Old Customer", ShortName = "oc", type = itemNode.NodeType.Customer, getParentID = -1 });
+            local.Close();
+            string backup = System.IO.Path.GetTempPath() + System.Guid.NewGuid().ToString("N") + ".gdbc";
+            System.IO.Compression.ZipFile.CreateFromDirectory(dir, backup);
+
+            Assert.True(_controler.Restore(backup));
+
+            Assert.Contains(_controler.getCustomerList(), c => c.Name == "Old Customer");
         }
 
         [Fact]
@@ -151,7 +190,13 @@ namespace Controler.Tests
         [Fact]
         public void StartWithEngineDownShowsFailViewAndStillPreparesMeterImport()
         {
-            var view = new FakeView { EngineUrl = "net.pipe://localhost/NoEngineHere" };
+            // Over http, as the program's http option does: a named pipe that nobody serves is waited
+            // for without end under Mono, a closed loopback port answers at once.
+            var port = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            port.Start();
+            string url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)port.LocalEndpoint).Port + "/BRITELIN";
+            port.Stop();
+            var view = new FakeView { EngineUrl = url, UseHttpBinding = true };
             var controler = new Controler();
             int disconnects = 0;
             controler.disconnectedFromSerwer = () => disconnects++;

@@ -391,7 +391,13 @@ namespace ComponentFactory.Krypton.Ribbon
 
     public class KryptonRibbonGroupTextBox : KryptonRibbonGroupSingle<ToolStripTextBox>
     {
-        public KryptonRibbonGroupTextBox() : base(new ToolStripTextBox { AutoSize = false, Width = 130 })
+        // Mono's tool strip lays a ToolStripTextBox out by its preferred size (0 wide) even with AutoSize off.
+        private class FixedTextBox : ToolStripTextBox
+        {
+            public override Size GetPreferredSize(Size constrainingSize) { return AutoSize ? base.GetPreferredSize(constrainingSize) : Size; }
+        }
+
+        public KryptonRibbonGroupTextBox() : base(new FixedTextBox { AutoSize = false, Width = 130 })
         {
             TextBox.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
             TextBox.PreviewKeyDown += (s, e) => PreviewKeyDown?.Invoke(this, e);
