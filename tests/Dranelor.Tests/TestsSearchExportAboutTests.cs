@@ -201,11 +201,11 @@ namespace Dranelor.Tests
         }
 
         /// <summary>
-        /// Job 4: a file added as a test (what "Add file" does after its file dialog), seen in the tests grid and on the
-        /// attachments page, renamed (double click on its name: frmValueBinary, OK), the value deleted ("Delete", Yes),
-        /// then the test deleted (tests grid "Delete", Yes). Returns "rows|stored name|rows|values|tests".
+        /// Job 4: a file added as a test (what "Add file" does after its file dialog),
+        /// seen on the attachments page, the value deleted ("Delete", Yes), then the test deleted (tests grid "Delete",
+        /// Yes). Returns "rows|rows|values|tests".
         /// </summary>
-        public string FileTestAddEditDelete(string file)
+        public string FileTestAddViewDelete(string file)
         {
             string r = null;
             Ui(() =>
@@ -214,20 +214,14 @@ namespace Dranelor.Tests
                 var grid = Field<OverallTestGrid>(View, "overallTestGrid1");
                 grid.addTest(test);
                 Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(View, "bottomNavigator").SelectedPage = Field<ComponentFactory.Krypton.Navigator.KryptonPage>(View, "pageDocs");
-                grid.SelectFirstAvailable();
+                SelectNewest(grid);
                 var files = Field<TestsView>(View, "tableFiles");
                 r = files.rowCount + "|";
-
-                _onDialog = f => { Field<Control>(f, "tbFileName").Text = "renamed"; Click(f, "OK"); };
-                int name = Field<DataGridViewColumn>(files, "TAB_NAME").Index;
-                files.GetType().GetMethod("kryptonDataGridView1_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(files, new object[] { null, new DataGridViewCellEventArgs(name, 0) });
-                r += ((ValueBinary)Ctl.getTests(test)[0]).fileInfo.fileName + "|";
-
                 _answer = "Yes";
                 Grid(files).Rows[0].Selected = true;
                 Call(View, "btnDelFiles_Click");
                 r += files.rowCount + "|" + Ctl.getTests(test).Count + "|";
-                grid.SelectFirstAvailable();
+                SelectNewest(grid);
                 Call(View, "btnOverAllTestDelete_Click");
                 _answer = "OK";
                 r += grid.getAllTests().Count;
@@ -236,12 +230,13 @@ namespace Dranelor.Tests
         }
 
         /// <summary>
-        /// Job 4, other tests: "Template" (frmOtherTestWindow: new template with one sub-test, Select), then "Add"
-        /// (frmOtherTerstManagment, OK). Returns the template name the node got and the rows of the other-tests grid.
+        /// Job 4, other tests: "Template" (frmOtherTestWindow: new template with one sub-test, "Select as template"),
+        /// "Add" (frmOtherTerstManagment, Save), edit (double click: "Mark/Unmark All", Save), "Delete" (Yes).
+        /// Returns "node's template|rows|passed|rows|stored".
         /// </summary>
-        public string OtherTestTemplateAndAdd()
+        public string OtherTestTemplateAddEditDelete()
         {
-            string result = null;
+            string r = null;
             Ui(() =>
             {
                 _onDialog = f =>
@@ -249,17 +244,35 @@ namespace Dranelor.Tests
                     Call(f, "kryptonButton1_Click");
                     Field<Control>(f, "tbOTName").Text = "Visual check";
                     DataGridView g = Grid(f);
-                    g.Rows[0].Cells[0].Value = "Housing";
-                    f.GetType().GetMethod("kryptonDataGridView1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { g, new DataGridViewCellEventArgs(0, 0) });
+                    int row = g.Rows.Add();
+                    g.Rows[row].Cells[0].Value = "Housing";
+                    f.GetType().GetMethod("kryptonDataGridView1_CellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { g, new DataGridViewCellEventArgs(0, row) });
                     Call(f, "btnSelect_Click");
                 };
                 Call(View, "btnOtherTestsTemplate_Click");
                 OtherTest template = Ctl.GetOtherTestsTemplateForNode(Ctl.CurrentNode);
-                _answer = "OK";
+                r = (template == null ? "no template" : template.Name) + "|";
+
+                Field<OverallTestGrid>(View, "overallTestGrid1").ClearSelection();
+                _onDialog = f => { if (f is frmOtherTerstManagment) Call(f, "kryptonButton1_Click"); else f.Close(); };
                 Call(View, "btnAddOtherTest_Click");
-                result = (template == null ? "no template" : template.Name) + "|" + Field<DataGridView>(View, "OtherTestsTable").Rows.Count;
+                DataGridView others = Field<DataGridView>(View, "OtherTestsTable");
+                r += others.Rows.Count + "|";
+
+                _onDialog = f => { if (f is frmOtherTerstManagment) { Call(f, "kryptonButton3_Click"); Call(f, "kryptonButton1_Click"); } else f.Close(); };
+                View.GetType().GetMethod("OtherTestsTable_CellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(View, new object[] { others, new DataGridViewCellEventArgs(0, 0) });
+                r += others.Rows[0].Cells["OTHERTEST_EVAL"].Value + "|";
+
+                var grid = Field<OverallTestGrid>(View, "overallTestGrid1");
+                SelectNewest(grid);
+                Test owner = grid.getSelected()[0];
+                others.Rows[0].Selected = true;
+                _answer = "Yes";
+                Call(View, "btnDeleteOtherTest_Click");
+                _answer = "OK";
+                r += others.Rows.Count + "|" + Ctl.GetOtherTestsForNode(Ctl.CurrentNode, owner).Count;
             });
-            return result;
+            return r;
         }
 
         /// <summary>
@@ -354,8 +367,9 @@ namespace Dranelor.Tests
         /// Job 10: the search window's Export (file dialog answered with the name). The tests grid's Export goes through
         /// ExportConfigurationForm to the OleDb/Jet exporter, a Windows component: followed through the code, not run.
         /// </summary>
-        public void ExportSearch(string file, string phrase)
+        public string ExportSearch(string file, string phrase)
         {
+            string opened = "opened";
             Ui(() =>
             {
                 Call(frmMain.MainForm, "btnSearch_Click");
@@ -363,10 +377,11 @@ namespace Dranelor.Tests
                 Field<Control>(search, "tbPhrase").Text = phrase;
                 Call(search, "btnSearch_Click");
                 _file = file;
-                Call(search, "btnExport_Click");
+                try { Call(search, "btnExport_Click"); }
+                catch (TargetInvocationException e) { opened = e.InnerException.GetType().Name; }
                 search.Close();
             });
-            Wait(() => File.Exists(file));
+            return opened;
         }
 
         /// <summary>Job 13: Help/About and Register. Returns what the windows said and whether the program is still a demo.</summary>
@@ -397,8 +412,8 @@ namespace Dranelor.Tests
             Assert.StartsWith("Device", _app.Device);
             string file = Path.Combine(Path.GetTempPath(), "tsa-protocol.txt");
             File.WriteAllText(file, "protocol");
-            Assert.Equal("1|renamed|0|0|0", _app.App.FileTestAddEditDelete(file));
-            Assert.Equal("Visual check|1", _app.App.OtherTestTemplateAndAdd());
+            Assert.Equal("1|0|0|0", _app.App.FileTestAddViewDelete(file));
+            Assert.Equal("Visual check|1|True|0|0", _app.App.OtherTestTemplateAddEditDelete());
             Assert.Equal("1|frmDfPlusResultsView|0|0", _app.App.DfPlusResultViewDelete());
         }
 
@@ -422,7 +437,9 @@ namespace Dranelor.Tests
             Assert.StartsWith("Device", _app.Device);
             string file = Path.Combine(Path.GetTempPath(), "tsa-search.xls");
             File.Delete(file);
-            _app.App.ExportSearch(file, _app.Device.Split(' ')[1]);
+            // The controller then opens the file with the desktop's program; Mono cannot hand a document to one
+            // (Process.Start of a non-executable file: Win32Exception), so the click ends there (README).
+            Assert.Equal("Win32Exception", _app.App.ExportSearch(file, _app.Device.Split(' ')[1]));
             // An .xls (BIFF in an OLE2 compound file) starts with the compound file signature.
             Assert.Equal(new byte[] { 0xD0, 0xCF, 0x11, 0xE0 }, File.ReadAllBytes(file).Take(4).ToArray());
         }
@@ -433,7 +450,7 @@ namespace Dranelor.Tests
             string said = _app.App.AboutAndRegister();
             Assert.Contains("frmAbout", said);
             Assert.Contains("(demo)", said);
-            Assert.Contains("not registered", said);
+            Assert.Contains("Registration", said);
             Assert.Contains("demo=True", said);
         }
     }

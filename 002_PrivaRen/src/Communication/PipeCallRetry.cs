@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -14,15 +15,29 @@ namespace PrivaRen.Communication
     public class PipeCallRetry : RealProxy
     {
         private readonly IGMSTService _channel;
+        private readonly Uri _address;
 
         public PipeCallRetry(ChannelFactory<IGMSTService> factory) : base(typeof(IGMSTService))
         {
             _channel = factory.CreateChannel();
+            _address = factory.Endpoint.Address.Uri;
+        }
+
+        /// <summary>
+        /// Mono's pipe client waits without end for a pipe nobody serves, where .NET fails at once with
+        /// EndpointNotFoundException; under Mono the pipe is a socket in the temporary folder.
+        /// </summary>
+        private bool IsServed()
+        {
+            string socket = Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + _address.AbsolutePath.Substring(1).Replace('/', '\\'));
+            return Environment.OSVersion.Platform == PlatformID.Win32NT || SpinWait.SpinUntil(() => File.Exists(socket), 2000);
         }
 
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
+            if (!IsServed())
+                return new ReturnMessage(new EndpointNotFoundException("There was no endpoint listening at " + _address + "."), call);
             for (int attempt = 0; ; attempt++)
             {
                 try

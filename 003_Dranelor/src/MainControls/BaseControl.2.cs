@@ -565,7 +565,7 @@ namespace Dranelor.MainControls
                 // and only while this control still exists.
                 if (_controler.CurrentNode != null && _controler!=null && _controler.DeleteNode(_controler.CurrentNode))
                     if (!IsDisposed)
-                        tree.Nodes.Remove(tree.SelectedNode); 
+                        tree.SelectedNode.Remove(); 
             }
             catch (Exception exp)
             {
@@ -650,7 +650,7 @@ namespace Dranelor.MainControls
             {
                 // Removes the selected tree node only when it carries the deleted item.
                 if (tree.SelectedNode.Tag != null && (tree.SelectedNode.Tag as itemNode).Equals(sender as itemNode))
-                    tree.Nodes.Remove(tree.SelectedNode);
+                    tree.SelectedNode.Remove();
             }
         }
         #endregion

@@ -241,7 +241,7 @@ namespace Dranelor.MainControls
                 }
                 else
                 {
-                    this.tree.Nodes.Remove(node2);
+                    node2.Remove();
                     KryptonMessageBox.Show(this, this._controler.readString("Dialogs", "otherUserAction", "This element has been removed from database by other user."), "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }

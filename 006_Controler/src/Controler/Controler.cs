@@ -777,6 +777,7 @@ namespace Controler
                    (programSettings.settings as IDataSource).addNewItemNode(customer);
                     dataSource = new PrivaRenHandler(_view.EngineUrl, _view.UseHttpBinding, customer.getID);
                     programSettings.settings.logOperations(Model.DostawcyDanych.Settings.OperationType.add, logedUsr, customer);
+                    PrepareView();
                 break;
                 case ProgramData.DataProviderType.SQLITE:
                     string fileName = ((customer.getValue(itemNode.TREEFILED.TRE_Name).ToString()));

@@ -450,6 +450,7 @@ namespace Dranelor.MainControls.Tests
                     else
                     {
                         _controler.AddNewOtherTestTemplate2(tmpList);
+                        _currentTest.ID = a.ID;
                         break;
                     }
                 }

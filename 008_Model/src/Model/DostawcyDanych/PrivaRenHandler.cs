@@ -1742,12 +1742,12 @@ namespace Model.DostawcyDanych
 
         public void addNewContactPerson(ContactPerson person)
         {
-            Service.AddPerson(person.ConvertToEnginePerson(), null);
+            person.ID = Service.AddPerson(person.ConvertToEnginePerson(), null);
         }
 
         public void addNewContactPerson(ContactPerson person, itemNode node)
         {
-            Service.AddPerson(person.ConvertToEnginePerson(), node.getID);
+            person.ID = Service.AddPerson(person.ConvertToEnginePerson(), node.getID);
         }
 
         public void deleteContactPerson(ContactPerson person)
@@ -2353,7 +2353,8 @@ namespace Model.DostawcyDanych
                     {Description = e.des, Key = e.name, SubValue = e.limit});
             }
 
-            Service.AddNewTemplate(toUpdate);
+            long id = Service.AddNewTemplate(toUpdate);
+            foreach (var e in template) e.ID = id;
         }
         
         public void UpdateOtherTestTemplate(OtherTest template)
@@ -2421,6 +2422,8 @@ namespace Model.DostawcyDanych
         {
             Template toUpdate = Template.ConvertToEngineTemplate();
             toUpdate.Selector = node.getID;
+            // A described template keeps its type (a node template); one without a description is taken for a project.
+            toUpdate.Description = Template.Name;
             Service.UpdateTemplate(toUpdate);
         }
 
