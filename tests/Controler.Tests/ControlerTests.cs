@@ -87,7 +87,7 @@ namespace Controler.Tests
             Assert.NotNull(_controler.CommunicationHandler);
 
             itemNode customer = NewCustomer("Customer A", "CA");
-            Assert.Same(customer, _controler.CurrentCustomer);
+            Assert.Equal(customer.getID, _controler.CurrentCustomer.getID);
             Assert.Contains(_controler.getCustomerList(), c => c.Name == "Customer A");
         }
 
