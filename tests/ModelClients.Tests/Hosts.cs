@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Linq;
 using Model.DostawcyDanych;
+using PrivaRen.Tests;
 
 namespace ModelClients.Tests
 {
@@ -68,17 +69,17 @@ namespace ModelClients.Tests
     }
 
     /// <summary>
-    /// PrivaRen (002) as a service: mono-service PrivaRen.exe with a registry folder of its own, in
-    /// the tests' own temporary folder (ModelClients.runsettings), where its pipe and the SQLite
-    /// store are. The first start is made as the desktop program makes it (006 prepareControler):
-    /// the engine is pointed at the SQLite store by PrivaRenHandler.prepareStructure.
+    /// PrivaRen (002) as a service (the shared MonoService), in the tests' own temporary folder
+    /// (ModelClients.runsettings), where its pipe and the SQLite store are. The first start is made as
+    /// the desktop program makes it (006 prepareControler): the engine is pointed at the SQLite store
+    /// by PrivaRenHandler.prepareStructure.
     /// </summary>
     public sealed class PrivaRenHost : IDisposable
     {
         public const string Url = "net.pipe://localhost/BRITELINPipe";
 
-        private readonly string _lock;
-        private readonly string _dir;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "privaren-" + Guid.NewGuid().ToString("N"));
+        private readonly MonoService _service;
 
         public bool WasFirstStart { get; }
 
@@ -86,21 +87,11 @@ namespace ModelClients.Tests
 
         public PrivaRenHost()
         {
-            string dir = _dir = Path.Combine(Path.GetTempPath(), "privaren-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(_dir);
             File.Delete(Store);
-            _lock = Path.Combine(dir, "privaren.lock");
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(PrivaRenHost).Assembly.Location), "PrivaRen.exe");
-            var start = new ProcessStartInfo("mono-service", $"-l:{_lock} -d:{Path.GetDirectoryName(exe)} {exe}") { UseShellExecute = false };
-            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(dir, "registry");
-            Process.Start(start).WaitForExit();
+            _service = new MonoService(_dir, Path.Combine(_dir, "registry"));
 
             var engine = new PrivaRenHandler(Url, false, 0);
-            for (int i = 0; !engine.TestConnection(); i++)
-            {
-                if (i == 100) throw new TimeoutException("PrivaRen did not start");
-                Thread.Sleep(300);
-            }
             WasFirstStart = engine.isFirstStart();
             PrivaRenHandler.statusDB = true;
             engine.prepareStructure();
@@ -108,9 +99,7 @@ namespace ModelClients.Tests
 
         public void Dispose()
         {
-            Process.Start("kill", File.ReadAllText(_lock).Trim()).WaitForExit();
-            for (int i = 0; i < 100 && File.Exists(_lock); i++)
-                Thread.Sleep(300);
+            _service.Dispose();
             Directory.Delete(_dir, true);
         }
     }
