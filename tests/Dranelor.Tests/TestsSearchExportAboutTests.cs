@@ -60,7 +60,7 @@ namespace Dranelor.Tests
     }
 
     /// <summary>Runs inside the program's domain: drives frmMain/BaseControl on their UI thread.</summary>
-    public sealed class InApp : MarshalByRefObject
+    public sealed partial class InApp : MarshalByRefObject
     {
         // What the next modal window gets: a button to press, a file name for a file dialog, or an action.
         private static string _answer = "OK";
