@@ -543,7 +543,7 @@ namespace Dranelor.Tests
             Assert.Equal("Gamma Sp. z o.o.:Customer|Gamma Sp. z o.o.:Customer(Object)", _app.App.CustomersAddChange());
         }
 
-        [Fact(Skip = "Merge data hangs here: its window loads the destination tree on a thread while the main window repaints its tree (each node drawn asks PrivaRen for children), and neither call to PrivaRen over Mono's named pipe returns")]
+        [Fact]
         public void Job2_MergeData()
         {
             Assert.Equal("Omega:Customer(Object)", _app.App.MergeData());

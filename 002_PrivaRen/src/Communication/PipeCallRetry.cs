@@ -10,7 +10,9 @@ namespace PrivaRen.Communication
     /// <summary>
     /// Client side of the named pipe under Mono: its pipe listener makes a new pipe after every call,
     /// and a call that connects in that moment is reset before its request is sent (IOException while
-    /// the channel waits for the pipe's preamble answer). Such a call is made again.
+    /// the channel waits for the pipe's preamble answer). Such a call is made again. Its channel takes
+    /// one call at a time: two threads calling at once (a window loading on a thread while the main window
+    /// draws its tree) both wait without end, so calls wait for each other.
     /// </summary>
     public class PipeCallRetry : RealProxy
     {
@@ -42,7 +44,8 @@ namespace PrivaRen.Communication
             {
                 try
                 {
-                    object result = call.MethodBase.Invoke(_channel, call.Args);
+                    object result;
+                    lock (_channel) result = call.MethodBase.Invoke(_channel, call.Args);
                     return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
                 }
                 catch (System.Reflection.TargetInvocationException e) when (e.InnerException is IOException && attempt < 5)
