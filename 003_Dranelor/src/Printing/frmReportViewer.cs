@@ -108,6 +108,8 @@ namespace Dranelor.Printing
             ReportsSettings settings = new ReportsSettings();
             settings.controler = _controler;
             settings.PrintList = new List<PrintableObject>();
+            // The logo and the customer's master data head the report, as in the other printouts.
+            settings.PrintList.Add(new PrintableMasterData());
             foreach (KeyValuePair<itemNode, List<Test>> entry in _data)
             {
                 switch (PrintType)

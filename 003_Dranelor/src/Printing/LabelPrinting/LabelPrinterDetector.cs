@@ -63,10 +63,8 @@ namespace Dranelor.Printing.LabelPrinting
         public List<string> DetectAvailablePrinters()
         {
             List<string> printers = new List<string>();
-            // InstalledPrinters is copied into an array first so it can be enumerated as strings.
-            string[] printerArray = new string[System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count];
-            System.Drawing.Printing.PrinterSettings.InstalledPrinters.CopyTo(printerArray, 0);
-            foreach (string printerInfo in printerArray)
+            // Enumerated directly: Mono's InstalledPrinters has no CopyTo (NotImplementedException).
+            foreach (string printerInfo in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
             {
                 if (IsPrinterSupported(printerInfo))
                 {
