@@ -71,6 +71,30 @@ namespace Dranelor.Tests
             _onDialog = h;
         }
 
+        /// <summary>Runs a on the UI thread, then selects the node that was current before, as the other jobs expect.</summary>
+        private static void UiKeepNode(Action a)
+        {
+            Ui(() =>
+            {
+                long was = Ctl.CurrentNode.getID;
+                try { a(); }
+                finally
+                {
+                    TreeView tree = Field<TreeView>(View, "tree");
+                    tree.SelectedNode = All(tree.Nodes).First(n => n.Tag is itemNode && ((itemNode)n.Tag).getID == was);
+                }
+            });
+        }
+
+        private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n;
+                foreach (TreeNode c in All(n.Nodes)) yield return c;
+            }
+        }
+
         /// <summary>A new device with a PAT (RPE) test under the customer, made the current node.</summary>
         private static itemNode NewTestedDevice(bool tested)
         {
@@ -91,7 +115,8 @@ namespace Dranelor.Tests
         }
 
         /// <summary>
-        /// Job 8: tree menu Report > "PAT report for last test" (frmReportViewer), Report > "Electric installation
+        /// Job 8: tree menu Report > "PAT report for last test" (frmReportViewer), the ribbon's Print > Report > PAT
+        /// (frmPrintAsist with the PAT protocol), Report > "Electric installation
         /// report" of the customer (frmInstalationReport, Preview: PrintPreviewDialog) and the ribbon's Print > List >
         /// Short (frmPrintAsist). Each report's pages are saved as PNGs in dir. Returns "window:pages|…" and the device.
         /// </summary>
@@ -99,7 +124,7 @@ namespace Dranelor.Tests
         {
             var r = new List<string>();
             string device = null;
-            Ui(() =>
+            UiKeepNode(() =>
             {
                 device = NewTestedDevice(true).ShortName;
                 Answer(f =>
@@ -116,6 +141,14 @@ namespace Dranelor.Tests
                     return false;
                 });
                 Call(View, "menuPATLastTest_Click");
+
+                Answer(f =>
+                {
+                    if (f is frmPrintAsist) { r.Add("PatDocument:" + Save(Pages(Field<PrintDocument>(f, "_document")), Path.Combine(dir, "pat-protocol"))); f.Close(); return true; }
+                    if (!Click(f, "OK")) f.Close();
+                    return false;
+                });
+                Call(frmMain.MainForm, "kryptonContextMenuItem25_Click");
 
                 TreeView tree = Field<TreeView>(View, "tree");
                 tree.SelectedNode = tree.Nodes[0];
@@ -144,7 +177,7 @@ namespace Dranelor.Tests
         public string WatermarkShare()
         {
             string r = null;
-            Ui(() =>
+            UiKeepNode(() =>
             {
                 NewTestedDevice(true);
                 Answer(f =>
@@ -177,7 +210,7 @@ namespace Dranelor.Tests
         public string NothingToPrint()
         {
             var said = new List<string>();
-            Ui(() =>
+            UiKeepNode(() =>
             {
                 NewTestedDevice(false);
                 Answer(f => { said.Add(Said(f)); if (!Click(f, "OK")) f.Close(); return false; });
@@ -204,7 +237,7 @@ namespace Dranelor.Tests
         public string Labels(string dir, string template)
         {
             var r = new List<string>();
-            Ui(() =>
+            UiKeepNode(() =>
             {
                 NewTestedDevice(true);
                 var said = new List<string>();
@@ -264,8 +297,10 @@ namespace Dranelor.Tests
         {
             string[] r = _app.App.Reports(Dir("tsa-reports")).Split('|');
             Assert.Equal("frmReportViewer:1", r[0]);
-            Assert.Equal("frmInstalationReport:1", r[1]);
-            Assert.Equal("frmPrintAsist:1", r[2]);
+            Assert.StartsWith("PatDocument:", r[1]);
+            Assert.Equal("frmInstalationReport:1", r[2]);
+            Assert.Equal("frmPrintAsist:1", r[3]);
+            Assert.Equal(5, r.Length);
         }
 
         [Fact]
