@@ -1824,7 +1824,7 @@ namespace Controler
 
         public void ShowProgramLog()
         {
-            string programLog = programSettings.DataLocation + "program.log";
+            string programLog = programSettings.DataLocation + "programlogger.log";
             string fetcherLog = programSettings.DataLocation + "fetcher.log";
             if (File.Exists(programLog))
                 System.Diagnostics.Process.Start(programLog);

@@ -90,8 +90,10 @@ namespace Model
                 ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem blue = new ComponentFactory.Krypton.Toolkit.KryptonContextMenuItem();
                 // The parent of the flag file is the folder itself, e.g. "...\Data\EN" gives "EN".
                 blue.Text = System.IO.Directory.GetParent(name[i] + "\\flag.png").Name;
-                // Bitmap.FromFile keeps the file locked while the image is alive.
-                blue.Image = System.Drawing.Bitmap.FromFile(name[i] + "\\flag.png");
+                // The open stream keeps the file locked while the image is alive. Read through a
+                // stream, not FromFile: Mono hands FromFile's path to native GDI+ as it is, and a
+                // path with '\\' is not found there.
+                blue.Image = System.Drawing.Bitmap.FromStream(System.IO.File.OpenRead(name[i] + "\\flag.png"));
                 if (onClick != null) blue.Click += new EventHandler(onClick.Invoke);
 
 
