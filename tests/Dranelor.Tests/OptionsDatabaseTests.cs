@@ -13,12 +13,6 @@ namespace Dranelor.Tests
 {
     public sealed partial class InApp
     {
-        private static string Said(Form f)
-        {
-            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return text != null ? (string)text.GetValue(f) : f.GetType().Name;
-        }
-
         /// <summary>
         /// Job 11: File > Options: reminder days 7, an e-mail address and server, language DE (a Data\DE folder beside
         /// the exe), OK (the "next start" note answered OK), then Options opened again.
@@ -151,7 +145,7 @@ namespace Dranelor.Tests
         [Fact]
         public void Job11_OptionsSavedAndLanguageChangedForTheNextStart()
         {
-            Assert.Equal("The language is used from the next start of the program.|7|DE|7|admin@example.com|Sprache|DE",
+            Assert.Equal("MessageBoxForm: The language is used from the next start of the program.|7|DE|7|admin@example.com|Sprache|DE",
                 _app.App.OptionsSavedAndLanguageChanged());
         }
 
@@ -160,7 +154,7 @@ namespace Dranelor.Tests
         {
             string r = _app.App.HelpAndProgramLog();
             // Help opens DATA\<lang>\help.pdf with the desktop's program: none is shipped, so the error is shown.
-            Assert.StartsWith("Cannot find the specified file|", r);
+            Assert.StartsWith("MessageBoxForm: Cannot find the specified file|", r);
             // The log the program writes is opened with the desktop's program, which Mono can't hand a document to.
             Assert.EndsWith("|Win32Exception: Access denied", r);
             Assert.Contains("INFO: Starting Dranelor", File.ReadAllText(Path.Combine(DataFolder, "programlogger.log")));
@@ -174,7 +168,7 @@ namespace Dranelor.Tests
             File.Delete(backup);
             byte[] before = File.ReadAllBytes(database);
             // The key where Windows keeps the 32-bit engine's settings (its registry redirection).
-            Assert.Equal("Done.|Fail.|4", _app.App.BackupAndRestore(database, backup, true));
+            Assert.Equal("MessageBoxForm: Done.|MessageBoxForm: Fail.|4", _app.App.BackupAndRestore(database, backup, true));
             Assert.Equal(before, File.ReadAllBytes(backup));
             // Restore stops the engine with "cmd.exe /C net stop": there is no cmd.exe, so nothing is replaced.
             Assert.Equal(before, File.ReadAllBytes(database));
