@@ -94,7 +94,7 @@ namespace Dranelor.Tests
         /// customer chooser that follows is closed). Returns "windows|imported customer and its nodes", then selects the
         /// node the other jobs work on again (the import reloads the current customer).
         /// </summary>
-        public string ImportStructureFromFile(string file)
+        public string ImportStructureFromFile(string file, string name)
         {
             long device = Ctl.CurrentNode.getID;
             _seen.Clear();
@@ -114,7 +114,7 @@ namespace Dranelor.Tests
             string r = string.Join(",", _seen.Select(t => t.Split(':')[0]).Distinct()) + "|";
             Ui(() =>
             {
-                itemNode customer = Ctl.getCustomerList().Single(c => c.Name == "Imported Ltd");
+                itemNode customer = Ctl.getCustomerList().Single(c => c.Name == name);
                 var source = Ctl.GetCustomerSource(customer);
                 r += customer.ShortName + ":" + string.Join(",", source.getAllNodes().Where(n => n.getID != customer.getID).Select(n => n.ShortName + " " + n.Name));
                 Ctl.setSelectedNode(Ctl.DataSource.getNodeById(device));
@@ -176,15 +176,30 @@ namespace Dranelor.Tests
             Assert.Equal("100|<Template><RPE><Limit value=\"0.3\" /></RPE></Template>", r);
         }
 
+        /// <summary>A small epINSTROM export (what EtcImporter reads): one customer with one circuit.</summary>
+        private static string Export(string name, string customer)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "import-" + customer + ".xml");
+            File.WriteAllText(file, "<DATABASE version=\"1\" level=\"1\" size=\"1\" language=\"en\" country=\"GB\">"
+                + "<CUSTOMER id=\"" + customer + "\" Name1=\"" + name + "\" Address_Line1=\"1 Way\" Zip=\"1\" City=\"Town\" Phone_No=\"1\" E-Mail=\"a@b.c\">"
+                + "<CIRCUIT id=\"K9\" Name=\"Lights\" nominalcurrent=\"16\" characteristic=\"B\" crosssection=\"1.5\" numberofconduction=\"3\" typeofconduction=\"NYM\" />"
+                + "</CUSTOMER></DATABASE>");
+            return file;
+        }
+
         [Fact]
         public void Job7_ImportMeterStructureFromFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "import-epinstrom.xml");
-            File.WriteAllText(file, "<DATABASE version=\"1\" level=\"1\" size=\"1\" language=\"en\" country=\"GB\">"
-                + "<CUSTOMER id=\"C9\" Name1=\"Imported Ltd\" Address_Line1=\"1 Way\" Zip=\"1\" City=\"Town\" Phone_No=\"1\" E-Mail=\"a@b.c\">"
-                + "<CIRCUIT id=\"K9\" Name=\"Lights\" nominalcurrent=\"16\" characteristic=\"B\" crosssection=\"1.5\" numberofconduction=\"3\" typeofconduction=\"NYM\" />"
-                + "</CUSTOMER></DATABASE>");
-            Assert.Equal("DialogForm,frmImportMeterStructure,frmChangeCustomer|C9:K9 Lights", _app.App.ImportStructureFromFile(file));
+            Assert.Equal("DialogForm,frmImportMeterStructure,frmChangeCustomer|C9:K9 Lights", _app.App.ImportStructureFromFile(Export("Imported Ltd", "C9"), "Imported Ltd"));
+        }
+
+        [Fact]
+        public void ImportAgainGoesToTheCustomerOfThatName()
+        {
+            // The controller finds the destination customer by its name (the driver finds exactly one).
+            string file = Export("Again Ltd", "C7");
+            _app.App.ImportStructureFromFile(file, "Again Ltd");
+            Assert.Equal("C7", _app.App.ImportStructureFromFile(file, "Again Ltd").Split('|')[1].Split(':')[0]);
         }
 
         [Fact]
