@@ -189,12 +189,10 @@ namespace PrivaRen
             _schedTimer.AutoReset = false;
             _schedTimer.Elapsed += new ElapsedEventHandler(_schedTimer_Elapsed);
 
-            using (StreamWriter sw = new StreamWriter("write.txt"))
-            {
-                // First check runs immediately at construction; the timer is started only from the
-                // pass's finally block.
-                CheckNodeStatus();
-            }
+            // First check runs immediately at construction; the timer is started only from the
+            // pass's finally block. The pass opens write.txt itself: a writer held open here while
+            // its thread starts made that open fail now and then, and the first pass was lost.
+            CheckNodeStatus();
 
         }
 
