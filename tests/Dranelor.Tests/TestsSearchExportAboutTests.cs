@@ -19,18 +19,19 @@ namespace Dranelor.Tests
     /// <summary>
     /// Dranelor.exe started as a user starts it (its Main, in an application domain of its own so that
     /// Assembly.GetEntryAssembly() is Dranelor, as the program's resource reads need), against PrivaRen
-    /// under mono-service on a fresh registry: the first-start wizard is answered OK from code.
+    /// under mono-service on a fresh registry: the first-start wizard is answered OK from code by the driver
+    /// T, which runs inside the program's domain.
     /// </summary>
-    public sealed class TsaApp : IDisposable
+    public abstract class DranelorApp<T> : IDisposable where T : MarshalByRefObject, IInApp
     {
         private readonly MonoService _engine;
         private readonly AppDomain _domain;
         private readonly Thread _main;
-        public readonly InApp App;
+        public readonly T App;
 
-        public TsaApp()
+        protected DranelorApp(string name)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "dranelor-tsa-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "dranelor-" + name + "-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "reg"));
             // The program's data folder (Mono's CommonApplicationData): a first start has none.
             string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Dranelor", "Dranelor");
@@ -39,16 +40,12 @@ namespace Dranelor.Tests
             _engine = new MonoService(dir, Path.Combine(dir, "reg"));
 
             string bin = AppDomain.CurrentDomain.BaseDirectory;
-            _domain = AppDomain.CreateDomain("Dranelor", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "Dranelor.exe.config") });
-            App = (InApp)_domain.CreateInstanceAndUnwrap(typeof(InApp).Assembly.FullName, typeof(InApp).FullName);
-            _main = new Thread(() => { try { _domain.ExecuteAssembly(Path.Combine(bin, "Dranelor.exe")); } catch (Exception) { } });
+            _domain = AppDomain.CreateDomain("Dranelor-" + name, null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "Dranelor.exe.config") });
+            App = (T)_domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+            _main = new Thread(() => { try { _domain.ExecuteAssembly(Path.Combine(bin, "Dranelor.exe")); } catch (Exception) { } }) { IsBackground = true };
             _main.Start();
             App.WaitForMainWindow();
-            Device = App.OpenCustomerWithDevice();
         }
-
-        /// <summary>Type and short name of the device the jobs work on.</summary>
-        public readonly string Device;
 
         public void Dispose()
         {
@@ -59,8 +56,27 @@ namespace Dranelor.Tests
         }
     }
 
+    /// <summary>What a driver in the program's domain does for DranelorApp.</summary>
+    public interface IInApp
+    {
+        void WaitForMainWindow();
+        void CloseMainWindow();
+    }
+
+    /// <summary>The program with customer "Acme Works" open and a device under it.</summary>
+    public sealed class TsaApp : DranelorApp<InApp>
+    {
+        public TsaApp() : base("tsa")
+        {
+            Device = App.OpenCustomerWithDevice();
+        }
+
+        /// <summary>Type and short name of the device the jobs work on.</summary>
+        public readonly string Device;
+    }
+
     /// <summary>Runs inside the program's domain: drives frmMain/BaseControl on their UI thread.</summary>
-    public sealed partial class InApp : MarshalByRefObject
+    public sealed partial class InApp : MarshalByRefObject, IInApp
     {
         // What the next modal window gets: a button to press, a file name for a file dialog, or an action.
         private static string _answer = "OK";

@@ -12,41 +12,10 @@ using Xunit;
 
 namespace Dranelor.Tests
 {
-    /// <summary>
-    /// Dranelor.exe started by its Main in a domain of its own (the program reads resources from the entry assembly)
-    /// against PrivaRen under mono-service on a fresh registry; the first-start wizard is confirmed from code.
-    /// </summary>
-    public sealed class UctApp : IDisposable
+    /// <summary>The program on a first start (DranelorApp), driven by UctInApp.</summary>
+    public sealed class UctApp : DranelorApp<UctInApp>
     {
-        private readonly MonoService _engine;
-        private readonly AppDomain _domain;
-        private readonly Thread _main;
-        public readonly UctInApp App;
-
-        public UctApp()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "dranelor-uct-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "reg"));
-            string data = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Dranelor", "Dranelor");
-            if (Directory.Exists(data)) Directory.Delete(data, true);
-            File.Delete(Path.Combine(Path.GetTempPath(), "BRITELINLocal.db"));
-            _engine = new MonoService(dir, Path.Combine(dir, "reg"));
-
-            string bin = AppDomain.CurrentDomain.BaseDirectory;
-            _domain = AppDomain.CreateDomain("DranelorUct", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = Path.Combine(bin, "Dranelor.exe.config") });
-            App = (UctInApp)_domain.CreateInstanceAndUnwrap(typeof(UctInApp).Assembly.FullName, typeof(UctInApp).FullName);
-            _main = new Thread(() => { try { _domain.ExecuteAssembly(Path.Combine(bin, "Dranelor.exe")); } catch (Exception) { } }) { IsBackground = true };
-            _main.Start();
-            App.WaitForMainWindow();
-        }
-
-        public void Dispose()
-        {
-            App.CloseMainWindow();
-            _main.Join(60000);
-            try { AppDomain.Unload(_domain); } catch (Exception) { }
-            _engine.Dispose();
-        }
+        public UctApp() : base("uct") { }
     }
 
     /// <summary>
@@ -54,7 +23,7 @@ namespace Dranelor.Tests
     /// opens is given to the next queued answer (which may return false to be asked again on the next tick, e.g.
     /// until a grid is filled); without one, "Yes" or "OK" is pressed.
     /// </summary>
-    public sealed class UctInApp : MarshalByRefObject
+    public sealed class UctInApp : MarshalByRefObject, IInApp
     {
         private static readonly Queue<Func<Form, bool>> _answers = new Queue<Func<Form, bool>>();
         private static readonly Dictionary<Form, Func<Form, bool>> _bound = new Dictionary<Form, Func<Form, bool>>();
