@@ -1,7 +1,5 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-using ComponentFactory.Krypton.Toolkit;
 
 namespace Dranelor
 {
@@ -9,15 +7,8 @@ namespace Dranelor
     /// Shown when the controller finds no connection to the PrivaRen engine (disconnectedFromSerwer):
     /// says so and lets the user try again (the controller's reconnect) or close the window.
     /// </summary>
-    public class frmDisconnected : KryptonForm
+    public class frmDisconnected : frmNotice
     {
-        private Controler.Controler _controler;
-
-        private KryptonLabel lblInfo;
-        private FlowLayoutPanel panelButtons;
-        private KryptonButton btnReconnect;
-        private KryptonButton btnClose;
-
         public static void showForm(Controler.Controler controler, Form owner)
         {
             using (frmDisconnected form = new frmDisconnected(controler))
@@ -27,59 +18,10 @@ namespace Dranelor
         }
 
         private frmDisconnected(Controler.Controler controler)
+            : base(controler, "frmDisconnected", "No connection", "There is no connection to the PrivaRen engine.", "btnReconnect", "Reconnect")
         {
-            InitializeComponent();
-            _controler = controler;
-            Text = _controler.readString(Name, "Title", "No connection");
-            foreach (Control control in new Control[] { lblInfo, btnReconnect, btnClose })
-                control.Text = _controler.readString(Name, control.Name, control.Text);
-
-            btnReconnect.Click += new EventHandler(btnReconnect_Click);
-        }
-
-        private void InitializeComponent()
-        {
-            lblInfo = new KryptonLabel();
-            panelButtons = new FlowLayoutPanel();
-            btnReconnect = new KryptonButton();
-            btnClose = new KryptonButton();
-            panelButtons.SuspendLayout();
-            SuspendLayout();
-
-            lblInfo.AutoSize = false;
-            lblInfo.Dock = DockStyle.Fill;
-            lblInfo.Name = "lblInfo";
-            lblInfo.Padding = new Padding(6);
-            lblInfo.Text = "There is no connection to the PrivaRen engine.";
-            lblInfo.TextAlign = ContentAlignment.MiddleCenter;
-
-            btnReconnect.AutoSize = true;
-            btnReconnect.Name = "btnReconnect";
-            btnReconnect.Text = "Reconnect";
-            btnClose.AutoSize = true;
-            btnClose.DialogResult = DialogResult.Cancel;
-            btnClose.Name = "btnClose";
-            btnClose.Text = "Close";
-            panelButtons.AutoSize = true;
-            panelButtons.Dock = DockStyle.Bottom;
-            panelButtons.FlowDirection = FlowDirection.RightToLeft;
-            panelButtons.Name = "panelButtons";
-            panelButtons.Controls.AddRange(new Control[] { btnClose, btnReconnect });
-
-            AcceptButton = btnReconnect;
-            CancelButton = btnClose;
-            ClientSize = new Size(380, 130);
-            Controls.Add(lblInfo);
-            Controls.Add(panelButtons);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            Name = "frmDisconnected";
-            StartPosition = FormStartPosition.CenterScreen;
-            panelButtons.ResumeLayout(false);
-            panelButtons.PerformLayout();
-            ResumeLayout(false);
-            PerformLayout();
+            AcceptButton = btnAction;
+            btnAction.Click += new EventHandler(btnReconnect_Click);
         }
 
         private void btnReconnect_Click(object sender, EventArgs e)
