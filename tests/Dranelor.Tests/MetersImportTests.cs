@@ -10,6 +10,7 @@ using DranelorFetcher.Meters;
 using DranelorFetcher.Meters.Extensions;
 using Model.Obiekty;
 using Xunit;
+using static Dranelor.Tests.Reach;
 
 namespace Dranelor.Tests
 {

@@ -8,6 +8,7 @@ using ComponentFactory.Krypton.Toolkit;
 using Microsoft.Win32;
 using Model;
 using Xunit;
+using static Dranelor.Tests.Reach;
 
 namespace Dranelor.Tests
 {

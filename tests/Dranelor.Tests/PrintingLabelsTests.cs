@@ -11,6 +11,7 @@ using Dranelor.Printing.LabelPrinting;
 using ETCXmlParser.TestsStructure;
 using Model.Obiekty;
 using Xunit;
+using static Dranelor.Tests.Reach;
 
 namespace Dranelor.Tests
 {

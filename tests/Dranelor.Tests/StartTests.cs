@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Dranelor.MainControls;
 using PrivaRen.Tests;
 using Xunit;
+using static Dranelor.Tests.Reach;
 
 namespace Dranelor.Tests
 {
@@ -185,14 +186,5 @@ namespace Dranelor.Tests
             return parent.Controls.Find(name, true).FirstOrDefault();
         }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        private static void Call(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
     }
 }

@@ -11,6 +11,7 @@ using Dranelor.MainControls.Tests;
 using Model.Obiekty;
 using PrivaRen.Tests;
 using Xunit;
+using static Dranelor.Tests.Reach;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -53,6 +54,42 @@ namespace Dranelor.Tests
             _main.Join(60000);
             try { AppDomain.Unload(_domain); } catch (Exception) { }
             _engine.Dispose();
+        }
+    }
+
+    /// <summary>How the drivers reach into the program's windows: fields, the handlers clicks call, controls.</summary>
+    internal static class Reach
+    {
+        public static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in Find<T>(c)) yield return t;
+            }
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>Calls the handler a click calls.</summary>
+        public static void Call(object o, string handler, params object[] args)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (m == null) continue;
+                m.Invoke(o, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
+                return;
+            }
+            throw new MissingMethodException(handler);
         }
     }
 
@@ -146,15 +183,6 @@ namespace Dranelor.Tests
             return Click(parent, "Save") || Click(parent, "Open");
         }
 
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T) yield return (T)c;
-                foreach (T t in Find<T>(c)) yield return t;
-            }
-        }
-
         private static void Ui(Action a)
         {
             Exception error = null;
@@ -164,17 +192,6 @@ namespace Dranelor.Tests
 
         private static Controler.Controler Ctl { get { return frmMain.MainForm.GetControler; } }
         private static BaseControl View { get { return Field<BaseControl>(frmMain.MainForm, "MainControl"); } }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
-
-        /// <summary>Calls the handler a click calls.</summary>
-        private static void Call(object o, string handler)
-        {
-            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, new object[] { null, EventArgs.Empty });
-        }
 
         private static void Wait(Func<bool> done)
         {
