@@ -95,7 +95,7 @@ namespace ModelClients.Tests
 
         // ZenroVel keeps the value lists as global settings typed by name; PrivaRen's type number
         // plays no part.
-        [Fact(Skip = "Under Mono the service drops the connection on this test's first call in about half the runs (WebException ReceiveFailure); not yet explained")]
+        [Fact]
         public void RemoveAdditionalValues_TakesTheValueOutOfItsList()
         {
             var settings = new ExternalSettinigs(_connection);

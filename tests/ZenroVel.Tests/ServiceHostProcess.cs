@@ -6,6 +6,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -82,6 +85,7 @@ namespace ZenroVel.Tests
             var factory = new ChannelFactory<IGMSTService>(binding, new EndpointAddress(Address));
             factory.Credentials.UserName.UserName = user;
             factory.Credentials.UserName.Password = password;
+            factory.Endpoint.Behaviors.Add(new BasicAuthorization(user, password));
             return factory.CreateChannel();
         }
 
@@ -102,5 +106,34 @@ namespace ZenroVel.Tests
             catch (InvalidOperationException) { }
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
+    }
+
+    /// <summary>
+    /// Sends the Basic credentials with each request. Mono's WCF client otherwise sends the first
+    /// request without them and repeats it after the 401, and Mono's HttpListener at times closes
+    /// the connection that the repeat goes out on (WebException ReceiveFailure).
+    /// </summary>
+    sealed class BasicAuthorization : IEndpointBehavior, IClientMessageInspector
+    {
+        readonly string header;
+
+        public BasicAuthorization(string user, string password)
+        {
+            header = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes(user + ":" + password));
+        }
+
+        public object BeforeSendRequest(ref Message request, IClientChannel channel)
+        {
+            var property = new HttpRequestMessageProperty();
+            property.Headers[HttpRequestHeader.Authorization] = header;
+            request.Properties[HttpRequestMessageProperty.Name] = property;
+            return null;
+        }
+
+        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime) { clientRuntime.MessageInspectors.Add(this); }
+        public void AfterReceiveReply(ref Message reply, object correlationState) { }
+        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
+        public void Validate(ServiceEndpoint endpoint) { }
     }
 }

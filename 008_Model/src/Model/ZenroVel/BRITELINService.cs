@@ -100,6 +100,9 @@ namespace Model.ZenroVel {
         /// <remarks/>
         public BRITELINService() {
             this.Url = "http://localhost:8733/ZenroVel";
+            // Basic credentials go with the first request: after a 401 Mono's HttpListener at times
+            // closes the connection that the repeated request goes out on (ReceiveFailure).
+            this.PreAuthenticate = true;
         }
         
         /// <remarks/>
