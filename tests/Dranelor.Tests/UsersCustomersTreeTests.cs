@@ -481,7 +481,7 @@ namespace Dranelor.Tests
             Assert.Equal("Gamma Sp. z o.o.:Customer|Gamma Sp. z o.o.:Customer(Object)", _app.App.CustomersAddChange());
         }
 
-        [Fact(Skip = "Merge data loads both trees on threads of its own; under Mono the thread that loads the source tree now and then ends inside getAllNodes (about one run in seven; gone from a thread dump taken while the test waited), so its children never arrive; the exception is not yet known")]
+        [Fact]
         public void Job2_MergeData()
         {
             Assert.Equal("Omega:Customer(Object)", _app.App.MergeData());

@@ -10,12 +10,14 @@ namespace PrivaRen.Communication
     /// <summary>
     /// Client side of the named pipe under Mono: its pipe listener makes a new pipe after every call,
     /// and a call that connects in that moment is reset before its request is sent (IOException while
-    /// the channel waits for the pipe's preamble answer). Such a call is made again. Its channel takes
-    /// one call at a time: two threads calling at once (a window loading on a thread while the main window
-    /// draws its tree) both wait without end, so calls wait for each other.
+    /// the channel waits for the pipe's preamble answer). Such a call is made again. The listener serves
+    /// one connection at a time and resets those that wait meanwhile, so the calls of one program, from
+    /// all its channels (a window loading its trees on threads while the main window draws its tree),
+    /// wait for each other: racing each other, one call lost every try.
     /// </summary>
     public class PipeCallRetry : RealProxy
     {
+        private static readonly object Calls = new object();
         private readonly IGMSTService _channel;
         private readonly Uri _address;
 
@@ -45,7 +47,7 @@ namespace PrivaRen.Communication
                 try
                 {
                     object result;
-                    lock (_channel) result = call.MethodBase.Invoke(_channel, call.Args);
+                    lock (Calls) result = call.MethodBase.Invoke(_channel, call.Args);
                     return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
                 }
                 catch (System.Reflection.TargetInvocationException e) when (e.InnerException is IOException && attempt < 5)
